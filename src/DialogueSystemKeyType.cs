@@ -1,0 +1,13 @@
+using System;
+
+/// <summary>
+/// These values are serialized by position, so reordering them changes saved action data.
+/// </summary>
+[Serializable]
+public enum dialogueSystemKeyType
+{
+    startDialogue,
+    setQuestState,
+    showTextAlert,
+    setQuestCurrentValue,
+}

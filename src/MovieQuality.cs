@@ -1,0 +1,8 @@
+/// <summary>
+/// Low is 0, so an unset field means low quality.
+/// </summary>
+public enum MovieQuality
+{
+    Low,
+    High
+}

@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// These values are serialized by position, so reordering them changes saved terminal data.
+/// </summary>
+[Serializable]
+public enum questTerminalInteractionType
+{
+    OnTriggerEnter,
+    OnTriggerExit
+}

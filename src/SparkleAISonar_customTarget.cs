@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class SparkleAISonar_customTarget: MonoBehaviour 
+{
+	public SparklePlayer	player;
+	public SparkleController controller;
+	public string targetTag = string.Empty;
+	
+	Collider other;
+	
+	void Start ()
+	{
+        gameObject.layer = 19;
+	}
+	
+	/// <summary>
+	/// Keeps steering toward the last entered collider with targetTag for as long as it exists,
+	/// even after it leaves the sphere.
+	/// </summary>
+	void Update () 
+	{
+        transform.position = player.transform.position;
+
+        if(other)
+        {
+            player.passiveCollectableTarget = other.transform;
+
+            controller.lookTarget.position = other.transform.position;
+        }		
+	}
+	
+	void OnTriggerEnter(Collider other)
+	{
+		if(other.tag == targetTag)
+		{
+            this.other = other;
+        }
+	}
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds a channel's type and starting volume for realtime adjustment.
+/// </summary>
+public class TMP_realitimeVolumeAdjust : MonoBehaviour
+{
+	private AudioSource _s;
+	public audioSourceType _type = audioSourceType.SFX;
+	private string volumeKey = string.Empty;
+	public float basicVolume = 1;
+	public bool oneTimeAdjust = false;
+
+	private void Start()
+	{
+		_s = gameObject.GetComponent<AudioSource>();
+		if (_s == null)
+		{
+			// Without an audio source there is nothing to adjust, so it removes itself.
+			Destroy(this);
+			return;
+		}
+
+		if (_type == audioSourceType.Music)
+		{
+			volumeKey = "MusicVolume";
+		}
+		else
+		{
+			volumeKey = "SFXVolume";
+		}
+		
+		// The volume set by soundPlayer before this starts becomes the base volume.
+		basicVolume = _s.volume;
+	}
+
+	void Update()
+	{
+		if (oneTimeAdjust)
+			Destroy(this);
+
+	}
+
+}

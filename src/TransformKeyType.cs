@@ -1,0 +1,7 @@
+/// <summary>
+/// SetPosition is the only value, 0.
+/// </summary>
+public enum transformKeyType
+{
+    SetPosition
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty generic placeholder.
+/// </summary>
+public class WeakReference<T> where T : class {
+    
+}

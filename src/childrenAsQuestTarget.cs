@@ -1,0 +1,33 @@
+using UnityEngine;
+using PixelCrushers.DialogueSystem;
+
+public class childrenAsQuestTarget : MonoBehaviour
+{
+	public string questName = string.Empty;
+	public bool sum;
+	bool used;
+	public bool changeCurrentToo;
+	
+	/// <summary>
+	/// Runs once, on the first frame questName is non-empty. The child count becomes the target,
+	/// added to the stored target when sum is set.
+	/// </summary>
+	void Update()
+	{
+		if (questName != string.Empty && !used)
+		{
+			int x = transform.childCount;
+			if (sum)
+			{
+				x += DialogueLua.GetItemField(questName, "ValueTarget").AsInt;
+			}
+			DialogueLua.SetItemField(questName, "ValueTarget", x);
+			if (changeCurrentToo)
+			{
+				DialogueLua.SetItemField(questName, "ValueCurrent", x);
+			}
+			SparkleQuestManager.instance.initialize();
+			used = true;
+		}
+	}
+}
