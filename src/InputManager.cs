@@ -619,7 +619,7 @@ public class InputManager:MonoBehaviour
 								inp._value = 0.0f;
 							}
 						}
-						else if(inp._buttonFrequency == buttonFrequency._OnChanged)
+						else if(inp._buttonFrequency == buttonFrequency._Frame)
 						{
 							Vector2 touchPos = currTouch.position;
 							touchPos.y = Screen.height - touchPos.y;

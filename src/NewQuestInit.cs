@@ -6,6 +6,12 @@ public class NewQuestInit : MonoBehaviour
     public GameObject[] onStartActivate;
     public GameObject[] onEndActivate;
     public bool needRestore = false;
+
+    private void Awake()
+    {
+        _OnDestroy = GetComponent<DS_startConversationOnDestroy>();
+    }
+
     /// <summary>
     /// With needRestore set, each re-enable applies the start activation again.
     /// </summary>

@@ -17,7 +17,7 @@ public class ScrollVewSlider : MonoBehaviour
     private static ScrollVewSlider _scrollSlicer;
 
 
-    private Player rewplayer;
+    private Rewired.Player rewplayer;
 
     private GameObject _buttonQuestLog;
     void Awake()

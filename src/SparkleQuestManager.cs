@@ -135,7 +135,7 @@ public class SparkleQuestManager : MonoBehaviour
         {
             Quest quest = questList[i];
 
-            if (quest.state == DialogQuest.QuestState.inProcess)
+            if (quest.state == DialogQuest.QuestState.active)
             {
                 // Quests beyond the number of holders are not shown.
                 if (freeElement >= logQuests.Length)
@@ -254,7 +254,7 @@ public class SparkleQuestManager : MonoBehaviour
 
             DialogQuest.QuestState state = quest.state;
 
-            if (state == DialogQuest.QuestState.inProcess || state == DialogQuest.QuestState.finish)
+            if (state == DialogQuest.QuestState.active || state == DialogQuest.QuestState.finish)
             {
 
                 QuestLabel label = questLabels[freeElement];

@@ -6,7 +6,7 @@ public class SparkleQuestTerminal : MonoBehaviour
 {
 public int playerLevelRequirement = 0;
 
-public questTerminalType _type = questTerminalType.TalkTo;
+public questTerminalType _type = questTerminalType.StartDialogue;
 public questTerminalInteractionType _interactionType = questTerminalInteractionType.OnTriggerEnter;
 public string databaseStringKey = string.Empty;
 
@@ -23,7 +23,7 @@ private void execute( bool test, string msg )
 
 		if( test )
 		{
-			if( _type == questTerminalType.TalkTo )
+			if( _type == questTerminalType.StartDialogue )
 			{
 				StartCoroutine( screenFader.instance.blinkScreen( Color.white, 0.1f, 1f ) );
 				SparkleGame.Utilities.startConversation( databaseStringKey );

@@ -72,7 +72,7 @@ public class SparkleSkill : MonoBehaviour
 			}
 				}
 
-		if( _type == skillType.AutoFire )
+		if( _type == skillType.HeadClick )
 		{
 			if (!UICamera.hoveredObject && headDCHelper.instance.isHeadHovered)
 			{

@@ -311,10 +311,10 @@ public class SparkleTail : MonoBehaviour {
     public AnimationCurve cooldownFade;
 
     /// <summary>
-    /// Release rebuilds the material lists, so other states assume a Release has come first.
+    /// Prepare rebuilds the material lists, so other states assume a Prepare has come first.
     /// </summary>
     public void onSkill(SparkleSkill.SkillState state, float val) {
-        if (state == SparkleSkill.SkillState.Release) {
+        if (state == SparkleSkill.SkillState.Prepare) {
             tailMats = new List<Material>();
             startColors = new List<Color>();
             endColors = new List<Color>();
@@ -327,7 +327,7 @@ public class SparkleTail : MonoBehaviour {
             }
         }
 
-        if (state == SparkleSkill.SkillState.Release || state == SparkleSkill.SkillState.PrepareUpdate) {
+        if (state == SparkleSkill.SkillState.Prepare || state == SparkleSkill.SkillState.PrepareUpdate) {
             for (int j = 0; j < this.tailMats.Count; j++) {
 
                 // Each material samples the fade curve 0.1 later than the previous one, giving a

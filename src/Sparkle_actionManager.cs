@@ -214,7 +214,7 @@ public class SparkleActionManager : MonoBehaviour
 			
 			
 			
-			if(b.keys[currentKey]._group == actionKeyGroup.objectAction)
+			if(b.keys[currentKey]._group == actionKeyGroup.gameObject)
 			{
 				if(b.keys[currentKey].objectToOperate == null)
 				{
@@ -237,7 +237,7 @@ public class SparkleActionManager : MonoBehaviour
 					b.keys[currentKey].objectToOperate.SetActive(true);
 				}
 				
-				if(b.keys[currentKey]._objectGroupType == gameObjectKeyType.instantiate)
+				if(b.keys[currentKey]._objectGroupType == gameObjectKeyType.spawn)
 				{
                      // Spawns a copy at this manager's position and rotation, not at the prefab's
                      // own.
@@ -250,7 +250,7 @@ public class SparkleActionManager : MonoBehaviour
 			{
 				Animator an = b.keys[currentKey].objectToOperate.GetComponent<Animator>();
 				
-				if(b.keys[currentKey]._mecanimGroupType == mecanimKeyType.playState)
+				if(b.keys[currentKey]._mecanimGroupType == mecanimKeyType.changeState)
 				{
 					an.CrossFade(b.keys[currentKey].textVariable, b.keys[currentKey].floatVariable);
 				}
@@ -266,7 +266,7 @@ public class SparkleActionManager : MonoBehaviour
 					soundPlayer.instance.stopSound(b.keys[currentKey].audioClipToOperate);
 				}
 				
-				if(b.keys[currentKey]._audioGroupType == audioKeyType.playOneShoot)
+				if(b.keys[currentKey]._audioGroupType == audioKeyType.playSFX)
 				{
 					soundPlayer.instance.playSound(b.keys[currentKey].audioClipToOperate, soundPlayer.instance.defaultSettings, Vector3.zero);
 				}
@@ -289,7 +289,7 @@ public class SparkleActionManager : MonoBehaviour
 
 			if(b.keys[currentKey]._group == actionKeyGroup.dialogueSystem)
 			{
-				if(b.keys[currentKey]._dialogueGroupType == dialogueSystemKeyType.startConversation)
+				if(b.keys[currentKey]._dialogueGroupType == dialogueSystemKeyType.startDialogue)
 				{
                     Utilities.startConversation(b.keys[currentKey].textVariable);
                     
@@ -442,7 +442,7 @@ public class SparkleActionManager : MonoBehaviour
 			{
 				ParticleSystem ps = b.keys[currentKey].objectToOperate.GetComponent<ParticleSystem>();
 				
-				if(b.keys[currentKey]._particleGroupType == particlesKeyType.setEmisionRate)
+				if(b.keys[currentKey]._particleGroupType == particlesKeyType.setEmission)
 				{
 					ps.emissionRate = b.keys[currentKey].floatVariable;
 				}
@@ -468,7 +468,7 @@ public class SparkleActionManager : MonoBehaviour
 			
 			if(b.keys[currentKey]._group == actionKeyGroup.ScreenFader)
 			{
-				if(b.keys[currentKey]._screenFaderGroupType == screenFaderKeyType.blinkScreen)
+				if(b.keys[currentKey]._screenFaderGroupType == screenFaderKeyType.BlinkScreen)
 				{	
 					// Started on this manager and not awaited, so the chain moves to its next key
 					// while the blink plays. The 0.2 argument is fixed here.
@@ -478,7 +478,7 @@ public class SparkleActionManager : MonoBehaviour
 			
 			if(b.keys[currentKey]._group == actionKeyGroup.transform)
 			{
-				if(b.keys[currentKey]._transformKeyType == transformKeyType.setPosition)
+				if(b.keys[currentKey]._transformKeyType == transformKeyType.SetPosition)
 				{
 					if(b.keys[currentKey].objectToOperate != null)
 					{

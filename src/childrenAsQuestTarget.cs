@@ -26,7 +26,7 @@ public class childrenAsQuestTarget : MonoBehaviour
 			{
 				DialogueLua.SetItemField(questName, "ValueCurrent", x);
 			}
-			SparkleQuestManager.instance.initialize();
+			SparkleQuestManager.instance.initialize(-1);
 			used = true;
 		}
 	}

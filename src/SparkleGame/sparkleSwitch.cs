@@ -1,0 +1,8 @@
+namespace SparkleGame
+{
+    [System.Serializable]
+    public class sparkleSwitch
+    {
+        public int intValue;
+    }
+}

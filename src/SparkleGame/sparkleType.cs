@@ -1,0 +1,11 @@
+namespace SparkleGame
+{
+    [System.Serializable]
+    public enum sparkleType
+    {
+        NonPlayer,
+        Red,
+        Green,
+        Blue
+    }
+}

@@ -1,0 +1,8 @@
+namespace SparkleGame
+{
+    [System.Serializable]
+    public class specie
+    {
+        public Stats stats = new Stats();
+    }
+}
