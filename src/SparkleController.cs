@@ -175,6 +175,11 @@ public class SparkleController : MonoBehaviour {
 		float step = layerChangeSpeed * Time.fixedDeltaTime;
 		Vector3 pos = transform.position;
 		
+		// The layer change sets the height itself, so vertical drift is dropped.
+		Vector3 velocity = _rigidbody.velocity;
+		velocity.y = 0;
+		_rigidbody.velocity = velocity;
+		
 		if(Mathf.Abs(targetY - pos.y) <= step){
 			pos.y = targetY;
 			transform.position = pos;

@@ -70,6 +70,38 @@ public class SwitchSave : MonoBehaviour
 	}
 	public void save(string fileName, string dataToSave)
 	{
+		Debug.Log("Try save " + fileName);
+		
+		// The data is written as one length-prefixed BinaryWriter string, padded to the file size.
+		byte[] data;
+		using (var memoryStream = new MemoryStream(journalSaveDataSize))
+		{
+			var writer = new BinaryWriter(memoryStream);
+			writer.Write(dataToSave);
+			writer.Flush();
+			data = memoryStream.GetBuffer();
+		}
+		
+		nn.Result result = CheckSaveGame(fileName);
+		if (nn.fs.FileSystem.ResultPathNotFound.Includes(result))
+		{
+			result = nn.fs.FileSystem.CreateFile(saveDataPath + fileName, journalSaveDataSize);
+			if (!ResultIsSucces(result))
+				return;
+		}
+		
+		result = nn.fs.File.Open(ref fileHandle, saveDataPath + fileName, nn.fs.OpenFileMode.Write);
+		if (!ResultIsSucces(result))
+			return;
+		
+		result = nn.fs.File.Write(fileHandle, 0, data, data.LongLength, nn.fs.WriteOption.Flush);
+		nn.fs.File.Close(fileHandle);
+		if (!ResultIsSucces(result))
+			return;
+		
+		result = nn.fs.FileSystem.Commit(mountName);
+		if (ResultIsSucces(result))
+			Debug.Log("File " + fileName + " saved");
 	}
 	private bool ResultIsSucces(nn.Result result)
 	{

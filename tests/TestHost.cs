@@ -1,0 +1,18 @@
+using System.IO;
+using PixelCrushers.DialogueSystem;
+using UnityEngine;
+
+// The host part for tests: a fresh engine, empty PlayerPrefs in a file of its own and an empty
+// quest store before each test.
+public static class TestHost
+{
+	public static void Reset()
+	{
+		Engine.Reset();
+		UICamera.ResetStatic();
+		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "sparkle-test-prefs.txt");
+		PlayerPrefs.DeleteAll();
+		PersistentDataManager.ApplySaveData("", DatabaseResetOptions.RevertToDefault);
+		SparkleGameManager.collectables.Clear();
+	}
+}
