@@ -1,0 +1,21 @@
+using UnityEngine;
+
+// 04_gameMenu: the achievements menu and the notification that an unlock shows.
+public static partial class Scenes
+{
+	static partial void GameMenuAchievements(GameObject menu)
+	{
+		GameObject list = Make("Achivements_scrollView", menu);
+		GameObject row = Make("Window_achivement", list);
+		Add<UIAnchor>("Anchor", row);
+		Label("Achivement_label", row, "");
+		Label("Achivement_description", row, "");
+		Add<UISprite>("achivementSprite", row);
+
+		UIPanel notification = Add<UIPanel>("Achivement_Notification", menu);
+		notification.alpha = 0;
+		GameObject anchor = Make("Anchor", notification.gameObject);
+		Add<UISprite>("achivementIco", anchor);
+		Label("achivementName", anchor, "");
+	}
+}
