@@ -577,10 +577,6 @@ public class InputManager:MonoBehaviour
 			}
 			else if(inp._inputType == inputType._Button && inp._buttonType == buttonType._Touch)
 			{
-				inp._value = 0.0f;
-
-				inp.touchID = -1;
-
 				if(Input.touchCount > 0)
 				{
 					// Each touch overwrites _value, so for OnDown and OnUp the result comes from
@@ -624,7 +620,7 @@ public class InputManager:MonoBehaviour
 							Vector2 touchPos = currTouch.position;
 							touchPos.y = Screen.height - touchPos.y;
 							
-							// OnChanged latches on the finger that began inside the rect. The
+							// The held mode latches on the finger that began inside the rect. The
 							// value stays 1 while that finger is down, even after it slides out.
 							if(inp.touchRect.Contains(touchPos) && currTouch.phase == TouchPhase.Began && inp._value == 0.0f)
 							{
@@ -916,7 +912,11 @@ public class InputManager:MonoBehaviour
 	{
 		Debug.Log("preset in PlayerPrefs 1");
 
-		var presetJson = JsonUtility.ToJson(_inputsDict);
+		var preset = new inputPreset();
+		preset.presetName = name;
+		preset._savedInputs = _inputs;
+
+		var presetJson = JsonUtility.ToJson(preset);
 
 		// This writes under the given PlayerPrefs key and replaces any earlier value stored there.
 		PlayerPrefs.SetString(name, presetJson);
@@ -936,19 +936,19 @@ public class InputManager:MonoBehaviour
 
 		var presetJson = PlayerPrefs.GetString(name);
 
-		var inputsDictTmp = JsonUtility.FromJson<Dictionary<string, inputDefinition>>(presetJson);
+		var inputsTmp = JsonUtility.FromJson<inputPreset>(presetJson)._savedInputs;
 
 		_inputsDict.Clear();
 
 		_inputs.Clear();
 
-		foreach(var key in inputsDictTmp.Keys)
+		foreach(var inp in inputsTmp)
 		{
-			// Entries are re-keyed by _inputName. A duplicate name throws here after both
+			// Entries are keyed by _inputName. A duplicate name throws here after both
 			// collections were cleared, which leaves them partly filled.
-			_inputsDict.Add(inputsDictTmp[key]._inputName, inputsDictTmp[key]);
+			_inputsDict.Add(inp._inputName, inp);
 
-			_inputs.Add(inputsDictTmp[key]);
+			_inputs.Add(inp);
 		}
 
 		RestartInputs();
