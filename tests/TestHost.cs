@@ -10,7 +10,7 @@ public static class TestHost
 	{
 		Engine.Reset();
 		UICamera.ResetStatic();
-		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "sparkle-test-prefs.txt");
+		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "sparkle-test-prefs-" + System.Environment.ProcessId + ".txt");
 		PlayerPrefs.DeleteAll();
 		PersistentDataManager.ApplySaveData("", DatabaseResetOptions.RevertToDefault);
 		SparkleGameManager.collectables.Clear();
