@@ -7,15 +7,21 @@ public static partial class Scenes
 	static partial void DataLevels(gameData d)
 	{
 		string[] scenes = { "lvl_01", "lvl_02", "lvl_03" };
+		string[] names = { "Shallows", "Reef", "Abyss" };
 		for (int i = 0; i < scenes.Length; i++)
 		{
 			levelInfo l = new levelInfo();
 			l.sceneName = scenes[i];
-			l.info.Name.value[0] = "Level " + (i + 1);
+			l.info.Name.value[0] = names[i];
 			l.lightColor = Color.white;
 			l.lightIntensity = 1;
+			l.fogColor = Color.blue;
+			l.fogEnd = 100 * (i + 1);
 			l.layers = 2;
+			l.backgroundTextureName = "bg_level" + (i + 1);
 			l.backgroundMusicName = "level" + (i + 1);
+			Resources.Add(l.backgroundTextureName, Resources.Load(l.backgroundTextureName, typeof(Texture2D)));
+			Resources.Add("Music/" + l.backgroundMusicName, Clip(l.backgroundMusicName));
 			d.levels.Add(l);
 		}
 	}

@@ -68,6 +68,8 @@ public static partial class Scenes
 
 	static void GameInit()
 	{
+		// The InputManager keeps its own object: restarting its inputs destroys that object's children.
+		InputManager input = Make("InputManager").AddComponent<InputManager>();
 		GameObject game = Make("GAME");
 		Object.DontDestroyOnLoad(game);
 		Make("Main Camera", game).AddComponent<UICamera>();
@@ -82,7 +84,7 @@ public static partial class Scenes
 		screenFader fader = game.AddComponent<screenFader>();
 		fader.maskRenderer = Make("Mask", game).AddComponent<MeshRenderer>();
 
-		GameInitInput(game.AddComponent<InputManager>());
+		GameInitInput(input);
 		game.AddComponent<MobileLabelManager>();
 		game.AddComponent<SparkleMobileInput>();
 		SparkleSettingsManager settings = game.AddComponent<SparkleSettingsManager>();
