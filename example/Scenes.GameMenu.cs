@@ -11,6 +11,7 @@ public static partial class Scenes
 		GameMenuGenes(menu);
 		GameMenuQuests(menu);
 		GameMenuAchievements(menu);
+		GameMenuResume(menu);
 	}
 
 	// Each part of the game menu is built in its own file.
@@ -20,7 +21,76 @@ public static partial class Scenes
 	static partial void GameMenuQuests(GameObject menu);
 	static partial void GameMenuAchievements(GameObject menu);
 
+	// The pause menu and the panels it opens, the HUD root and the pad navigation.
 	static partial void GameMenuPanels(GameObject menu)
 	{
+		UIPanel hud = Panel("Panel - GUI", menu);
+		hud.gameObject.AddComponent<AddUIPanel>();
+		Make("virtualControllsWindow", menu).AddComponent<BoxCollider>();
+		Make("BG - Hover", menu).AddComponent<UISprite>();
+		Make("Crosshair", menu).AddComponent<sparkleCrosshair>();
+		GameObject camera = Make("BG - Camera", menu);
+		Make("BG - Plane", camera).AddComponent<planeSizeToCamera>().cam = camera.AddComponent<Camera>();
+
+		menuDITracker tracker = menu.AddComponent<menuDITracker>();
+		// Its entries fade it out, so its window stays on to keep their fades running.
+		UIPanel main = Panel("Panel - Main", menu);
+		main.dontDisactiveOnFade = true;
+		main.gameObject.AddComponent<AddUIPanel>();
+		UIPanel options = Panel("Panel - Options", menu);
+		options.gameObject.AddComponent<AddUIPanel>();
+		UIPanel quit = Panel("Panel - Quit", menu);
+		quit.gameObject.AddComponent<AddUIPanel>();
+		UIPanel delete = Panel("Panel - Delete", menu);
+		delete.gameObject.AddComponent<AddUIPanel>();
+		UIPanel back = Panel("Panel - Back", menu);
+
+		GameObject window = main.transform.GetChild(0).gameObject;
+		MenuEntry(Make("Button - Options_n", window), tracker, options, main);
+		MenuEntry(Make("Button - Quit_n", window), tracker, quit, main);
+		MenuEntry(Make("Button - Delete_n", window), tracker, delete, main);
+		Button("Button - QuitGame_n", quit.transform.GetChild(0).gameObject, "quitGame");
+		Button("Button - QuitToMenu_n", quit.transform.GetChild(0).gameObject, "quitToSlotMenu");
+		Button("Button - DeleteYes_n", delete.transform.GetChild(0).gameObject, "deleteCurrentSlot");
+		MenuEntry(Make("Button - Back_n", back.transform.GetChild(0).gameObject), tracker, main, options, quit, delete);
+
+		window = options.transform.GetChild(0).gameObject;
+		foreach (string name in new[] { "option_minimap", "option_questlog", "option_fullscreen", "option_bloom", "option_AAPE", "option_blur" })
+			Add<UIToggle>(name, window);
+		Add<UISlider>("option_resolution", window);
+		VolumeHoverController volume = Add<UISlider>("option_volume", window).gameObject.AddComponent<VolumeHoverController>();
+		volume.leftHover = Make("Hover - Left", volume.gameObject);
+		volume.rightHover = Make("Hover - Right", volume.gameObject);
+		OptionsButtons buttons = window.AddComponent<OptionsButtons>();
+		buttons.accept = Button("Button - Apply_n", window, "applySettings").gameObject;
+		buttons.cancel = Button("Button - Cancel_n", window, "DiscardSettings").gameObject;
+
+		universalControllerInputs pad = menu.AddComponent<universalControllerInputs>();
+		pad.tracker = tracker;
+		pad.selectOnHide = GameObject.Find("Button - Options_n");
+		pad.defaultPanel = main;
+		foreach (UIPanel p in new[] { options, quit, delete })
+		{
+			pad.panelsToHide.Add(p);
+			pad.useScale.Add(false);
+		}
+	}
+
+	// The resume button: hidden until a level is set up, whose showing unpauses the game. It is
+	// made last so that the dialogue panel unpauseGame reads is awake when its OnEnable unpauses.
+	static void GameMenuResume(GameObject menu)
+	{
+		GameObject resume = Button("Button - Resume_n", menu, "togglePause").gameObject;
+		resume.AddComponent<resumeButtonHack>();
+		resume.AddComponent<unpauseOnEnable>();
+	}
+
+	// A menu entry: a click fades its panel in over the others and is reported to the tracker.
+	static void MenuEntry(GameObject go, menuDITracker tracker, UIPanel panel, params UIPanel[] hide)
+	{
+		UI_setWindowPanel set = go.AddComponent<UI_setWindowPanel>();
+		set.panel = panel;
+		set.panelsToHide.AddRange(hide);
+		go.AddComponent<reportMenuSelection>().tracker = tracker;
 	}
 }

@@ -420,14 +420,17 @@ public class SparkleActionManager : MonoBehaviour
 				
 				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.unlockAchivement)
 				{
+					SparkleCommunityManager.instance.unlockAchivement(b.keys[currentKey].intVariable);
 				}
 				
 				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.setAchivementProgress)
 				{
+					SparkleCommunityManager.instance.setAchivementProgress(b.keys[currentKey].intVariable, b.keys[currentKey].floatVariable);
 				}
 				
 				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.updateAchivementProgress)
 				{
+					SparkleCommunityManager.instance.updateAchivementProgress(b.keys[currentKey].intVariable, b.keys[currentKey].floatVariable);
 				}
 			}
 			
