@@ -35,7 +35,7 @@ public static partial class Scenes
 		i._axisType = axisType._Key;
 		i.primaryKeyCode = plus;
 		i.secondaryKeyCode = minus;
-		i.deadZone = 0.1f;
+		i.deadZone = 0.05f;
 		return i;
 	}
 

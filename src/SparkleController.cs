@@ -54,12 +54,11 @@ public class SparkleController : MonoBehaviour {
 		tail = GetComponent<SparkleTail>();
 		_rigidbody = GetComponent<Rigidbody>();
 		
-		// The look target starts just ahead of the creature, so an unset target keeps it swimming
-		// forward.
+		// The look target starts just ahead of the creature. It is not a child, so a point set on it
+		// stays put while the creature swims there.
 		GameObject target = new GameObject(name + "_lookTarget");
 		lookTarget = target.transform;
-		lookTarget.parent = transform;
-		lookTarget.localPosition = Vector3.forward;
+		lookTarget.position = transform.position + transform.forward;
 		
 		checkCurrentPlayer();
 	}
@@ -71,6 +70,8 @@ public class SparkleController : MonoBehaviour {
 	void OnDestroy () {
 		if(currentPlayer == this)
 			currentPlayer = null;
+		if(lookTarget)
+			Destroy(lookTarget.gameObject);
 	}
 	
 	void checkCurrentPlayer(){

@@ -12,15 +12,18 @@ public class speedBurst : SparkleSkill
 	Rigidbody _rigidbody;
 	bool bursting;
 
-	void Start()
+	// checkSkills may enable the skill and use it in the same frame, before a Start would run.
+	void OnEnable()
 	{
 		_rigidbody = GetComponent<Rigidbody>();
 	}
 
 	public override void executeSkill()
 	{
-		// SendMessage reaches disabled skills too; only the one checkSkills enabled acts.
-		if (!enabled || !allowUseSkill)
+		// SendMessage reaches disabled skills too; only the one checkSkills enabled acts. A pause
+		// refuses the skill before the base would lock it.
+		if (!enabled || !allowUseSkill || SparkleGameManager.instance.isPlayerPaused
+		    || SparkleGameManager.instance.isWorldPaused || SparkleGameManager.instance.isGamePaused)
 		{
 			return;
 		}
