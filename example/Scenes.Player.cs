@@ -8,6 +8,7 @@ public static partial class Scenes
 	{
 		d.initialStats.maxHp = 10;
 		d.initialStats.attack = 1;
+		d.initialStats.defence = 1;
 		d.initialStats.speed = 5;
 		d.initialStats.throtle = 10;
 		d.initialStats.agility = 2;
@@ -43,6 +44,7 @@ public static partial class Scenes
 		Resources.Add("ChainPawns/noChainPawn", Segment("noChainPawn"));
 
 		d.FX_levelUp = Effect("FX_levelUp");
+		d.FX_killingAI = Effect("FX_killingAI");
 	}
 
 	// A tail piece: a mesh and a material whose tint the skill flash changes.

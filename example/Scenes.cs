@@ -40,11 +40,6 @@ public static partial class Scenes
 		return panel;
 	}
 
-	public static UIPanel Window(UIPanel panel)
-	{
-		return panel;
-	}
-
 	public static UI_IntParamButton Button(string name, GameObject parent, string functionName, int intParam = 0)
 	{
 		UI_IntParamButton button = Add<UI_IntParamButton>(name, parent);

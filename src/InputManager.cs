@@ -913,7 +913,6 @@ public class InputManager:MonoBehaviour
 		Debug.Log("preset in PlayerPrefs 1");
 
 		var preset = new inputPreset();
-		preset.presetName = name;
 		preset._savedInputs = _inputs;
 
 		var presetJson = JsonUtility.ToJson(preset);

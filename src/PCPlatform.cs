@@ -75,20 +75,11 @@ public class PCPlatform : MonoBehaviour, IPlatform
 
     public void ResetAchievement(AchievementID achievement)
     {
-        if (status != PlatformStatus.Initalized)
-        {
-            return;
-        }
-
-        PlatformAchievement a = achievements[(int)achievement];
-        a.achieved = false;
-        a.percent = 0.0f;
-        a.time = 0;
     }
 
     public void ProgressAchievement(AchievementID achievement, uint currProgress, uint maxProgress)
     {
-        if (status != PlatformStatus.Initalized || maxProgress == 0)
+        if (status != PlatformStatus.Initalized)
         {
             return;
         }
@@ -116,17 +107,11 @@ public class PCPlatform : MonoBehaviour, IPlatform
     #endregion
 
     /// <summary>
-    /// Progress is clamped to 0..1; reaching 1 marks the achievement achieved and stamps the time.
-    /// An achieved one stays achieved.
+    /// Reaching 1 marks the achievement achieved and stamps the time.
     /// </summary>
     private void setProgress(PlatformAchievement a, float complete)
     {
-        if (a.achieved)
-        {
-            return;
-        }
-
-        a.percent = Mathf.Clamp01(complete);
+        a.percent = complete;
         if (a.percent >= 1.0f)
         {
             a.achieved = true;

@@ -13,7 +13,7 @@ public class SparkleController : MonoBehaviour {
 	
 	public SparklePath currentPath;
 	public sparklePathPoint currentPoint;
-	public float pointReachDistance = 3.0f;
+	float pointReachDistance = 3.0f;
 	
 	public Transform lookTarget;
 	public bool autoSwim = false;
@@ -21,8 +21,8 @@ public class SparkleController : MonoBehaviour {
 	public int currentLayer = 0;
 	public bool canChangeLayer = false;
 	public bool ChangingLayer = false;
-	public float layerChangeSpeed = 10.0f;
-	public const float layerHeight = 25.0f;
+	float layerChangeSpeed = 10.0f;
+	const float layerHeight = 25.0f;
 	
 	public SparklePlayer player;
 	
@@ -60,23 +60,13 @@ public class SparkleController : MonoBehaviour {
 		lookTarget = target.transform;
 		lookTarget.position = transform.position + transform.forward;
 		
-		checkCurrentPlayer();
-	}
-	
-	void Start () {
-		checkCurrentPlayer();
+		if(player.playerInstance)
+			currentPlayer = this;
 	}
 	
 	void OnDestroy () {
-		if(currentPlayer == this)
-			currentPlayer = null;
 		if(lookTarget)
 			Destroy(lookTarget.gameObject);
-	}
-	
-	void checkCurrentPlayer(){
-		if(player && player.playerInstance)
-			currentPlayer = this;
 	}
 	
 	public void goUp(){
@@ -123,7 +113,7 @@ public class SparkleController : MonoBehaviour {
 			layerControll();
 			break;
 		default:
-			swimTo(lookTarget.position, 1.0f);
+			swimTo(lookTarget.position);
 			break;
 		}
 	}
@@ -131,21 +121,18 @@ public class SparkleController : MonoBehaviour {
 	void playerControll(){
 		
 		if(autoSwim){
-			swimTo(lookTarget.position, 1.0f);
+			swimTo(lookTarget.position);
 			return;
 		}
 		
-		Vector3 heading = Vector3.zero;
+		Vector3 heading;
 		
 		// Holding the mouse steers toward the pointer as seen from the screen centre; otherwise the
 		// movement axes steer.
 		if(Input.GetMouseButton(0) && !UICamera.hoveredObject){
 			Vector3 mouse = Input.mousePosition;
-			heading = new Vector3(mouse.x - Screen.width * 0.5f, 0, mouse.y - Screen.height * 0.5f);
-			if(heading != Vector3.zero)
-				heading = heading.normalized;
-		}else
-		if(InputManager.instance != null){
+			heading = new Vector3(mouse.x - Screen.width * 0.5f, 0, mouse.y - Screen.height * 0.5f).normalized;
+		}else{
 			heading = new Vector3(InputManager.instance.GetInputValue("MovementX"), 0, InputManager.instance.GetInputValue("MovementY"));
 		}
 		
@@ -158,16 +145,13 @@ public class SparkleController : MonoBehaviour {
 	
 	void pathControll(){
 		
-		if(!currentPath)
-			return;
-		
 		if(currentPoint == null)
 			currentPoint = currentPath.closestPoint(transform.position);
 		
 		if(Vector3.Distance(transform.position, currentPoint.position) < pointReachDistance)
 			currentPoint = currentPath.nextPoint(currentPoint);
 		
-		swimTo(currentPoint.position, 1.0f);
+		swimTo(currentPoint.position);
 	}
 	
 	void layerControll(){
@@ -195,12 +179,12 @@ public class SparkleController : MonoBehaviour {
 		transform.position = pos;
 	}
 	
-	void swimTo(Vector3 target, float amount){
+	void swimTo(Vector3 target){
 		Vector3 heading = target - transform.position;
 		if(heading == Vector3.zero)
 			return;
 		
-		steer(heading, amount);
+		steer(heading, 1.0f);
 	}
 	
 	/// <summary>

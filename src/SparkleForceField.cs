@@ -11,11 +11,6 @@ public class SparkleForceField : MonoBehaviour
 
 	void OnTriggerStay(Collider other)
 	{
-		if (_strength == 0 || _type == forceFieldType.Static)
-		{
-			return;
-		}
-
 		Rigidbody rb = other.GetComponent<Rigidbody>();
 		if (!rb)
 		{

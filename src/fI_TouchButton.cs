@@ -18,7 +18,7 @@ public class fI_TouchButton : MonoBehaviour
 	
 	void Update () 
 	{
-		if(InputManager.instance != null && InputManager.instance.GetInput(key))
+		if(InputManager.instance.GetInput(key))
 		{
 			gTexture.texture = hoverTexture;
 		}

@@ -16,18 +16,11 @@ public class updateWorldLevelButtonIcon : MonoBehaviour
 		updateWorldLevelIcon();
 	}
 
-	void OnDestroy()
-	{
-		if (SparkleGameManager.instance)
-		{
-			SparkleGameManager.instance.uwlbi.Remove(this);
-		}
-	}
-
 	public void updateWorldLevelIcon()
 	{
 		bool unlocked = SparkleGameManager.instance.currentGameBlock.unlockedLevels.Contains(levelID);
 
+		// Buttons of an unloaded world map stay registered; their destroyed icons are skipped.
 		if (unlockedIcon)
 		{
 			unlockedIcon.SetActive(unlocked);

@@ -1,5 +1,3 @@
-using System.Linq;
-using System.Reflection;
 using SparkleGame;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -7,18 +5,10 @@ using Xunit;
 
 public class J01J02BootSlotMenuTests
 {
-	static void Boot()
-	{
-		TestHost.Reset();
-		Platform._platform = null;
-		typeof(Platform).GetField("_platformInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		Scenes.Register();
-	}
-
 	[Fact]
 	public void J01_BootInitialisesThePlatformOnceThenLoadsGameInit_ResetReloadsIt()
 	{
-		Boot();
+		TestHost.Reset();
 		new GameObject("intro").AddComponent<intro>();
 		Engine.Frame();
 		Assert.Equal(PlatformStatus.Initalized, Platform.Current.Status);
@@ -37,6 +27,7 @@ public class J01J02BootSlotMenuTests
 		Assert.False(game);
 		Assert.NotNull(GameObject.Find("GAME"));
 		Assert.Equal("01_gameInit", SceneManager.GetActiveScene().name);
+		TestHost.AssertClean();
 	}
 
 	static void Save(int slot, string name)
@@ -47,31 +38,26 @@ public class J01J02BootSlotMenuTests
 		PlayerPrefs.SetString("Slot_" + slot, JsonUtility.ToJson(block));
 	}
 
-	static void OpenSlotMenu()
-	{
-		SceneManager.LoadScene("01_gameInit");
-		Engine.RunSeconds(5);
-	}
-
 	[Fact]
 	public void J02_SavedSlotsGiveNamedButtonsACreateButtonAndTheMainPanel()
 	{
-		Boot();
+		TestHost.Reset();
 		Save(0, "Nemo");
 		Save(3, "Dory");
-		OpenSlotMenu();
+		TestHost.OpenSlotMenu();
 
 		Assert.Equal(new[] { "Nemo", "Dory", "Create" }, Scenes.SlotLabels());
 		Assert.Equal(1, GameObject.Find("Panel - Main").GetComponent<UIPanel>().alpha);
 		Assert.Equal(0, GameObject.Find("Panel - CreateSlot").GetComponent<UIPanel>().alpha);
 		Assert.Contains(soundPlayer.instance.channels, c => c.isPlaying && c.loop && c.clip == SparkleData.instance.data.menuBGM);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
-	public void J02_NoSavesOpensTheCreatePanel_CreateShowsOnlyForARealName()
+	public void NoSavesOpensTheCreatePanel_CreateShowsOnlyForARealName()
 	{
-		Boot();
-		OpenSlotMenu();
+		TestHost.Reset();
+		TestHost.OpenSlotMenu();
 
 		Assert.Equal(new[] { "Create" }, Scenes.SlotLabels());
 		Assert.Equal(1, GameObject.Find("Panel - CreateSlot").GetComponent<UIPanel>().alpha);

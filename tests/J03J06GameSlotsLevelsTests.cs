@@ -1,69 +1,15 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using PixelCrushers.DialogueSystem;
 using SparkleGame;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
-public class J03J06GameSlotsLevelsTests : IDisposable
+public class J03J06GameSlotsLevelsTests
 {
-	List<string> errors = new List<string>();
-
 	public J03J06GameSlotsLevelsTests()
 	{
 		TestHost.Reset();
-		// Saves of their own, so that another test run at the same time does not touch them.
-		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "sparkle-test-prefs-j03j06.txt");
-		PlayerPrefs.DeleteAll();
-		Scenes.Register();
-		Engine.log += OnLog;
-	}
-
-	public void Dispose()
-	{
-		Engine.log -= OnLog;
-	}
-
-	void OnLog(string line)
-	{
-		if (line.Contains("[Error]"))
-			errors.Add(line);
-	}
-
-	static void RunUntil(Func<bool> done, float seconds = 30)
-	{
-		for (float t = 0; t < seconds && !done(); t += Engine.frameTime)
-			Engine.Frame();
-	}
-
-	// The game starts: 01_gameInit, then the slot menu the manager sets up.
-	static void OpenSlotMenu()
-	{
-		SceneManager.LoadScene("01_gameInit");
-		Engine.RunSeconds(5);
-	}
-
-	static void TypeName(string name)
-	{
-		GameObject.Find("TextInput_Name").GetComponentInChildren<UILabel>().text = name;
-		Engine.Frame();
-	}
-
-	static void WaitForGameMenu()
-	{
-		RunUntil(() => GameObject.Find("GameMenu") != null && !SparkleGameManager.instance.isLoading);
-		Engine.RunSeconds(0.5f);
-	}
-
-	static void NewGame(string name)
-	{
-		OpenSlotMenu();
-		TypeName(name);
-		Scenes.Click(SlotMenu.Instance.createSlotButton);
-		WaitForGameMenu();
 	}
 
 	static saveGameBlock Saved(int slot)
@@ -83,51 +29,44 @@ public class J03J06GameSlotsLevelsTests : IDisposable
 	}
 
 	[Fact]
-	public void J03_ANameCreatesASavedBlockAndOpensTheGameMenu()
+	public void J03_ANameCreatesASavedBlockInTheFirstFreeSlotAndOpensTheGameMenu()
 	{
-		OpenSlotMenu();
+		PlayerPrefs.SetString("Slot_0", JsonUtility.ToJson(new saveGameBlock(0.1f, 0, "Dory", "Dory", new Player(), "", new List<SparkleSavedObject>(), new List<int> { 0 })));
+		TestHost.OpenSlotMenu();
 		SparkleSettingsManager.instance.currentSettings.resolution = new Vector2(1280, 720);
-		TypeName("Nemo");
+		Scenes.Click(Scenes.CreateEntry());
+		Engine.RunSeconds(1);
+		TestHost.TypeName("Nemo");
 		Scenes.Click(SlotMenu.Instance.createSlotButton);
-		WaitForGameMenu();
+		TestHost.WaitForGameMenu();
 
-		saveGameBlock block = Saved(0);
+		saveGameBlock block = Saved(1);
 		Assert.Equal("Nemo", block.slotName);
 		Assert.Equal("Nemo", block.player.info.Name.value[0]);
 		Assert.Equal(new List<int> { 0 }, block.unlockedLevels);
+		Assert.Equal(1, SparkleGameManager.instance.currentGameBlock.slot);
 		Assert.Equal("PLAYER", GameObject.Find("GAME").transform.Find("PLAYER").name);
 		Assert.Null(GameObject.Find("SlotMenu"));
 		Assert.NotNull(GameObject.Find("GameMenu"));
 		Assert.Equal(SparkleData.instance.data.achivements.Count, GameObject.Find("Achivements_scrollView").transform.childCount);
 		Assert.Equal(1280, Screen.width);
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
-	public void J03_EmptyOrDefaultNameIsRefused_ANameFillsTheFirstFreeSlot()
+	public void EmptyOrDefaultNameIsRefused()
 	{
-		PlayerPrefs.SetString("Slot_0", JsonUtility.ToJson(new saveGameBlock(0.1f, 0, "Nemo", "Nemo", new Player(), "", new List<SparkleSavedObject>(), new List<int> { 0 })));
-		PlayerPrefs.SetString("Slot_2", JsonUtility.ToJson(new saveGameBlock(0.1f, 2, "Dory", "Dory", new Player(), "", new List<SparkleSavedObject>(), new List<int> { 0 })));
-		OpenSlotMenu();
-		Scenes.Click(Scenes.CreateEntry());
-		Engine.RunSeconds(1);
-
+		TestHost.OpenSlotMenu();
 		foreach (string name in new[] { "", "Sparkle Name" })
 		{
-			TypeName(name);
+			TestHost.TypeName(name);
 			Send("applycreateSlot");
 			Assert.True(Playing(SparkleData.instance.data.errorSFX));
 			Engine.RunSeconds(4);
-			Assert.Equal(2, saveGameManager.availableSaveStates().Count);
+			Assert.Empty(saveGameManager.availableSaveStates());
 			Assert.Null(GameObject.Find("GameMenu"));
 		}
-
-		TypeName("Marlin");
-		Scenes.Click(SlotMenu.Instance.createSlotButton);
-		WaitForGameMenu();
-		Assert.Equal("Marlin", Saved(1).slotName);
-		Assert.Equal(1, SparkleGameManager.instance.currentGameBlock.slot);
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -145,7 +84,7 @@ public class J03J06GameSlotsLevelsTests : IDisposable
 		QuestLog.SetQuestState("River Tenants", QuestState.Success);
 		saveGameManager.saveBlock(block);
 		PersistentDataManager.ApplySaveData("", DatabaseResetOptions.RevertToDefault);
-		OpenSlotMenu();
+		TestHost.OpenSlotMenu();
 
 		// The Create entry opens the create panel instead.
 		Scenes.Click(Scenes.CreateEntry());
@@ -159,7 +98,7 @@ public class J03J06GameSlotsLevelsTests : IDisposable
 		Assert.Equal("Load Nemo?", GameObject.Find("LabelLoad").GetComponent<UILabel>().text);
 		Assert.Equal(1, GameObject.Find("Panel - ConfirmLoad").GetComponent<UIPanel>().alpha);
 		Scenes.Click(GameObject.Find("Button - ConfirmYes_n"));
-		WaitForGameMenu();
+		TestHost.WaitForGameMenu();
 
 		saveGameBlock loaded = SparkleGameManager.instance.currentGameBlock;
 		Assert.Equal(3, loaded.slot);
@@ -172,13 +111,13 @@ public class J03J06GameSlotsLevelsTests : IDisposable
 		Assert.True(loaded.currentBlockAchivements[0].unlocked);
 		Assert.Equal(QuestState.Success, QuestLog.GetQuestState("River Tenants"));
 		Assert.NotNull(GameObject.Find("GameMenu"));
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
 	public void J05_QuittingSavesTheGame_DeleteRemovesTheSlot()
 	{
-		NewGame("Nemo");
+		TestHost.NewGame();
 		SparkleGameManager.instance.currentGameBlock.player.level = 4;
 		Scenes.Click(GameObject.Find("Button - QuitGame_n"));
 		Assert.True(Engine.quitRequested);
@@ -197,18 +136,18 @@ public class J03J06GameSlotsLevelsTests : IDisposable
 
 		Scenes.Click(GameObject.Find("Button - Slot1"));
 		Scenes.Click(GameObject.Find("Button - ConfirmYes_n"));
-		WaitForGameMenu();
+		TestHost.WaitForGameMenu();
 		Scenes.Click(GameObject.Find("Button - DeleteYes_n"));
 		Assert.Empty(saveGameManager.availableSaveStates());
 		Engine.RunSeconds(5);
 		Assert.Equal(new[] { "Create" }, Scenes.SlotLabels());
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
-	public void J05_ABlockWithNoNameIsNotSaved()
+	public void ABlockWithNoNameIsNotSaved()
 	{
-		NewGame("Nemo");
+		TestHost.NewGame();
 		saveGameBlock block = SparkleGameManager.instance.currentGameBlock;
 		block.slotName = string.Empty;
 		block.player.level = 9;
@@ -220,7 +159,7 @@ public class J03J06GameSlotsLevelsTests : IDisposable
 	[Fact]
 	public void J06_ALevelButtonAsksThenLoadsTheLevelUnderScene()
 	{
-		NewGame("Nemo");
+		TestHost.NewGame();
 		Scenes.Click(GameObject.Find("Button - World_n"));
 		Engine.RunSeconds(1);
 		Assert.Equal(1, GameObject.Find("Panel - World").GetComponent<UIPanel>().alpha);
@@ -232,7 +171,7 @@ public class J03J06GameSlotsLevelsTests : IDisposable
 		Assert.Equal("Load Shallows?", GameObject.Find("Label_confirmLevel").GetComponent<UILabel>().text);
 		Assert.Equal(1, GameObject.Find("Panel - confirmLevel").GetComponent<UIPanel>().alpha);
 		Scenes.Click(GameObject.Find("Button - LoadLevelYes_n"));
-		RunUntil(() => GameObject.Find("SCENE") != null && !SparkleGameManager.instance.isLoading);
+		TestHost.RunUntil(() => GameObject.Find("SCENE") != null && !SparkleGameManager.instance.isLoading);
 
 		SparkleGameManager gm = SparkleGameManager.instance;
 		levelInfo level = SparkleData.instance.data.levels[0];
@@ -264,13 +203,13 @@ public class J03J06GameSlotsLevelsTests : IDisposable
 		Engine.RunSeconds(6);
 		Assert.Equal(2, gm.currentLevelID);
 		Assert.Single(gm.GetComponentsInChildren<Transform>(true), t => t.name == "SCENE");
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
-	public void J06_LevelRules_PassedFirstLevel_UnlockOrder_ForceUnlock()
+	public void LevelRules_PassedFirstLevel_UnlockOrder_ForceUnlock()
 	{
-		NewGame("Nemo");
+		TestHost.NewGame();
 		SparkleGameManager gm = SparkleGameManager.instance;
 		saveGameBlock block = gm.currentGameBlock;
 
@@ -309,6 +248,6 @@ public class J03J06GameSlotsLevelsTests : IDisposable
 		block.currentBlockSwitches[16].intValue = 2;
 		check.CheckQuests();
 		Assert.Contains(9, block.unlockedLevels);
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 }

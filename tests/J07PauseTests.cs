@@ -1,66 +1,12 @@
-using System;
-using System.Collections.Generic;
 using Rewired;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
-public class J07PauseTests : IDisposable
+public class J07PauseTests
 {
-	List<string> errors = new List<string>();
-
 	public J07PauseTests()
 	{
 		TestHost.Reset();
-		Scenes.Register();
-	}
-
-	public void Dispose()
-	{
-		Engine.log -= OnLog;
-	}
-
-	void OnLog(string line)
-	{
-		if (line.Contains("[Error]"))
-			errors.Add(line);
-	}
-
-	// From here on the job must run clean.
-	void WatchErrors()
-	{
-		Engine.log += OnLog;
-	}
-
-	internal static void RunUntil(Func<bool> done, float seconds = 30)
-	{
-		for (float t = 0; t < seconds && !done(); t += Engine.frameTime)
-			Engine.Frame();
-	}
-
-	// The game as a player starts it: 01_gameInit, a new game named Nemo, the game menu.
-	internal static void ToGameMenu()
-	{
-		SceneManager.LoadScene("01_gameInit");
-		RunUntil(() => SparkleGameManager.instance != null && SparkleGameManager.instance.isInMenus);
-		Engine.RunSeconds(1);
-		GameObject.Find("TextInput_Name").GetComponentInChildren<UILabel>().text = "Nemo";
-		Engine.Frame();
-		Scenes.Click(SlotMenu.Instance.createSlotButton);
-		RunUntil(() => GameObject.Find("GameMenu") != null && !SparkleGameManager.instance.isLoading);
-		Engine.RunSeconds(1);
-	}
-
-	// Then the first level, picked and confirmed on the world map; its setup shows the resume
-	// button, which unpauses.
-	static void ToLevel()
-	{
-		ToGameMenu();
-		Scenes.Click(GameObject.Find("Button - Level0"));
-		Engine.RunSeconds(1);
-		Scenes.Click(GameObject.Find("Button - LoadLevelYes_n"));
-		RunUntil(() => !SparkleGameManager.instance.isLoading && GameObject.Find("SCENE") != null);
-		Engine.RunSeconds(1.5f);
 	}
 
 	// Hidden panels are not found by name, so they are looked up once, in the menu.
@@ -85,8 +31,7 @@ public class J07PauseTests : IDisposable
 	[Fact]
 	public void J07_PauseOpensTheMenuAndUnpauseFadesThePanelsOutAndPadNavigates()
 	{
-		ToLevel();
-		WatchErrors();
+		TestHost.ToLevel();
 		SparkleGameManager g = SparkleGameManager.instance;
 		Assert.True(Unpaused(g));
 		Assert.True(GameObject.Find("Button - Resume_n").activeSelf);
@@ -133,14 +78,13 @@ public class J07PauseTests : IDisposable
 		Assert.Equal(0f, Panel("Panel - Options").alpha);
 		Assert.Equal(1f, Panel("Panel - Main").alpha);
 		Assert.Equal("Button - Options_n", UICamera.selectedObject.name);
-		Assert.True(errors.Count == 0, string.Join("\n", errors));
+		TestHost.AssertClean();
 	}
 
 	[Fact]
 	public void TogglePauseHoldsItsCooldownAndActsOnlyFromAFullState()
 	{
-		ToLevel();
-		WatchErrors();
+		TestHost.ToLevel();
 		SparkleGameManager g = SparkleGameManager.instance;
 
 		g.togglePause();
@@ -161,14 +105,13 @@ public class J07PauseTests : IDisposable
 		Assert.False(g.isGamePaused);
 		Assert.True(g.isPlayerPaused);
 		Assert.Equal(0f, Panel("Panel - Main").alpha);
-		Assert.True(errors.Count == 0, string.Join("\n", errors));
+		TestHost.AssertClean();
 	}
 
 	[Fact]
 	public void RemovePanelKeepsEachPanelWithItsScaleFlag()
 	{
-		ToGameMenu();
-		WatchErrors();
+		TestHost.NewGame();
 		SparkleGameManager g = SparkleGameManager.instance;
 		UIPanel plain = Scenes.Panel("Panel - Plain", GameObject.Find("GameMenu"));
 		UIPanel scaled = Scenes.Panel("Panel - Scaled", GameObject.Find("GameMenu"));
@@ -184,6 +127,6 @@ public class J07PauseTests : IDisposable
 		Assert.Equal(Vector3.zero, scaled.transform.localScale);
 		// The removed one is no longer faded.
 		Assert.Equal(1f, plain.alpha);
-		Assert.True(errors.Count == 0, string.Join("\n", errors));
+		TestHost.AssertClean();
 	}
 }

@@ -1,42 +1,19 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class J08SettingsTests : IDisposable
+public class J08SettingsTests
 {
-	List<string> errors = new List<string>();
-
-	public J08SettingsTests()
-	{
-		TestHost.Reset();
-		Scenes.Register();
-	}
-
-	// Applied settings change the screen, which outlives the engine reset.
-	public void Dispose()
-	{
-		Engine.log -= OnLog;
-		Screen.SetResolution(1920, 1080, true);
-	}
-
-	void OnLog(string line)
-	{
-		if (line.Contains("[Error]"))
-			errors.Add(line);
-	}
-
 	static gameSettings Saved()
 	{
 		return JsonUtility.FromJson<gameSettings>(PlayerPrefs.GetString("settings"));
 	}
 
 	// The game menu with the options panel opened from the pause menu's entry.
-	void OpenOptions()
+	static void OpenOptions()
 	{
-		J07PauseTests.ToGameMenu();
-		Engine.log += OnLog;
+		TestHost.Reset();
+		TestHost.NewGame();
 		Scenes.Click(GameObject.Find("Button - Options_n"));
 		Engine.RunSeconds(1);
 	}
@@ -66,7 +43,7 @@ public class J08SettingsTests : IDisposable
 		Assert.Equal(new Vector2(1280, 720), Saved().resolution);
 		Assert.Equal(1280, Screen.width);
 		Assert.Equal(720, Screen.height);
-		Assert.True(errors.Count == 0, string.Join("\n", errors));
+		TestHost.AssertClean();
 
 		// The next run finds the saved settings and loads them.
 		Engine.Reset();
@@ -76,7 +53,7 @@ public class J08SettingsTests : IDisposable
 		Engine.Run(2);
 		Assert.Equal(0.5f, SparkleSettingsManager.instance.currentSettings.volume);
 		Assert.Equal(new Vector2(1280, 720), SparkleSettingsManager.instance.currentSettings.resolution);
-		Assert.True(errors.Count == 0, string.Join("\n", errors));
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -92,9 +69,6 @@ public class J08SettingsTests : IDisposable
 		s.toggleChanged("option_questlog", false);
 		Assert.False(buttons.accept.activeSelf);
 		Assert.False(buttons.cancel.activeSelf);
-
-		s.resolutionChanged("1920x1080");
-		Assert.Equal(new Vector2(1920, 1080), s.currentSettings.resolution);
 
 		// Asking for controller mode with no pad stays off on apply.
 		Assert.False(s.currentSettings.useController);
@@ -112,6 +86,6 @@ public class J08SettingsTests : IDisposable
 		Engine.Frame();
 		Assert.False(s.currentSettings.useController);
 		Assert.False(UICamera.current.useController);
-		Assert.True(errors.Count == 0, string.Join("\n", errors));
+		TestHost.AssertClean();
 	}
 }

@@ -1,32 +1,15 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class J09SoundTests : IDisposable
+public class J09SoundTests
 {
-	List<string> errors = new List<string>();
-
 	public J09SoundTests()
 	{
 		TestHost.Reset();
-		Scenes.Register();
-		Engine.log += OnLog;
 		SceneManager.LoadScene("01_gameInit");
 		Engine.Run(2);
-	}
-
-	public void Dispose()
-	{
-		Engine.log -= OnLog;
-	}
-
-	void OnLog(string line)
-	{
-		if (line.Contains("[Error]"))
-			errors.Add(line);
 	}
 
 	static AudioClip Clip(string name, float length)
@@ -72,7 +55,7 @@ public class J09SoundTests : IDisposable
 
 		sound.stopSound(level);
 		Assert.Null(Channel(level));
-		Assert.True(errors.Count == 0, string.Join("\n", errors));
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -93,6 +76,6 @@ public class J09SoundTests : IDisposable
 		sound.adjustingVolume(0.3f);
 		Assert.Equal(0.3f, Channel(SparkleData.instance.data.menuBGM).volume);
 		Assert.Equal(1f, Channel(longSound).volume);
-		Assert.True(errors.Count == 0, string.Join("\n", errors));
+		TestHost.AssertClean();
 	}
 }

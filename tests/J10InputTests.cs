@@ -14,30 +14,15 @@ public class J10IntReceiver : MonoBehaviour
 	}
 }
 
-public class J10InputTests : System.IDisposable
+public class J10InputTests
 {
-	List<string> errors = new List<string>();
-
-	void Log(string line)
-	{
-		if (line.Contains("[Error]")) errors.Add(line);
-	}
-
-	// Tablet mode is static: later tests start out of it.
-	public void Dispose()
-	{
-		Engine.log -= Log;
-		SparkleMobileInput.tabletModeEnable = false;
-	}
-
-	// GAME as 01_gameInit holds it: InputManager with its inputs, the label manager and the mobile input.
-	InputManager Boot(System.Action<GameObject> more, params inputDefinition[] inputs)
+	// A scene of its own with the given inputs: GAME holding the InputManager, the label manager
+	// and the mobile input, as 01_gameInit holds them.
+	static InputManager Boot(System.Action<GameObject> more, params inputDefinition[] inputs)
 	{
 		TestHost.Reset();
-		SparkleMobileInput.tabletModeEnable = false;
-		Engine.log += Log;
 		InputManager manager = null;
-		Engine.RegisterScene("01_gameInit", () =>
+		Engine.RegisterScene("input", () =>
 		{
 			GameObject game = new GameObject("GAME");
 			manager = game.AddComponent<InputManager>();
@@ -46,7 +31,7 @@ public class J10InputTests : System.IDisposable
 			game.AddComponent<SparkleMobileInput>();
 			if (more != null) more(game);
 		});
-		SceneManager.LoadScene("01_gameInit");
+		SceneManager.LoadScene("input");
 		Engine.Run(2);
 		return manager;
 	}
@@ -98,23 +83,23 @@ public class J10InputTests : System.IDisposable
 	}
 
 	[Fact]
-	public void J10_KeysAndAxesBecomeNamedValues()
+	public void J10_TheGamesKeysBecomeItsNamedValues()
 	{
-		InputManager input = Boot(null, Key("Fire", KeyCode.Space, buttonFrequency._Frame), Axis("Horizontal", axisType._ControllerLeftJoystickX, 0.2f));
-		Assert.Same(input, InputManager.instance);
+		TestHost.Reset();
+		SceneManager.LoadScene("01_gameInit");
+		Engine.Run(2);
+		InputManager input = InputManager.instance;
 
+		Input.SetKey(KeyCode.D, true);
 		Input.SetKey(KeyCode.Space, true);
-		Input.SetAxis("ControllerLS_X", 0.5f);
 		Engine.Frame();
-		Assert.True(InputManager.instance.GetInput("Fire"));
-		Assert.Equal(0.5f, InputManager.instance.GetInputValue("Horizontal"));
-
-		Input.SetKey(KeyCode.Space, false);
-		Input.SetAxis("ControllerLS_X", 0f);
-		Engine.Frame();
-		Assert.False(InputManager.instance.GetInput("Fire"));
-		Assert.Equal(0f, InputManager.instance.GetInputValue("Horizontal"));
-		Assert.Empty(errors);
+		Assert.True(input.GetInput("Skill2"));
+		Assert.True(input.GetInputValue("MovementX") > 0);
+		Engine.Run(20);
+		Assert.False(input.GetInput("Skill2"));
+		Assert.Equal(1f, input.GetInputValue("MovementX"));
+		Assert.Equal(0f, input.GetInputValue("MovementY"));
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -149,7 +134,7 @@ public class J10InputTests : System.IDisposable
 		Input.SetKey(KeyCode.B, true);
 		Engine.Frame();
 		Assert.Equal("001000", read());
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -261,7 +246,7 @@ public class J10InputTests : System.IDisposable
 		Input.SetTouches(Finger(5, 150, 930, TouchPhase.Moved));
 		Engine.Frame();
 		Assert.False(input.GetInput("TouchA"));
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -304,7 +289,7 @@ public class J10InputTests : System.IDisposable
 		Engine.Run(2);
 		Assert.Equal(0f, input.GetInputValue("JoyX"));
 		Assert.Equal(0f, input.GetInputValue("JoyY"));
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -335,7 +320,7 @@ public class J10InputTests : System.IDisposable
 		Engine.Frame();
 		Assert.True(input.GetInput("Fire"));
 		Assert.Same(pad._savedInputs[0], input.GetInputObject("Fire"));
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -362,7 +347,7 @@ public class J10InputTests : System.IDisposable
 		Input.SetKey(KeyCode.F, true);
 		Engine.Frame();
 		Assert.True(input.GetInput("Fire"));
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -394,7 +379,7 @@ public class J10InputTests : System.IDisposable
 		Engine.Frame();
 		Assert.False(SparkleMobileInput.tabletModeEnable);
 		Assert.True(input.GetInput("PadA"));
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -431,7 +416,7 @@ public class J10InputTests : System.IDisposable
 		Input.SetTouches();
 		Engine.Frame();
 		Assert.False(mobile.fingerMove);
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -477,6 +462,6 @@ public class J10InputTests : System.IDisposable
 		SparkleMobileInput.tabletModeEnable = true;
 		release.gameObject.SendMessage("OnPress", false);
 		Assert.Equal(new[] { 3 }, child.got);
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 }

@@ -5,7 +5,7 @@ using Xunit;
 public class J12EatingTests
 {
 	// An element as a level holds it: elementIndex counts the data's elements from 1.
-	internal static Collider Element(int index)
+	static Collider Element(int index)
 	{
 		GameObject e = new GameObject("Element");
 		e.transform.position = CreatureGame.controller.transform.position;
@@ -43,11 +43,11 @@ public class J12EatingTests
 		Assert.True(SparkleGameManager.instance.currentGameBlock.currentBlockAchivements[0].unlocked);
 		Assert.Equal(1, JsonUtility.FromJson<saveGameBlock>(PlayerPrefs.GetString("Slot_0")).player.level);
 		Assert.Equal("1", GameObject.Find("HUD_leftGenesToAdd").GetComponent<UILabel>().text);
-		CreatureGame.AssertClean();
+		TestHost.AssertClean();
 	}
 
 	[Fact]
-	public void J12_DigestionHoldsTheNextMeal_LimitlessElementsHoldItBriefly()
+	public void DigestionHoldsTheNextMeal_LimitlessElementsHoldItBriefly()
 	{
 		CreatureGame.Start();
 		Player p = CreatureGame.sparkle.player;
@@ -69,11 +69,11 @@ public class J12EatingTests
 		Engine.RunSeconds(0.1f);
 		Touch(Element(5));
 		Assert.Equal(2, p.redExperience);
-		CreatureGame.AssertClean();
+		TestHost.AssertClean();
 	}
 
 	[Fact]
-	public void J12_OneLevelPerMeal_NoLevelPast50_EggsGiveNoExperience()
+	public void OneLevelPerMeal_NoLevelPast50_EggsGiveNoExperience()
 	{
 		CreatureGame.Start();
 		Player p = CreatureGame.sparkle.player;
@@ -95,6 +95,6 @@ public class J12EatingTests
 		Assert.Equal(5001, p.lifeTimeAbsorption);
 		Assert.Equal(new[] { 0, 2, 0 }, new[] { p.redExperience, p.greenExperience, p.blueExperience });
 		Assert.InRange(CreatureGame.sparkle.absorbCounter, 0.4f, p.stats.absorptionDelay);
-		CreatureGame.AssertClean();
+		TestHost.AssertClean();
 	}
 }

@@ -36,11 +36,11 @@ public class J13SkillTests
 		Assert.False(CreatureGame.sparkle.isSwallowing);
 		Engine.RunSeconds(3.5f);
 		Assert.Equal(before, tint.GetColor("_TintColor"));
-		CreatureGame.AssertClean();
+		TestHost.AssertClean();
 	}
 
 	[Fact]
-	public void J13_OnlyTheColoursSkillIsOn_RedBurstsAndGreenIsImmune()
+	public void OnlyTheColoursSkillIsOn_RedBurstsAndGreenIsImmune()
 	{
 		CreatureGame.Start();
 		SparklePlayer s = CreatureGame.sparkle;
@@ -59,11 +59,11 @@ public class J13SkillTests
 		Assert.True(s.isUnderImmuneSkill);
 		s.takeDamage(5);
 		Assert.Equal(s.player.stats.maxHp, s.player.currentHp);
-		CreatureGame.AssertClean();
+		TestHost.AssertClean();
 	}
 
 	[Fact]
-	public void J13_ASkillIsRefusedWhilePausedAndAgainDuringCooldown()
+	public void ASkillIsRefusedWhilePausedAndAgainDuringCooldown()
 	{
 		CreatureGame.Start();
 		Colour(sparkleType.Blue);
@@ -85,6 +85,6 @@ public class J13SkillTests
 		Engine.RunSeconds(3.2f);
 		SparkleGameManager.instance.exeSkill(0);
 		Assert.True(s.isSwallowing);
-		CreatureGame.AssertClean();
+		TestHost.AssertClean();
 	}
 }

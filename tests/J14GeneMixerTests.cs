@@ -74,11 +74,11 @@ public class J14GeneMixerTests
 		Assert.Equal(g.color, dots[0].material.GetColor("_Color"));
 		Assert.Equal(Color.white, dots[1].material.GetColor("_Color"));
 		Assert.Equal(Color.black, dots[8].material.GetColor("_Color"));
-		CreatureGame.AssertClean();
+		TestHost.AssertClean();
 	}
 
 	[Fact]
-	public void J14_CostIsAtLeast3_CreateOnlyWhenPaid_ATieMutatesBlue()
+	public void CostIsAtLeast3_CreateOnlyWhenPaid_ATieMutatesBlue()
 	{
 		OpenMixer(2);
 		Assert.Equal("3", Text("Label_neededPoints"));
@@ -101,6 +101,6 @@ public class J14GeneMixerTests
 		Assert.True(CreatureGame.sparkle.GetComponent<elementSwallow>().enabled);
 		Assert.True(SparkleGameManager.instance.currentGameBlock.currentBlockAchivements[17].unlocked);
 		Assert.False(SparkleGameManager.instance.currentGameBlock.currentBlockAchivements[14].unlocked);
-		CreatureGame.AssertClean();
+		TestHost.AssertClean();
 	}
 }

@@ -39,6 +39,6 @@ public class J15RadarTests
 		Engine.Frame();
 		Assert.Equal(Vector3.one, radar.greenRadar.localScale);
 		Assert.Equal(Vector3.zero, radar.redRadar.localScale);
-		CreatureGame.AssertClean();
+		TestHost.AssertClean();
 	}
 }

@@ -1,120 +1,31 @@
 using System.Collections.Generic;
 using SparkleGame;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class J16CreatureTests
 {
-	// The host part: a level scene with GAME (data, manager, sound, achievements, fader), SCENE, the
-	// player and an aggressive creature root holding the creature, two HP objects and its sonar.
-	internal static List<string> errors;
-	internal static SparklePlayer human, enemy;
+	static SparklePlayer human, enemy;
 
-	internal static void Level(System.Action more)
+	// A new game on the first level, and under SCENE an aggressive creature 40 to the player's left
+	// with two HP objects and its sonar.
+	static void Level(System.Action more)
 	{
 		TestHost.Reset();
-		PrefabHolder.prefabs.Clear();
-		errors = new List<string>();
-		Engine.log -= OnLog;
-		Engine.log += OnLog;
-		foreach (string n in new[] { "noChainPawn", "head", "seg", "end" })
-		{
-			GameObject piece = Engine.MakeAsset(new GameObject(n));
-			piece.AddComponent<MeshFilter>();
-			Resources.Add("ChainPawns/" + n, piece);
-		}
-		Engine.RegisterScene("level", () =>
-		{
-			GameObject game = new GameObject("GAME");
-			gameData d = game.AddComponent<SparkleData>().data;
-			d.initialStats = new Stats { maxHp = 20, attack = 5, defence = 2, speed = 10, agility = 5, throtle = 300, friction = 1, absorptionDelay = 1, absorptionRange = 1 };
-			d.species.Add(new specie { stats = new Stats { maxHp = 10, attack = 6, defence = 1, speed = 20, agility = 5, throtle = 500, friction = 1, absorptionDelay = 1, absorptionRange = 1 } });
-			d.segmentSets.Add(new sparkleSegmentSet { _head = "head", _tailA = "seg", _tailB = "seg", _tailC = "seg", _tail = "end" });
-			d.redSparkleShape = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 1));
-			d.FX_killingAI = Engine.MakeAsset(new GameObject("FX_kill"));
-			for (int i = 0; i < 23; i++)
-				d.achivements.Add(new achivement());
-			d.achivements[22].info.Name.value[0] = "Hunter";
-			SparkleGameManager gm = game.AddComponent<SparkleGameManager>();
-			gm.enabled = false;
-			SparkleGameManager.instance = gm;
-			gm.currentGameBlock.currentBlockAchivements = d.achivements;
-			SparkleSettingsManager settings = game.AddComponent<SparkleSettingsManager>();
-			settings.enabled = false;
-			settings.currentSettings = new gameSettings();
-			SparkleSettingsManager.instance = settings;
-			game.AddComponent<soundPlayer>().defaultSettings = new audioSettings();
-			game.AddComponent<SparkleCommunityManager>();
-			GameObject panel = new GameObject("Achivement_Notification");
-			panel.AddComponent<UIPanel>().alpha = 0;
-			GameObject anchor = new GameObject("Anchor");
-			anchor.transform.parent = panel.transform;
-			new GameObject("achivementIco").AddComponent<UISprite>().transform.parent = anchor.transform;
-			new GameObject("achivementName").AddComponent<UILabel>().transform.parent = anchor.transform;
-			GameObject fader = new GameObject("Fader");
-			fader.AddComponent<screenFader>().maskRenderer = fader.AddComponent<MeshRenderer>();
-			Transform scene = new GameObject("SCENE").transform;
-
-			human = Creature("Player", true, scene, new Vector3(40, 0, 0));
-			enemy = Creature("Enemy", false, scene, Vector3.zero);
-			for (int i = 0; i < 2; i++)
-			{
-				GameObject hpo = new GameObject("HPO" + i);
-				hpo.transform.parent = enemy.transform.parent;
-				hpo.transform.localPosition = new Vector3(2 - 4 * i, 0, 0);
-				hpo.AddComponent<SparkleHPObject>();
-			}
-			GameObject sonar = new GameObject("Sonar");
-			sonar.transform.parent = enemy.transform.parent;
-			sonar.AddComponent<SphereCollider>().isTrigger = true;
-			SparkleAISonar s = sonar.AddComponent<SparkleAISonar>();
-			s.player = enemy;
-			s.controller = enemy.GetComponent<SparkleController>();
-			if (more != null)
-				more();
-		});
-		SceneManager.LoadScene("level");
+		TestHost.ToLevel();
+		human = SparkleController.CurrentSparklePlayer;
+		enemy = CreatureGame.Creature("Enemy", sparkleControllerType.AI_Aggressive, human.transform.position - new Vector3(40, 0, 0));
+		GameObject root = enemy.transform.parent.gameObject;
+		for (int i = 0; i < 2; i++)
+			Scenes.Add<SparkleHPObject>("HPO" + i, root).transform.localPosition = new Vector3(2 - 4 * i, 0, 0);
+		GameObject sonar = Scenes.Make("Sonar", root);
+		sonar.AddComponent<SphereCollider>().isTrigger = true;
+		SparkleAISonar s = sonar.AddComponent<SparkleAISonar>();
+		s.player = enemy;
+		s.controller = enemy.GetComponent<SparkleController>();
+		if (more != null)
+			more();
 		Engine.Run(2);
-	}
-
-	static void OnLog(string line)
-	{
-		if (line.StartsWith("[Error]"))
-			errors.Add(line);
-	}
-
-	internal static SparklePlayer Creature(string name, bool isHuman, Transform scene, Vector3 at)
-	{
-		GameObject root = new GameObject(name);
-		root.transform.parent = scene;
-		GameObject head = new GameObject(name + "Head");
-		head.transform.parent = root.transform;
-		head.transform.position = at;
-		head.tag = isHuman ? "Player" : "AI_Aggressive";
-		new GameObject("Pawn").transform.parent = head.transform;
-		GameObject end = new GameObject("End");
-		end.transform.parent = root.transform;
-		head.AddComponent<Rigidbody>();
-		head.AddComponent<SphereCollider>();
-		head.AddComponent<MeshRenderer>();
-		SparklePlayer p = head.AddComponent<SparklePlayer>();
-		p.playerInstance = isHuman;
-		p.startLevel = 3;
-		SparkleController c = head.AddComponent<SparkleController>();
-		c.controllType = isHuman ? sparkleControllerType.Player : sparkleControllerType.AI_Aggressive;
-		SparkleTail t = head.AddComponent<SparkleTail>();
-		t._player = p;
-		t.head = head.transform;
-		t.playerRoot = root.transform;
-		t.chains.Add(end.transform);
-		if (isHuman)
-		{
-			head.AddComponent<elementSwallow>();
-			head.AddComponent<speedBurst>();
-			head.AddComponent<immuneToAll>();
-		}
-		return p;
 	}
 
 	[Fact]
@@ -134,16 +45,17 @@ public class J16CreatureTests
 		Engine.RunSeconds(1.1f);
 		Assert.True(Vector3.Distance(enemy.transform.position, human.transform.position) < before - 5);
 
-		// It bites: attack 6 less defence 2, a red blink and a push.
+		// It bites: attack 6 less defence 1, a red blink and a push.
 		enemy.gameObject.SendMessage("OnCollisionEnter", new Collision(human.GetComponent<SphereCollider>()));
-		Assert.Equal(16, human.player.currentHp);
+		Assert.Equal(5, human.player.currentHp);
 		Engine.Run(4);
 		Assert.NotEqual(Vector3.zero, human.GetComponent<Rigidbody>().velocity);
-		Assert.True(GameObject.Find("Fader").GetComponent<MeshRenderer>().material.GetColor("_TintColor").r > 0.5f);
+		Color blink = screenFader.instance.maskRenderer.material.GetColor("_TintColor");
+		Assert.True(blink.a > 0.1f && blink.g < 0.5f);
 
-		// The player bites back: attack 5 less defence 1.
+		// The player bites back: attack 1, the creature has no defence.
 		human.gameObject.SendMessage("OnCollisionStay", new Collision(enemy.GetComponent<SphereCollider>()));
-		Assert.Equal(6, enemy.player.currentHp);
+		Assert.Equal(9, enemy.player.currentHp);
 
 		// One HP object is eaten, the other drifts away and is let go: the creature dies and fades.
 		Object.Destroy(root.transform.Find("HPO0").gameObject);
@@ -151,36 +63,35 @@ public class J16CreatureTests
 		Engine.RunSeconds(2.1f);
 		Assert.False(enemy.player.alive);
 		Assert.True(SparkleGameManager.instance.currentGameBlock.currentBlockAchivements[22].unlocked);
-		Assert.Equal("Hunter", GameObject.Find("achivementName").GetComponent<UILabel>().text);
-		Assert.NotNull(GameObject.Find("FX_kill(Clone)"));
+		Assert.Equal("Achievement 22", GameObject.Find("achivementName").GetComponent<UILabel>().text);
+		Assert.NotNull(GameObject.Find("FX_killingAI(Clone)"));
 		Assert.True(enemy.GetComponent<MeshRenderer>().material.GetColor("_TintColor").a < 1);
 		Engine.RunSeconds(2);
 		Assert.False(root);
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
 	public void TakeDamageSubtractsDefence_ImmunityIgnoresIt()
 	{
 		Level(null);
-		enemy.takeDamage(6);
-		Assert.Equal(5, enemy.player.currentHp);
-		enemy.isUnderImmuneSkill = true;
-		enemy.takeDamage(6);
-		Assert.Equal(5, enemy.player.currentHp);
-		enemy.isUnderImmuneSkill = false;
-		enemy.inviolableAI = true;
-		enemy.takeDamage(6);
-		Assert.Equal(5, enemy.player.currentHp);
-		enemy.inviolableAI = false;
+		human.takeDamage(6);
+		Assert.Equal(5, human.player.currentHp);
+		human.isUnderImmuneSkill = true;
+		human.takeDamage(6);
+		Assert.Equal(5, human.player.currentHp);
+		human.isUnderImmuneSkill = false;
+		human.inviolableAI = true;
+		human.takeDamage(6);
+		Assert.Equal(5, human.player.currentHp);
+		human.inviolableAI = false;
 		// Immune: the damage counts as 0, so the defence is given back as HP.
-		enemy.isImmune = true;
-		enemy.takeDamage(6);
-		Assert.Equal(6, enemy.player.currentHp);
-		enemy.isImmune = false;
+		human.isImmune = true;
+		human.takeDamage(6);
+		Assert.Equal(6, human.player.currentHp);
 		enemy.takeDamage(20);
 		Assert.False(enemy.player.alive);
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -203,17 +114,18 @@ public class J16CreatureTests
 		Assert.False(hpCollider.enabled);
 
 		enemy.gameObject.SendMessage("OnCollisionEnter", bite);
+		int bitten = human.player.currentHp;
 		Engine.Frame();
 		Assert.False(shield.GetComponent<MeshRenderer>().enabled);
 		Assert.True(hpCollider.enabled);
 		enemy.gameObject.SendMessage("OnCollisionEnter", bite);
 		Engine.RunSeconds(0.5f);
 		enemy.gameObject.SendMessage("OnCollisionEnter", bite);
-		Assert.True(human.player.currentHp >= 16);
+		Assert.True(human.player.currentHp >= bitten);
 		Engine.RunSeconds(0.6f);
 		Assert.True(shield.GetComponent<MeshRenderer>().enabled);
 		enemy.gameObject.SendMessage("OnCollisionEnter", bite);
-		Assert.True(human.player.currentHp < 16);
+		Assert.True(human.player.currentHp < bitten);
 
 		// No bite on a player under its immune skill, and none from a passive creature.
 		Engine.RunSeconds(1.1f);
@@ -224,7 +136,7 @@ public class J16CreatureTests
 		enemy.isAggressive = false;
 		enemy.gameObject.SendMessage("OnCollisionEnter", bite);
 		Assert.Equal(hp, human.player.currentHp);
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	class Receiver : MonoBehaviour
@@ -260,7 +172,7 @@ public class J16CreatureTests
 		enemy.removeHPO(b);
 		Assert.False(enemy.player.alive);
 		Assert.Equal(new[] { "open" }, receiver.calls);
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -293,7 +205,7 @@ public class J16CreatureTests
 		Assert.Same(freezer.transform, owner.transform.parent);
 		Assert.Equal(2, enemy.objectHP.Count);
 		Assert.True(enemy.player.alive);
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	static SparklePath Path(string name, Vector3 at)
@@ -316,7 +228,7 @@ public class J16CreatureTests
 		GameObject fight = null, sonar = null, meduses = null;
 		Level(() =>
 		{
-			second = Creature("Boss2", false, GameObject.Find("SCENE").transform, new Vector3(0, 0, 30));
+			second = CreatureGame.Creature("Boss2", sparkleControllerType.AI_Aggressive, new Vector3(0, 0, 30));
 			boss = new GameObject("BossFight").AddComponent<finalBossGameplay>();
 			boss.firstBossPlayer = enemy;
 			boss.firstBossController = enemy.GetComponent<SparkleController>();
@@ -331,14 +243,14 @@ public class J16CreatureTests
 			boss.meduses = meduses = new GameObject("Meduses");
 			meduses.SetActive(false);
 		});
-		Engine.RegisterScene("00_gameReset", () => { });
 		SparkleController first = enemy.GetComponent<SparkleController>(), secondC = second.GetComponent<SparkleController>();
 
+		float x = enemy.transform.position.x;
 		boss.call("1");
 		Assert.Same(boss.secondPath, first.currentPath);
 		Assert.Equal(sparkleControllerType.Path, first.controllType);
 		Engine.RunSeconds(1);
-		Assert.True(enemy.transform.position.x > 2);
+		Assert.True(enemy.transform.position.x > x + 2);
 		boss.call("2");
 		Assert.True(fight.activeSelf);
 		Assert.False(boss.bossSwim1.activeSelf);
@@ -356,16 +268,17 @@ public class J16CreatureTests
 		boss.call("5");
 		Assert.Equal(sparkleControllerType.Demo, secondC.controllType);
 
-		SparkleGameManager.instance.currentGameBlock.slotName = "Nemo";
+		GameObject game = SparkleGameManager.instance.gameObject;
 		SparkleGameManager.instance.currentGameBlock.slot = 1;
 		boss.call("END");
 		Assert.True(PlayerPrefs.HasKey("Slot_1"));
 		Assert.True(SparkleGameManager.instance.currentGameBlock.currentBlockAchivements[13].unlocked);
 		Engine.RunSeconds(0.9f);
-		Assert.Equal("level", SceneManager.GetActiveScene().name);
+		Assert.True(game);
+		// Then 00_gameReset destroys the game.
 		Engine.RunSeconds(0.2f);
-		Assert.Equal("00_gameReset", SceneManager.GetActiveScene().name);
-		Assert.Empty(errors);
+		Assert.False(game);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -397,6 +310,6 @@ public class J16CreatureTests
 		Object.Destroy(loading.gameObject);
 		Engine.Frame();
 		Assert.False(kept.gameObject.activeSelf);
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 }

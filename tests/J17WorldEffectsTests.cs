@@ -1,67 +1,39 @@
-using System.Collections.Generic;
-using SparkleGame;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 public class J17WorldEffectsTests
 {
-	static List<string> errors;
-	static screenFader fader;
 	static forceFieldsWaves waves;
 	static SparkleForceField field;
 	static Rigidbody body;
-	static gameData data;
-
-	static void OnLog(string line)
-	{
-		if (line.StartsWith("[Error]"))
-			errors.Add(line);
-	}
 
 	static Color Tint(Component c, string property)
 	{
 		return c.GetComponent<Renderer>().material.GetColor(property);
 	}
 
-	// The host part: GAME with the data and the manager, the screen fader, and a force field group
-	// with one field (authored at strength 0), a glow renderer and a body inside the field.
+	// A new game on the first level, and in SCENE a force field group with one field (authored at
+	// strength 0), a glow renderer and a body inside the field.
 	static void World(System.Action more)
 	{
 		TestHost.Reset();
-		errors = new List<string>();
-		Engine.log -= OnLog;
-		Engine.log += OnLog;
-		Engine.RegisterScene("world", () =>
-		{
-			GameObject game = new GameObject("GAME");
-			data = game.AddComponent<SparkleData>().data;
-			SparkleGameManager gm = game.AddComponent<SparkleGameManager>();
-			gm.enabled = false;
-			SparkleGameManager.instance = gm;
-			GameObject mask = new GameObject("Fader");
-			fader = mask.AddComponent<screenFader>();
-			fader.maskRenderer = mask.AddComponent<MeshRenderer>();
-
-			waves = new GameObject("Waves").AddComponent<forceFieldsWaves>();
-			waves.forceTime = 1;
-			waves.calmTime = 2;
-			waves.lerpColor = Color.red;
-			GameObject glow = new GameObject("Glow");
-			glow.transform.parent = waves.transform;
-			waves.fxRenderers.Add(glow.AddComponent<MeshRenderer>());
-			GameObject f = new GameObject("Field");
-			f.transform.parent = waves.transform;
-			f.AddComponent<SphereCollider>().isTrigger = true;
-			field = f.AddComponent<SparkleForceField>();
-			field._type = forceFieldType.Implo;
-			body = new GameObject("Body").AddComponent<Rigidbody>();
-			body.gameObject.AddComponent<SphereCollider>();
-			body.transform.position = new Vector3(5, 0, 0);
-			if (more != null)
-				more();
-		});
-		SceneManager.LoadScene("world");
+		TestHost.ToLevel();
+		GameObject scene = GameObject.Find("SCENE");
+		waves = Scenes.Add<forceFieldsWaves>("Waves", scene);
+		waves.forceTime = 1;
+		waves.calmTime = 2;
+		waves.lerpColor = Color.red;
+		waves.fxRenderers.Add(Scenes.Add<MeshRenderer>("Glow", waves.gameObject));
+		GameObject f = Scenes.Make("Field", waves.gameObject);
+		f.AddComponent<SphereCollider>().isTrigger = true;
+		field = f.AddComponent<SparkleForceField>();
+		field._type = forceFieldType.Implo;
+		body = Scenes.Add<Rigidbody>("Body", scene);
+		body.gameObject.AddComponent<SphereCollider>();
+		body.transform.position = new Vector3(5, 0, 0);
+		if (more != null)
+			more();
 		Engine.Run(2);
 	}
 
@@ -75,17 +47,14 @@ public class J17WorldEffectsTests
 	}
 
 	[Fact]
-	public void J17_TheFaderFadesIn_FieldsPushInWaves_TheSmallEffectsAnimate()
+	public void J17_FieldsPushInWaves_TheSmallEffectsAnimate()
 	{
 		GameObject scroll = null, line = null, tentacle = null, tip = null, caustic = null, particle = null, egg = null, once = null, timed = null, sized = null;
 		UIPanel panel = null;
 		World(() =>
 		{
-			data.collectableElements.Add(new Element { pawnResourceName = "questEggPawn", colliderRadius = 2, tagName = "blueElement" });
-			Resources.Add("questEggPawn", new GameObject("questEggPawn"));
 			for (int i = 0; i < 3; i++)
 				Resources.Add("testCausticAnimTex/c" + i, new Texture2D());
-			new GameObject("Radar").AddComponent<SparkleRadar>();
 
 			scroll = new GameObject("Scroll");
 			scroll.AddComponent<MeshRenderer>();
@@ -111,21 +80,19 @@ public class J17WorldEffectsTests
 			egg.AddComponent<MeshRenderer>();
 			egg.AddComponent<SphereCollider>();
 			SparkleCollectable collectable = egg.AddComponent<SparkleCollectable>();
-			collectable.elementIndex = 1;
+			collectable.elementIndex = 3;
 			collectable.enabled = false;
 			egg.AddComponent<sparkleQuestEgg>();
 			once = new GameObject("Once");
 			once.AddComponent<destroyLater>();
 			timed = new GameObject("Timed");
+			timed.SetActive(false);
 			timed.AddComponent<autoDestroy>().lifeTime = 0.5f;
+			timed.SetActive(true);
 			sized = new GameObject("Sized");
 			sized.AddComponent<MeshRenderer>();
 			sized.AddComponent<SizeController>();
 		});
-
-		// The fader opens the scene from black.
-		Assert.True(fader.fading);
-		Assert.True(Tint(fader, "_TintColor").a < 1);
 
 		// The field starts forcing and pulls the body to its centre.
 		Assert.Equal(150, field._strength);
@@ -153,14 +120,11 @@ public class J17WorldEffectsTests
 		Assert.Equal("blueElement", egg.tag);
 		Assert.NotEqual(scale, egg.transform.localScale.x);
 
-		// The wave calms the field, then the fade-in is done.
+		// The wave calms the field.
 		Engine.RunSeconds(0.7f);
 		Assert.Equal(0, field._strength);
 		Assert.Equal(Vector3.zero, Push());
-		Engine.RunSeconds(1);
-		Assert.False(fader.fading);
-		Assert.Equal(0, Tint(fader, "_TintColor").a, 3);
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -184,8 +148,8 @@ public class J17WorldEffectsTests
 		field._strength = 0;
 		Assert.Equal(Vector3.zero, Push());
 		field._strength = 150;
-		field.gameObject.SendMessage("OnTriggerStay", fader.GetComponent<Renderer>().gameObject.AddComponent<SphereCollider>());
-		Assert.Empty(errors);
+		field.gameObject.SendMessage("OnTriggerStay", Scenes.Add<SphereCollider>("Rock", GameObject.Find("SCENE")));
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -204,9 +168,9 @@ public class J17WorldEffectsTests
 		Engine.RunSeconds(0.6f);
 		Assert.Equal(150, field._strength);
 		float calmGreen = glow.material.GetColor("Color").g;
-		Engine.RunSeconds(1);
+		Engine.RunSeconds(0.6f);
 		Assert.True(glow.material.GetColor("Color").g > calmGreen + 0.1f);
-		Engine.RunSeconds(0.3f);
+		Engine.RunSeconds(0.7f);
 		Assert.Equal(0, field._strength);
 
 		// Later calms run calmTime; the pause holds them.
@@ -218,31 +182,38 @@ public class J17WorldEffectsTests
 		Assert.Equal(0, field._strength);
 		Engine.RunSeconds(0.5f);
 		Assert.Equal(150, field._strength);
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 
 	[Fact]
-	public void BlinkScreenFadesToTheColourAndBackToClear()
+	public void TheFaderOpensTheGameFromBlack_ABlinkFadesToItsColourAndBackToClear()
 	{
-		World(null);
-		Engine.RunSeconds(2.1f);
+		TestHost.Reset();
+		SceneManager.LoadScene("01_gameInit");
+		Engine.Run(2);
+		screenFader fader = screenFader.instance;
+		Assert.True(fader.fading);
+		Assert.True(Tint(fader.maskRenderer, "_TintColor").a < 1);
+		Engine.RunSeconds(2);
 		Assert.False(fader.fading);
+		Assert.Equal(0, Tint(fader.maskRenderer, "_TintColor").a, 3);
+
 		fader.StartCoroutine(fader.blinkScreen(new Color(1, 0, 0, 0.3f), 0.1f, 0.5f));
 		Assert.True(fader.fading);
 		Engine.RunSeconds(0.1f);
-		Color c = Tint(fader, "_TintColor");
+		Color c = Tint(fader.maskRenderer, "_TintColor");
 		Assert.Equal(1, c.r, 2);
 		Assert.Equal(0.3f, c.a, 2);
 		Assert.Equal(0, c.g, 2);
 		Engine.RunSeconds(0.3f);
-		c = Tint(fader, "_TintColor");
+		c = Tint(fader.maskRenderer, "_TintColor");
 		Assert.True(c.g > 0.2f && c.g < 1);
 		Assert.True(c.a > 0 && c.a < 0.3f);
 		Engine.RunSeconds(0.4f);
 		Assert.False(fader.fading);
-		c = Tint(fader, "_TintColor");
+		c = Tint(fader.maskRenderer, "_TintColor");
 		Assert.Equal(1, c.g, 3);
 		Assert.Equal(0, c.a, 3);
-		Assert.Empty(errors);
+		TestHost.AssertClean();
 	}
 }

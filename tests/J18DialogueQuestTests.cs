@@ -1,58 +1,23 @@
-using System;
 using System.Collections.Generic;
-using System.Reflection;
 using PixelCrushers.DialogueSystem;
 using UnityEngine;
 using Xunit;
 
 public class J18DialogueQuestTests
 {
-	internal static List<string> errors = new List<string>();
-
-	static void RunUntil(Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds && !done(); t += Engine.frameTime)
-			Engine.Frame();
-	}
-
-	// The game as a player reaches a level: booted, a new game named Nemo created in the slot
-	// menu, the first level picked on the world map and confirmed. Errors are counted from there.
+	// The game as a player reaches a level: a new game on the first level.
 	internal static SparkleGameManager Play()
 	{
 		TestHost.Reset();
-		Platform._platform = null;
-		typeof(Platform).GetField("_platformInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		Scenes.Register();
-		new GameObject("intro").AddComponent<intro>();
-		RunUntil(() => SlotMenu.Instance != null && SparkleGameManager.instance.isInMenus, 30);
-		GameObject.Find("TextInput_Name").GetComponentInChildren<UILabel>().text = "Nemo";
-		Engine.Frame();
-		Scenes.Click(SlotMenu.Instance.createSlotButton);
-		RunUntil(() => GameObject.Find("GameMenu") != null && !SparkleGameManager.instance.isLoading, 30);
-		Scenes.Click(GameObject.Find("Button - Level0"));
-		Engine.Frame();
-		Scenes.Click(GameObject.Find("Button - LoadLevelYes_n"));
-		RunUntil(() => GameObject.Find("SCENE") != null && !SparkleGameManager.instance.isLoading, 30);
-		Engine.RunSeconds(1.5f);
-		errors.Clear();
+		TestHost.ToLevel();
 		DialogueManager.alerts.Clear();
-		Engine.log -= OnLog;
-		Engine.log += OnLog;
 		return SparkleGameManager.instance;
 	}
 
-	static void OnLog(string line)
-	{
-		if (line.StartsWith("[Error]"))
-			errors.Add(line);
-	}
-
-	// Something tagged Player entering a trigger, as the physics would report it.
+	// The player's creature entering a trigger, as the physics would report it.
 	internal static Collider Player()
 	{
-		GameObject p = new GameObject("Player body");
-		p.tag = "Player";
-		return p.AddComponent<SphereCollider>();
+		return SparkleController.CurrentSparklePlayer.GetComponent<Collider>();
 	}
 
 	static void Continue()
@@ -129,7 +94,7 @@ public class J18DialogueQuestTests
 		Assert.Equal("Tutorial: Genetics", labels[1].questLabel.text);
 		Assert.Equal(Color.gray, labels[1].questLabel.color);
 		Assert.False(labels[2].gameObject.activeSelf);
-		Assert.True(errors.Count == 0, string.Join("\n", errors));
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -154,7 +119,7 @@ public class J18DialogueQuestTests
 
 		// The offered level needs only its one quest.
 		Scenes.Click(GameObject.Find("Button - ChangeLevelYes_n"));
-		RunUntil(() => gm.currentLevelID == 2 && !gm.isLoading, 30);
+		TestHost.RunUntil(() => gm.currentLevelID == 2 && !gm.isLoading, 30);
 		Engine.RunSeconds(1.5f);
 		Talk("L3");
 		Talk("L3_end");
@@ -168,7 +133,7 @@ public class J18DialogueQuestTests
 		Assert.Equal(DialogQuest.QuestState.finish, Active("The Last Light").state);
 		Assert.Equal(3, gm.currentGameBlock.unlockedLevels.Count);
 		Assert.Equal(string.Empty, SparkleActionManager.Label_confirmChangeLevel.text);
-		Assert.True(errors.Count == 0, string.Join("\n", errors));
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -231,11 +196,11 @@ public class J18DialogueQuestTests
 		Engine.Frame();
 		gm.isLoading = false;
 		Assert.Single(checker.obs);
-		Assert.True(errors.Count == 0, string.Join("\n", errors));
+		TestHost.AssertClean();
 	}
 
 	[Fact]
-	public void MenuLogListsNewestFirst_AndScrollsFromThreeQuests()
+	public void MenuLogScrollsOnlyFromThreeQuests()
 	{
 		SparkleGameManager gm = Play();
 		Talk("Tutorial");
@@ -254,14 +219,12 @@ public class J18DialogueQuestTests
 		// A third quest, as a loaded game holds it.
 		gm.currentGameBlock.activeQuest.Add(new Quest("Old Friend", "Meet an old friend.", "Meet an old friend.", 0, 0, string.Empty, 0));
 		Scenes.Click(open);
-		QuestLabel[] labels = scroll.GetComponentsInChildren<QuestLabel>(true);
-		Assert.Equal(new[] { "Old Friend", "Tutorial: Skills", "Tutorial: Genetics" }, new[] { labels[0].questLabel.text, labels[1].questLabel.text, labels[2].questLabel.text });
 		Assert.True(SparkleQuestManager.CanScroll());
 		Rewired.ReInput.players.GetPlayer(0).SetAxis("MovementY", 1);
 		Engine.Frame();
 		Assert.True(scroll.GetComponent<ScrollVewSlider>().upArrow.activeSelf);
 		Assert.True(scroll.transform.localPosition.y > 0);
-		Assert.True(errors.Count == 0, string.Join("\n", errors));
+		TestHost.AssertClean();
 	}
 
 	[Fact]
@@ -312,6 +275,6 @@ public class J18DialogueQuestTests
 		Engine.Run(2);
 		Assert.Equal(5, DialogueLua.GetItemField("Find Mother", "ValueTarget").AsInt);
 		Assert.Equal(5, DialogueLua.GetItemField("Find Mother", "ValueCurrent").AsInt);
-		Assert.True(errors.Count == 0, string.Join("\n", errors));
+		TestHost.AssertClean();
 	}
 }

@@ -88,7 +88,7 @@ public class J19ActionChainTests
 		Scenes.Click(GameObject.Find("Continue Button"));
 		Engine.Frame();
 		Assert.Equal("The gate is open", DialogueManager.lastAlert);
-		Assert.True(J18DialogueQuestTests.errors.Count == 0, string.Join("\n", J18DialogueQuestTests.errors));
+		TestHost.AssertClean();
 	}
 
 	[Fact]

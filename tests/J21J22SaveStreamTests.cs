@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Threading;
@@ -12,29 +11,20 @@ public class J21J22SaveStreamTests
 	public void J21_SaveThenLoadGivesTheTextBackAndAMissingFileGivesEmpty()
 	{
 		TestHost.Reset();
-		List<string> lines = new List<string>();
-		Engine.log += lines.Add;
-		try
-		{
-			nn.fs.SaveData.root = Path.Combine(Path.GetTempPath(), "sparkle-test-nn");
-			if (Directory.Exists(nn.fs.SaveData.root))
-				Directory.Delete(nn.fs.SaveData.root, true);
+		nn.fs.SaveData.root = Path.Combine(Path.GetTempPath(), "sparkle-test-nn");
+		if (Directory.Exists(nn.fs.SaveData.root))
+			Directory.Delete(nn.fs.SaveData.root, true);
 
-			SwitchSave save = new GameObject("SwitchSave").AddComponent<SwitchSave>();
-			save.initialize();
+		SwitchSave save = new GameObject("SwitchSave").AddComponent<SwitchSave>();
+		save.initialize();
 
-			SwitchSave.Save("Slot_0", "{\"name\":\"Nemo\",\"level\":3}");
-			Assert.Equal("{\"name\":\"Nemo\",\"level\":3}", SwitchSave.Load("Slot_0"));
-			// Saving over an existing file replaces the text, even with a shorter one.
-			SwitchSave.Save("Slot_0", "short");
-			Assert.Equal("short", SwitchSave.Load("Slot_0"));
-			Assert.Equal(string.Empty, SwitchSave.Load("Slot_9"));
-			Assert.DoesNotContain(lines, l => l.StartsWith("[Error]"));
-		}
-		finally
-		{
-			Engine.log -= lines.Add;
-		}
+		SwitchSave.Save("Slot_0", "{\"name\":\"Nemo\",\"level\":3}");
+		Assert.Equal("{\"name\":\"Nemo\",\"level\":3}", SwitchSave.Load("Slot_0"));
+		// Saving over an existing file replaces the text, even with a shorter one.
+		SwitchSave.Save("Slot_0", "short");
+		Assert.Equal("short", SwitchSave.Load("Slot_0"));
+		Assert.Equal(string.Empty, SwitchSave.Load("Slot_9"));
+		TestHost.AssertClean();
 	}
 
 	[Fact]

@@ -20,42 +20,17 @@ public class UIButton : MonoBehaviour
 
 public class UIButtonMessage : MonoBehaviour
 {
-	public enum Trigger
-	{
-		OnClick,
-		OnMouseOver,
-		OnMouseOut,
-		OnPress,
-		OnRelease,
-		OnDoubleClick,
-	}
-
 	public GameObject target;
 	public string functionName;
-	public Trigger trigger = Trigger.OnClick;
-	public bool includeChildren;
 
-	void OnHover(bool isOver)
-	{
-		if (enabled && ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut))) Send();
-	}
-
-	void OnPress(bool isPressed)
-	{
-		if (enabled && ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease))) Send();
-	}
-
-	void OnClick() { if (enabled && trigger == Trigger.OnClick) Send(); }
-
-	void OnDoubleClick() { if (enabled && trigger == Trigger.OnDoubleClick) Send(); }
+	void OnClick() { if (enabled) Send(); }
 
 	// Sends functionName to the target (this object when unset), with this object as argument.
 	public void Send()
 	{
 		if (string.IsNullOrEmpty(functionName)) return;
 		GameObject go = target != null ? target : gameObject;
-		if (includeChildren) go.BroadcastMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
-		else go.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 }
 

@@ -2,13 +2,6 @@
 using System;
 using System.Collections.Generic;
 
-namespace PixelCrushers
-{
-    internal static class NamespaceMarker
-    {
-    }
-}
-
 namespace PixelCrushers.DialogueSystem
 {
     public enum QuestState
@@ -19,12 +12,12 @@ namespace PixelCrushers.DialogueSystem
         Failure
     }
 
-    // One quest (an item): its name, its state and its fields. Numbers are held as double.
+    // One quest (an item): its name, its state and its number fields, held as double like Lua's.
     internal class QuestEntry
     {
         public string name;
         public QuestState state;
-        public readonly Dictionary<string, object> fields = new Dictionary<string, object>();
+        public Dictionary<string, double> fields = new Dictionary<string, double>();
     }
 
     internal static class QuestStore
@@ -75,20 +68,19 @@ namespace PixelCrushers.DialogueSystem
 
     public static class DialogueLua
     {
+        // A missing item or field reads as 0.
         public static Lua.Result GetItemField(string item, string field)
         {
             QuestEntry e = QuestStore.Find(item);
-            object value;
+            double value;
             if (e == null || !e.fields.TryGetValue(field, out value))
-                value = null;
+                value = 0;
             return new Lua.Result(value);
         }
 
         public static void SetItemField(string item, string field, object value)
         {
-            if (value is int || value is long || value is float || value is double)
-                value = Convert.ToDouble(value);
-            QuestStore.FindOrAdd(item).fields[field] = value;
+            QuestStore.FindOrAdd(item).fields[field] = Convert.ToDouble(value);
         }
     }
 
@@ -96,22 +88,16 @@ namespace PixelCrushers.DialogueSystem
     {
         public struct Result
         {
-            readonly object value;
+            readonly double value;
 
-            public Result(object value)
+            internal Result(double value)
             {
                 this.value = value;
             }
 
             public int AsInt
             {
-                get
-                {
-                    if (value is double)
-                        return (int)(double)value;
-                    int i;
-                    return value is string && int.TryParse((string)value, out i) ? i : 0;
-                }
+                get { return (int)value; }
             }
         }
     }

@@ -24,13 +24,6 @@ namespace Rewired.Interfacing
     }
 }
 
-namespace Rewired.Utils
-{
-    internal static class NamespaceMarker
-    {
-    }
-}
-
 namespace Rewired.Utils.Attributes
 {
     internal static class NamespaceMarker

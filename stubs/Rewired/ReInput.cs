@@ -12,8 +12,8 @@ namespace Rewired
             get { return _players; }
         }
 
-        // Host hook: called once at the end of every engine frame; "down" and "up" last one frame.
-        public static void EndFrame()
+        // Called by Engine.Frame at the end of every frame: a "down" lasts one frame.
+        internal static void EndFrame()
         {
             foreach (Player p in _players.all.Values)
                 p.EndFrame();

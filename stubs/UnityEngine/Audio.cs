@@ -4,8 +4,7 @@ namespace UnityEngine
 	public enum AudioRolloffMode
 	{
 		Logarithmic = 0,
-		Linear = 1,
-		Custom = 2
+		Linear = 1
 	}
 
 	public class AudioClip : Object

@@ -39,11 +39,6 @@ namespace UnityEngine
 			return owner.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return owner.GetComponent(type);
-		}
-
 		public T[] GetComponents<T>()
 		{
 			return owner.GetComponents<T>();
@@ -69,11 +64,6 @@ namespace UnityEngine
 			return owner.GetComponentInParent<T>();
 		}
 
-		public void SendMessage(string methodName)
-		{
-			owner.SendMessage(methodName);
-		}
-
 		public void SendMessage(string methodName, object value)
 		{
 			owner.SendMessage(methodName, value);
@@ -87,16 +77,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			owner.SendMessage(methodName, value, options);
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			owner.BroadcastMessage(methodName);
-		}
-
-		public void BroadcastMessage(string methodName, object value)
-		{
-			owner.BroadcastMessage(methodName, value);
 		}
 
 		public void BroadcastMessage(string methodName, SendMessageOptions options)

@@ -38,14 +38,12 @@ namespace UnityEngine
 
 		// Host settings and results.
 		public static float frameTime = 0.02f;
-		public static string dataPath = System.IO.Path.Combine(AppContext.BaseDirectory, "Data");
 		public static bool quitRequested;
 		public static event Action<string> log;
 
 		public static void Frame()
 		{
 			Time.frameCountValue++;
-			Time.unscaledDeltaTimeValue = frameTime;
 			Time.deltaTimeValue = frameTime * Time.timeScale;
 			Time.timeValue += Time.deltaTimeValue;
 			Time.realtimeValue += frameTime;
@@ -94,28 +92,19 @@ namespace UnityEngine
 			Run(frames);
 		}
 
+		// Scenes get their build index in the order they are registered.
 		public static void RegisterScene(string name, Action build)
 		{
-			RegisterScene(name, scenes.Count, build);
-		}
-
-		public static void RegisterScene(string name, int buildIndex, Action build)
-		{
-			scenes.Add(new SceneEntry { name = name, buildIndex = buildIndex, build = build });
+			scenes.Add(new SceneEntry { name = name, buildIndex = scenes.Count, build = build });
 		}
 
 		// Turns go and its children into an asset (prefab): out of the scene, no callbacks, not found by Find.
 		public static GameObject MakeAsset(GameObject go)
 		{
-			MarkAsset(go);
-			return go;
-		}
-
-		static void MarkAsset(GameObject go)
-		{
 			go.isAsset = true;
 			foreach (Transform child in go.ownTransform.children)
-				MarkAsset(child.owner);
+				MakeAsset(child.owner);
+			return go;
 		}
 
 		public static void Reset()
@@ -553,15 +542,9 @@ namespace UnityEngine
 
 		// ---- Instantiate ----
 
-		internal static Object Clone(Object original, Transform parent, bool hasParent, bool hasPose, Vector3 position, Quaternion rotation)
+		// The game only instantiates GameObjects: the copy takes the whole tree.
+		internal static GameObject Clone(GameObject source, Transform parent, bool hasParent, bool hasPose, Vector3 position, Quaternion rotation)
 		{
-			if (!original)
-				throw new ArgumentException("The Object you want to instantiate is null.");
-			Component comp = original as Component;
-			GameObject source = (object)comp != null ? comp.owner : original as GameObject;
-			if ((object)source == null)
-				return original.CloneMembers();
-
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			List<GameObject> sources = new List<GameObject>();
 			CollectTree(source, sources);
@@ -612,7 +595,7 @@ namespace UnityEngine
 				{
 					parent.children.Add(rt);
 					if (parent.owner.isAsset)
-						MarkAsset(root);
+						MakeAsset(root);
 				}
 			}
 			else if (hasPose)
@@ -627,7 +610,7 @@ namespace UnityEngine
 			}
 			if (root.IsLive && root.activeInHierarchy)
 				Activate(root);
-			return (object)comp != null ? (Object)map[comp] : root;
+			return root;
 		}
 
 		static void CollectTree(GameObject go, List<GameObject> list)

@@ -153,7 +153,7 @@ namespace UnityEngine
 			return (T)AddComponent(typeof(T));
 		}
 
-		public Component AddComponent(Type type)
+		Component AddComponent(Type type)
 		{
 			foreach (object a in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
@@ -189,11 +189,6 @@ namespace UnityEngine
 			Engine.Deliver(this, methodName, value, true, options, false);
 		}
 
-		public void BroadcastMessage(string methodName)
-		{
-			Engine.Deliver(this, methodName, null, false, SendMessageOptions.RequireReceiver, true);
-		}
-
 		public void BroadcastMessage(string methodName, object value)
 		{
 			Engine.Deliver(this, methodName, value, true, SendMessageOptions.RequireReceiver, true);
@@ -209,23 +204,22 @@ namespace UnityEngine
 			Engine.Deliver(this, methodName, value, true, options, true);
 		}
 
+		// An active object by name; "a/b" finds a b whose parent is a.
 		public static GameObject Find(string name)
 		{
 			string[] parts = name.Split('/');
-			bool rootOnly = parts.Length > 1 && parts[0] == "";
 			foreach (GameObject go in Engine.SceneObjects())
 			{
 				if (!go.activeInHierarchy)
 					continue;
 				Transform t = go.ownTransform;
 				int i = parts.Length - 1;
-				while (i >= 0 && (object)t != null && t.owner.objectName == parts[i] && parts[i] != "")
+				while (i >= 0 && (object)t != null && t.owner.objectName == parts[i])
 				{
 					t = t.parentTransform;
 					i--;
 				}
-				bool matched = i < 0 || (i == 0 && rootOnly && (object)t == null);
-				if (matched && (!rootOnly || (object)t == null))
+				if (i < 0)
 					return go;
 			}
 			return null;

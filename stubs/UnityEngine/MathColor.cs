@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine's Color: plain working code, not Unity's.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
 	[Serializable]
-	public struct Color : IEquatable<Color>
+	public struct Color
 	{
 		public float r;
 		public float g;
@@ -29,35 +28,18 @@ namespace UnityEngine
 		}
 
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
 		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-		public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f, 1f); } }
-		public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
-		public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
 		public float grayscale { get { return 0.299f * r + 0.587f * g + 0.114f * b; } }
 
 		public static Color Lerp(Color a, Color b, float t)
 		{
-			return LerpUnclamped(a, b, Mathf.Clamp01(t));
-		}
-
-		public static Color LerpUnclamped(Color a, Color b, float t)
-		{
+			t = Mathf.Clamp01(t);
 			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
 		}
-
-		public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
-		public static Color operator -(Color a, Color b) { return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a); }
-		public static Color operator *(Color a, Color b) { return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }
-		public static Color operator *(Color a, float b) { return new Color(a.r * b, a.g * b, a.b * b, a.a * b); }
-		public static Color operator *(float b, Color a) { return new Color(a.r * b, a.g * b, a.b * b, a.a * b); }
-		public static Color operator /(Color a, float b) { return new Color(a.r / b, a.g / b, a.b / b, a.a / b); }
 
 		public static bool operator ==(Color lhs, Color rhs)
 		{
@@ -66,17 +48,5 @@ namespace UnityEngine
 		}
 
 		public static bool operator !=(Color lhs, Color rhs) { return !(lhs == rhs); }
-
-		public bool Equals(Color other) { return r.Equals(other.r) && g.Equals(other.g) && b.Equals(other.b) && a.Equals(other.a); }
-		public override bool Equals(object other) { return other is Color && Equals((Color)other); }
-		public override int GetHashCode() { return r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1); }
-
-		public override string ToString() { return ToString("F3"); }
-
-		public string ToString(string format)
-		{
-			CultureInfo c = CultureInfo.InvariantCulture;
-			return "RGBA(" + r.ToString(format, c) + ", " + g.ToString(format, c) + ", " + b.ToString(format, c) + ", " + a.ToString(format, c) + ")";
-		}
 	}
 }

@@ -1,14 +1,11 @@
 // Stand-in for the Unity engine's Quaternion: plain working code, not Unity's.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
 	[Serializable]
-	public struct Quaternion : IEquatable<Quaternion>
+	public struct Quaternion
 	{
-		public const float kEpsilon = 1e-6f;
-
 		public float x;
 		public float y;
 		public float z;
@@ -24,48 +21,23 @@ namespace UnityEngine
 
 		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
-		public void Set(float newX, float newY, float newZ, float newW)
-		{
-			x = newX;
-			y = newY;
-			z = newZ;
-			w = newW;
-		}
-
-		public static float Dot(Quaternion a, Quaternion b)
+		static float Dot(Quaternion a, Quaternion b)
 		{
 			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		}
 
-		public static Quaternion Normalize(Quaternion q)
+		static Quaternion Normalize(Quaternion q)
 		{
 			float mag = (float)Math.Sqrt(Dot(q, q));
-			if (mag < Mathf.Epsilon) return identity;
+			if (mag < float.Epsilon) return identity;
 			return new Quaternion(q.x / mag, q.y / mag, q.z / mag, q.w / mag);
 		}
 
-		public Quaternion normalized { get { return Normalize(this); } }
-
-		public void Normalize()
-		{
-			this = Normalize(this);
-		}
-
-		public static Quaternion Inverse(Quaternion rotation)
+		internal static Quaternion Inverse(Quaternion rotation)
 		{
 			float n = Dot(rotation, rotation);
-			if (n < Mathf.Epsilon) return rotation;
+			if (n < float.Epsilon) return rotation;
 			return new Quaternion(-rotation.x / n, -rotation.y / n, -rotation.z / n, rotation.w / n);
-		}
-
-		public static Quaternion AngleAxis(float angle, Vector3 axis)
-		{
-			float mag = axis.magnitude;
-			if (mag < Vector3.kEpsilon) return identity;
-			axis = axis / mag;
-			float half = angle * Mathf.Deg2Rad * 0.5f;
-			float s = (float)Math.Sin(half);
-			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(half));
 		}
 
 		// Rotates around z, then x, then y (each in degrees).
@@ -128,20 +100,23 @@ namespace UnityEngine
 			return d == 0f ? 0f : d;
 		}
 
+		// Rotation whose z axis is forward and whose y axis leans to world up; looking straight up
+		// or down, world forward takes the place of world up. A zero forward gives identity.
 		public static Quaternion LookRotation(Vector3 forward)
-		{
-			return LookRotation(forward, Vector3.up);
-		}
-
-		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
 		{
 			Vector3 f = forward.normalized;
 			if (f == Vector3.zero) return identity;
-			Vector3 r = Vector3.Cross(upwards, f);
-			if (r.magnitude < Vector3.kEpsilon) return FromToRotation(Vector3.forward, f);
-			r = r.normalized;
-			Vector3 u = Vector3.Cross(f, r);
+			Vector3 up = new Vector3(0f, 1f, 0f);
+			if (Math.Abs(f.y) > 0.99999f)
+				up = new Vector3(0f, 0f, f.y > 0f ? -1f : 1f);
+			Vector3 r = Cross(up, f).normalized;
+			Vector3 u = Cross(f, r);
 			return FromAxes(r, u, f);
+		}
+
+		static Vector3 Cross(Vector3 a, Vector3 b)
+		{
+			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
 
 		// Rotation taking the unit x, y, z axes to r, u, f.
@@ -175,67 +150,11 @@ namespace UnityEngine
 			return Normalize(q);
 		}
 
-		public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
-		{
-			Vector3 a = fromDirection.normalized;
-			Vector3 b = toDirection.normalized;
-			if (a == Vector3.zero || b == Vector3.zero) return identity;
-			float d = Vector3.Dot(a, b);
-			if (d < -0.999999f)
-			{
-				Vector3 axis = Vector3.Cross(Vector3.right, a);
-				if (axis.magnitude < 1e-4f) axis = Vector3.Cross(Vector3.up, a);
-				return AngleAxis(180f, axis);
-			}
-			Vector3 c = Vector3.Cross(a, b);
-			return Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
-		}
-
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-			return dot > 1f - kEpsilon ? 0f : (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg;
-		}
-
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
 		{
-			return LerpUnclamped(a, b, Mathf.Clamp01(t));
-		}
-
-		public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
-		{
+			t = Mathf.Clamp01(t);
 			if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
 			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-		}
-
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-		{
-			return SlerpUnclamped(a, b, Mathf.Clamp01(t));
-		}
-
-		public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
-		{
-			a = Normalize(a);
-			b = Normalize(b);
-			float dot = Dot(a, b);
-			if (dot < 0f)
-			{
-				b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-				dot = -dot;
-			}
-			if (dot > 0.9995f) return LerpUnclamped(a, b, t);
-			double theta = Math.Acos(dot);
-			double sin = Math.Sin(theta);
-			float wa = (float)(Math.Sin((1 - t) * theta) / sin);
-			float wb = (float)(Math.Sin(t * theta) / sin);
-			return Normalize(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
-		}
-
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-		{
-			float angle = Angle(from, to);
-			if (angle == 0f) return to;
-			return SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
@@ -257,25 +176,6 @@ namespace UnityEngine
 				v.x + q.w * tx + (q.y * tz - q.z * ty),
 				v.y + q.w * ty + (q.z * tx - q.x * tz),
 				v.z + q.w * tz + (q.x * ty - q.y * tx));
-		}
-
-		public static bool operator ==(Quaternion lhs, Quaternion rhs)
-		{
-			return Dot(lhs, rhs) > 1f - kEpsilon;
-		}
-
-		public static bool operator !=(Quaternion lhs, Quaternion rhs) { return !(lhs == rhs); }
-
-		public bool Equals(Quaternion other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w); }
-		public override bool Equals(object other) { return other is Quaternion && Equals((Quaternion)other); }
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
-
-		public override string ToString() { return ToString("F1"); }
-
-		public string ToString(string format)
-		{
-			CultureInfo c = CultureInfo.InvariantCulture;
-			return "(" + x.ToString(format, c) + ", " + y.ToString(format, c) + ", " + z.ToString(format, c) + ", " + w.ToString(format, c) + ")";
 		}
 	}
 }

@@ -18,7 +18,6 @@ namespace UnityEngine
 	public enum CursorLockMode
 	{
 		None = 0,
-		Locked = 1,
 		Confined = 2
 	}
 
@@ -37,6 +36,5 @@ namespace UnityEngine
 	{
 		public Texture texture;
 		public Rect pixelInset;
-		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 	}
 }

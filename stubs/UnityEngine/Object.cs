@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Object base class (null-equality of destroyed objects, Instantiate, Destroy, Find): plain working code, not Unity's.
-using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 namespace UnityEngine
@@ -51,19 +51,6 @@ namespace UnityEngine
 			return RuntimeHelpers.GetHashCode(this);
 		}
 
-		public override string ToString()
-		{
-			return name + " (" + GetType().FullName + ")";
-		}
-
-		internal Object CloneMembers()
-		{
-			Object copy = (Object)MemberwiseClone();
-			copy.destroyed = false;
-			copy.objectName = objectName + "(Clone)";
-			return copy;
-		}
-
 		public static void Destroy(Object obj)
 		{
 			Engine.QueueDestroy(obj);
@@ -80,35 +67,29 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			return (T)Engine.Clone(original, null, false, false, default(Vector3), default(Quaternion));
+			return (T)(Object)Engine.Clone(original as GameObject, null, false, false, default(Vector3), default(Quaternion));
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			return (T)Engine.Clone(original, null, false, true, position, rotation);
+			return (T)(Object)Engine.Clone(original as GameObject, null, false, true, position, rotation);
 		}
 
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
 		{
-			return (T)Engine.Clone(original, parent, true, false, default(Vector3), default(Quaternion));
+			return (T)(Object)Engine.Clone(original as GameObject, parent, true, false, default(Vector3), default(Quaternion));
 		}
 
 		public static T FindObjectOfType<T>() where T : Object
 		{
-			foreach (GameObject go in Engine.SceneObjects())
-			{
-				if (!go.activeInHierarchy)
-					continue;
-				foreach (Component c in go.components)
-					if (c is T)
-						return (T)(Object)c;
-			}
-			return null;
+			T[] found = FindObjectsOfType<T>();
+			return found.Length > 0 ? found[0] : null;
 		}
 
+		// Components of active objects in the scene.
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
-			System.Collections.Generic.List<T> found = new System.Collections.Generic.List<T>();
+			List<T> found = new List<T>();
 			foreach (GameObject go in Engine.SceneObjects())
 			{
 				if (!go.activeInHierarchy)

@@ -41,8 +41,6 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public int width;
-		public int height;
 	}
 
 	public class Texture2D : Texture
@@ -61,12 +59,7 @@ namespace UnityEngine
 		{
 		}
 
-		public Material(Shader shader)
-		{
-			this.shader = shader;
-		}
-
-		public Material(Material source)
+		internal Material(Material source)
 		{
 			name = source.name;
 			shader = source.shader;
@@ -87,14 +80,11 @@ namespace UnityEngine
 			set { textures["_MainTex"] = value; }
 		}
 
-		public bool HasProperty(string name)
-		{
-			return colors.ContainsKey(name) || textures.ContainsKey(name) || textureOffsets.ContainsKey(name);
-		}
-
+		// A property exists once a value was set for it.
 		public bool HasProperty(int nameID)
 		{
-			return HasProperty(Shader.IDToProperty(nameID));
+			string name = Shader.IDToProperty(nameID);
+			return colors.ContainsKey(name) || textures.ContainsKey(name) || textureOffsets.ContainsKey(name);
 		}
 
 		public Color GetColor(string name)
@@ -158,6 +148,8 @@ namespace UnityEngine
 		object instancedToken;
 		Material[] mats;
 
+		// A renderer's materials are its own. Instantiate copies the array but not the tokens, so a
+		// copy of a prefab takes copies of the materials when it first uses them.
 		void EnsureInstances()
 		{
 			if (instancedToken == selfToken)
@@ -203,16 +195,6 @@ namespace UnityEngine
 				instancedToken = selfToken;
 			}
 		}
-
-		public Material sharedMaterial
-		{
-			get { return mats != null && mats.Length > 0 ? mats[0] : null; }
-			set
-			{
-				mats = new Material[] { value };
-				instancedToken = null;
-			}
-		}
 	}
 
 	public class MeshRenderer : Renderer
@@ -221,33 +203,16 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		List<Vector3> positions = new List<Vector3> { Vector3.zero, new Vector3(0f, 0f, 1f) };
+		readonly Vector3[] positions = { Vector3.zero, new Vector3(0f, 0f, 1f) };
 
 		public Color startColor = Color.white;
 		public Color endColor = Color.white;
 		public float startWidth = 1f;
 		public float endWidth = 1f;
 
-		public int positionCount
-		{
-			get { return positions.Count; }
-			set
-			{
-				while (positions.Count > value)
-					positions.RemoveAt(positions.Count - 1);
-				while (positions.Count < value)
-					positions.Add(Vector3.zero);
-			}
-		}
-
 		public void SetPosition(int index, Vector3 position)
 		{
 			positions[index] = position;
-		}
-
-		public Vector3 GetPosition(int index)
-		{
-			return positions[index];
 		}
 
 		public void SetColors(Color start, Color end)
@@ -265,80 +230,22 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
+		const float nearClipPlane = 0.3f;
+
 		public float fieldOfView = 60f;
-		public bool orthographic;
-		public float orthographicSize = 5f;
-		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
-		public float depth;
-		public Color backgroundColor = Color.black;
-		public int cullingMask = -1;
-
-		float? fixedAspect;
-
-		public static Camera main
-		{
-			get
-			{
-				foreach (Camera c in FindObjectsOfType<Camera>())
-				{
-					if (c.enabled && c.gameObject.tag == "MainCamera")
-						return c;
-				}
-				return null;
-			}
-		}
 
 		public float aspect
 		{
-			get { return fixedAspect ?? (float)Screen.width / Screen.height; }
-			set { fixedAspect = value; }
+			get { return (float)Screen.width / Screen.height; }
 		}
 
-		public void ResetAspect()
-		{
-			fixedAspect = null;
-		}
-
-		public int pixelWidth { get { return Screen.width; } }
-
-		public int pixelHeight { get { return Screen.height; } }
-
-		float HalfHeightAt(float distance)
-		{
-			return orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * distance;
-		}
-
-		public Vector3 WorldToViewportPoint(Vector3 position)
-		{
-			Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-			float h = HalfHeightAt(local.z);
-			return new Vector3(local.x / (h * aspect) * 0.5f + 0.5f, local.y / h * 0.5f + 0.5f, local.z);
-		}
-
-		public Vector3 ViewportToWorldPoint(Vector3 position)
-		{
-			float h = HalfHeightAt(position.z);
-			Vector3 local = new Vector3((position.x * 2f - 1f) * h * aspect, (position.y * 2f - 1f) * h, position.z);
-			return transform.position + transform.rotation * local;
-		}
-
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			Vector3 v = WorldToViewportPoint(position);
-			return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
-		}
-
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			return ViewportToWorldPoint(new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z));
-		}
-
+		// The ray from the camera through the screen point, starting on the near plane.
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			Vector3 origin = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-			Vector3 direction = orthographic ? transform.forward : (origin - transform.position).normalized;
-			return new Ray(origin, direction);
+			float h = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * nearClipPlane;
+			Vector3 local = new Vector3((position.x / Screen.width * 2f - 1f) * h * aspect, (position.y / Screen.height * 2f - 1f) * h, nearClipPlane);
+			Vector3 origin = transform.position + transform.rotation * local;
+			return new Ray(origin, origin - transform.position);
 		}
 	}
 
@@ -352,7 +259,6 @@ namespace UnityEngine
 	public enum FogMode
 	{
 		Linear = 1,
-		Exponential = 2,
 		ExponentialSquared = 3
 	}
 
@@ -402,11 +308,6 @@ namespace UnityEngine
 		{
 			isPlaying = true;
 		}
-
-		public void Stop()
-		{
-			isPlaying = false;
-		}
 	}
 
 	public class RuntimeAnimatorController : Object
@@ -420,28 +321,20 @@ namespace UnityEngine
 		public RuntimeAnimatorController runtimeAnimatorController;
 
 		public string currentStateName { get; private set; }
-		public float currentStateTime { get; private set; }
 
 		public void SetFloat(string name, float value)
 		{
 			floats[name] = value;
 		}
 
-		public float GetFloat(string name)
-		{
-			return floats.TryGetValue(name, out float v) ? v : 0f;
-		}
-
 		public void Play(string stateName, int layer, float normalizedTime)
 		{
 			currentStateName = stateName;
-			currentStateTime = normalizedTime;
 		}
 
 		public void CrossFade(string stateName, float transitionDuration)
 		{
 			currentStateName = stateName;
-			currentStateTime = 0f;
 		}
 	}
 }

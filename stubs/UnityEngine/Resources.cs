@@ -1,8 +1,6 @@
 // Stand-in for the Unity engine's Resources: assets the host registered by path, else blank placeholders; plain working code, not Unity's.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -35,27 +33,22 @@ namespace UnityEngine
 			foreach (KeyValuePair<string, Object> e in registered)
 				if (e.Key == path && systemTypeInstance.IsInstanceOfType(e.Value))
 					return e.Value;
-			if (systemTypeInstance == typeof(Object) || systemTypeInstance.IsAbstract)
-				return null;
 			string key = path + "|" + systemTypeInstance.FullName;
-			Object cached;
-			if (placeholders.TryGetValue(key, out cached))
-				return cached;
-			string name = path.Substring(path.LastIndexOf('/') + 1);
 			Object made;
+			if (placeholders.TryGetValue(key, out made))
+				return made;
 			if (systemTypeInstance == typeof(GameObject))
 			{
-				GameObject go = Engine.MakeAsset(new GameObject(name));
+				GameObject go = Engine.MakeAsset(new GameObject());
 				go.AddComponent<MeshFilter>();
 				go.AddComponent<MeshRenderer>();
 				made = go;
 			}
 			else
 			{
-				bool hasDefault = systemTypeInstance.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
-				made = (Object)(hasDefault ? Activator.CreateInstance(systemTypeInstance, true) : RuntimeHelpers.GetUninitializedObject(systemTypeInstance));
-				made.objectName = name;
+				made = (Object)Activator.CreateInstance(systemTypeInstance);
 			}
+			made.objectName = path.Substring(path.LastIndexOf('/') + 1);
 			placeholders[key] = made;
 			return made;
 		}

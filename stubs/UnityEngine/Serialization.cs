@@ -28,38 +28,23 @@ namespace UnityEngine
 			}
 		}
 
-		// Host hook: reads the file at `path` again.
-		public static void Reload()
+		static void Reload()
 		{
-			values = new Dictionary<string, string>();
 			loadedFrom = path;
-			if (!File.Exists(path)) return;
-			string text = File.ReadAllText(path);
-			if (text.Trim().Length == 0) return;
-			Dictionary<string, string> read = JsonSerializer.Deserialize<Dictionary<string, string>>(text);
-			if (read != null) values = read;
+			values = File.Exists(path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path)) : new Dictionary<string, string>();
 		}
 
-		public static void Save()
+		static void Save()
 		{
-			Dictionary<string, string> store = Store;
-			string dir = Path.GetDirectoryName(Path.GetFullPath(path));
-			if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
-			string tmp = path + ".tmp";
-			File.WriteAllText(tmp, JsonSerializer.Serialize(store));
-			File.Move(tmp, path, true);
+			File.WriteAllText(path, JsonSerializer.Serialize(Store));
 		}
 
+		// A missing key gives "".
 		public static string GetString(string key)
-		{
-			return GetString(key, "");
-		}
-
-		public static string GetString(string key, string defaultValue)
 		{
 			string value;
 			if (Store.TryGetValue(key, out value)) return value;
-			return defaultValue;
+			return "";
 		}
 
 		public static void SetString(string key, string value)
@@ -92,15 +77,8 @@ namespace UnityEngine
 
 		public static string ToJson(object obj)
 		{
-			return ToJson(obj, false);
-		}
-
-		public static string ToJson(object obj, bool prettyPrint)
-		{
 			if (obj == null) return "";
 			JsonWriterOptions options = new JsonWriterOptions();
-			options.Indented = prettyPrint;
-			options.IndentSize = 4;
 			options.Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping;
 			using (MemoryStream stream = new MemoryStream())
 			{
@@ -114,33 +92,13 @@ namespace UnityEngine
 
 		public static T FromJson<T>(string json)
 		{
-			return (T)FromJson(json, typeof(T));
-		}
-
-		public static object FromJson(string json, Type type)
-		{
-			if (string.IsNullOrEmpty(json)) return null;
-			object obj = Create(type);
-			Overwrite(json, obj);
-			return obj;
-		}
-
-		static void Overwrite(string json, object obj)
-		{
-			JsonDocument doc;
-			try
+			if (string.IsNullOrEmpty(json)) return default(T);
+			object obj = Create(typeof(T));
+			using (JsonDocument doc = JsonDocument.Parse(json))
 			{
-				doc = JsonDocument.Parse(json);
-			}
-			catch (JsonException e)
-			{
-				throw new ArgumentException("JSON parse error: " + e.Message);
-			}
-			using (doc)
-			{
-				if (doc.RootElement.ValueKind != JsonValueKind.Object) throw new ArgumentException("JSON must represent an object type.");
 				ReadFields(doc.RootElement, obj);
 			}
+			return (T)obj;
 		}
 
 		// Uses the parameterless constructor when the type has one, else a blank instance.
@@ -152,65 +110,41 @@ namespace UnityEngine
 			return RuntimeHelpers.GetUninitializedObject(type);
 		}
 
+		// Base class fields first.
 		static List<FieldInfo> Fields(Type type)
 		{
-			List<Type> chain = new List<Type>();
+			List<FieldInfo> fields = new List<FieldInfo>();
 			for (Type t = type; t != null && t != typeof(object) && t != typeof(ValueType); t = t.BaseType)
 			{
-				if (t.Assembly == typeof(Vector3).Assembly && typeof(Object).IsAssignableFrom(t)) break;
-				chain.Insert(0, t);
-			}
-			List<FieldInfo> fields = new List<FieldInfo>();
-			foreach (Type t in chain)
-			{
+				List<FieldInfo> own = new List<FieldInfo>();
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized) continue;
 					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
-					if (!IsSupported(f.FieldType)) continue;
-					fields.Add(f);
+					if (!IsSupported(ElementType(f.FieldType) ?? f.FieldType)) continue;
+					own.Add(f);
 				}
+				fields.InsertRange(0, own);
 			}
 			return fields;
 		}
 
-		static bool IsListType(Type t)
-		{
-			return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
-		}
-
+		// The element type of an array or List<T>, else null.
 		static Type ElementType(Type t)
 		{
 			if (t.IsArray) return t.GetElementType();
-			if (IsListType(t)) return t.GetGenericArguments()[0];
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return t.GetGenericArguments()[0];
 			return null;
-		}
-
-		static bool IsPrimitive(Type t)
-		{
-			return t.IsPrimitive || t == typeof(string) || t.IsEnum;
 		}
 
 		static bool IsSerializableClass(Type t)
 		{
-			if (t.IsPrimitive || t.IsEnum || t.IsInterface || t.IsAbstract || t.IsPointer) return false;
-			if (t.IsGenericTypeDefinition || t.IsArray || typeof(Delegate).IsAssignableFrom(t)) return false;
 			if (t.Namespace != null && t.Namespace.StartsWith("System")) return false;
 			return t.IsDefined(typeof(SerializableAttribute), false);
 		}
 
 		static bool IsSupported(Type t)
 		{
-			if (t.IsArray && t.GetArrayRank() != 1) return false;
-			Type element = ElementType(t);
-			if (element != null) return ElementType(element) == null && IsSupportedSingle(element);
-			return IsSupportedSingle(t);
-		}
-
-		static bool IsSupportedSingle(Type t)
-		{
-			if (t == typeof(IntPtr) || t == typeof(UIntPtr)) return false;
-			return IsPrimitive(t) || typeof(Object).IsAssignableFrom(t) || IsSerializableClass(t);
+			return t.IsPrimitive || t == typeof(string) || t.IsEnum || typeof(Object).IsAssignableFrom(t) || IsSerializableClass(t);
 		}
 
 		static void WriteObject(Utf8JsonWriter writer, Type type, object obj, int depth)
@@ -248,18 +182,17 @@ namespace UnityEngine
 			{
 				writer.WriteBooleanValue((bool)value);
 			}
-			else if (type == typeof(float) || type == typeof(double))
+			else if (type == typeof(float))
 			{
-				double d = Convert.ToDouble(value, CultureInfo.InvariantCulture);
-				if (double.IsNaN(d) || double.IsInfinity(d)) writer.WriteStringValue(d.ToString(CultureInfo.InvariantCulture));
-				else if (type == typeof(float)) writer.WriteNumberValue((float)value);
-				else writer.WriteNumberValue(d);
+				writer.WriteNumberValue((float)value);
+			}
+			else if (type == typeof(double))
+			{
+				writer.WriteNumberValue((double)value);
 			}
 			else if (type.IsEnum || type.IsPrimitive)
 			{
-				if (type == typeof(ulong)) writer.WriteNumberValue((ulong)value);
-				else if (type == typeof(char)) writer.WriteNumberValue((long)(char)value);
-				else writer.WriteNumberValue(Convert.ToInt64(value, CultureInfo.InvariantCulture));
+				writer.WriteNumberValue(Convert.ToInt64(value, CultureInfo.InvariantCulture));
 			}
 			else if (typeof(Object).IsAssignableFrom(type))
 			{
@@ -279,12 +212,12 @@ namespace UnityEngine
 			{
 				JsonElement item;
 				if (!json.TryGetProperty(f.Name, out item)) continue;
-				object current = f.GetValue(obj);
 				object value;
-				if (TryRead(item, f.FieldType, current, out value)) f.SetValue(obj, value);
+				if (TryRead(item, f.FieldType, f.GetValue(obj), out value)) f.SetValue(obj, value);
 			}
 		}
 
+		// A value of the wrong JSON kind is skipped and leaves the field as it was.
 		static bool TryRead(JsonElement json, Type type, object current, out object value)
 		{
 			value = current;
@@ -323,20 +256,12 @@ namespace UnityEngine
 			}
 			if (type.IsEnum || type.IsPrimitive)
 			{
-				double d;
-				if (json.ValueKind == JsonValueKind.Number) d = json.GetDouble();
-				else if (json.ValueKind != JsonValueKind.String || !double.TryParse(json.GetString(), NumberStyles.Float, CultureInfo.InvariantCulture, out d)) return false;
+				if (json.ValueKind != JsonValueKind.Number) return false;
+				double d = json.GetDouble();
 				if (type == typeof(float)) value = (float)d;
 				else if (type == typeof(double)) value = d;
-				else
-				{
-					long l;
-					if (json.ValueKind != JsonValueKind.Number || !json.TryGetInt64(out l)) l = (long)d;
-					if (type.IsEnum) value = Enum.ToObject(type, l);
-					else if (type == typeof(char)) value = (char)l;
-					else if (type == typeof(ulong) && json.ValueKind == JsonValueKind.Number && json.TryGetUInt64(out ulong u)) value = u;
-					else value = Convert.ChangeType(l, type, CultureInfo.InvariantCulture);
-				}
+				else if (type.IsEnum) value = Enum.ToObject(type, (long)d);
+				else value = Convert.ChangeType((long)d, type, CultureInfo.InvariantCulture);
 				return true;
 			}
 			if (typeof(Object).IsAssignableFrom(type))

@@ -4,7 +4,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal static float deltaTimeValue = 1f / 60f;
-		internal static float unscaledDeltaTimeValue = 1f / 60f;
 		internal static float timeValue;
 		internal static float realtimeValue;
 		internal static int frameCountValue;
@@ -27,15 +26,9 @@ namespace UnityEngine
 			get { return realtimeValue; }
 		}
 
-		public static int frameCount
-		{
-			get { return frameCountValue; }
-		}
-
 		internal static void ResetClock()
 		{
 			deltaTimeValue = 1f / 60f;
-			unscaledDeltaTimeValue = 1f / 60f;
 			timeValue = 0f;
 			realtimeValue = 0f;
 			frameCountValue = 0;
@@ -50,7 +43,7 @@ namespace UnityEngine
 
 		public static string dataPath
 		{
-			get { return Engine.dataPath; }
+			get { return System.IO.Path.Combine(System.AppContext.BaseDirectory, "Data"); }
 		}
 
 		public static bool isLoadingLevel

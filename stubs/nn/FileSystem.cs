@@ -15,20 +15,17 @@ namespace nn.fs
     public enum OpenFileMode
     {
         Read = 1,
-        Write = 2,
-        AllowAppend = 4
+        Write = 2
     }
 
     public enum WriteOption
     {
-        None,
         Flush
     }
 
     public struct FileHandle
     {
         internal FileStream stream;
-        internal OpenFileMode mode;
     }
 
     public static class SaveData
@@ -49,8 +46,8 @@ namespace nn.fs
     public static class FileSystem
     {
         public static readonly ErrorRange ResultPathNotFound = new ErrorRange(2);
-        public static readonly ErrorRange ResultPathAlreadyExists = new ErrorRange(3);
-        public static readonly ErrorRange ResultMountNameNotFound = new ErrorRange(4);
+        internal static readonly ErrorRange ResultPathAlreadyExists = new ErrorRange(3);
+        internal static readonly ErrorRange ResultMountNameNotFound = new ErrorRange(4);
 
         // "mount:/a/b" -> folder of that mount + "/a/b"; null if the mount is unknown.
         internal static string ToLocal(string path)
@@ -88,17 +85,6 @@ namespace nn.fs
             return new Result(0);
         }
 
-        public static Result DeleteFile(string path)
-        {
-            string local = ToLocal(path);
-            if (local == null)
-                return ResultMountNameNotFound.ToResult();
-            if (!System.IO.File.Exists(local))
-                return ResultPathNotFound.ToResult();
-            System.IO.File.Delete(local);
-            return new Result(0);
-        }
-
         // Writes go straight to disk, so committing only checks the mount.
         public static Result Commit(string mountName)
         {
@@ -108,7 +94,7 @@ namespace nn.fs
 
     public static class File
     {
-        public static readonly ErrorRange ResultWriteBeyondEnd = new ErrorRange(5);
+        static readonly ErrorRange ResultWriteBeyondEnd = new ErrorRange(5);
 
         public static Result Open(ref FileHandle handle, string path, OpenFileMode mode)
         {
@@ -119,7 +105,6 @@ namespace nn.fs
                 return FileSystem.ResultPathNotFound.ToResult();
             FileAccess access = (mode & OpenFileMode.Write) != 0 ? FileAccess.ReadWrite : FileAccess.Read;
             handle.stream = new FileStream(local, FileMode.Open, access);
-            handle.mode = mode;
             return new Result(0);
         }
 
@@ -143,20 +128,13 @@ namespace nn.fs
             return new Result(0);
         }
 
-        // Without AllowAppend the file does not grow: writing past its end fails.
+        // The file does not grow: writing past its end fails. Written data is flushed.
         public static Result Write(FileHandle handle, long offset, byte[] data, long size, WriteOption option)
         {
-            if ((handle.mode & OpenFileMode.AllowAppend) == 0 && offset + size > handle.stream.Length)
+            if (offset + size > handle.stream.Length)
                 return ResultWriteBeyondEnd.ToResult();
             handle.stream.Position = offset;
             handle.stream.Write(data, 0, (int)size);
-            if (option == WriteOption.Flush)
-                handle.stream.Flush();
-            return new Result(0);
-        }
-
-        public static Result Flush(FileHandle handle)
-        {
             handle.stream.Flush();
             return new Result(0);
         }

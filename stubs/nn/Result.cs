@@ -6,9 +6,9 @@ namespace nn
     public struct Result
     {
         // 0 is success; any other value is a failure code.
-        public readonly int code;
+        internal readonly int code;
 
-        public Result(int code)
+        internal Result(int code)
         {
             this.code = code;
         }
@@ -30,7 +30,7 @@ namespace nn
     {
         readonly int code;
 
-        public ErrorRange(int code)
+        internal ErrorRange(int code)
         {
             this.code = code;
         }
