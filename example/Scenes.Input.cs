@@ -8,11 +8,11 @@ public static partial class Scenes
 		inputPreset pc = Preset("PC");
 		pc._savedInputs.Add(KeyAxis("MovementX", KeyCode.D, KeyCode.A));
 		pc._savedInputs.Add(KeyAxis("MovementY", KeyCode.W, KeyCode.S));
-		pc._savedInputs.Add(Key("Skill2", KeyCode.Space));
+		pc._savedInputs.Add(Key("Skill2", KeyCode.Space, buttonFrequency._OnDown));
 
 		inputPreset pad = Preset("Controller");
-		pad._savedInputs.Add(PadAxis("MovementX", axisType._ControllerLeftJoystickX));
-		pad._savedInputs.Add(PadAxis("MovementY", axisType._ControllerLeftJoystickY));
+		pad._savedInputs.Add(Axis("MovementX", axisType._ControllerLeftJoystickX, 0.2f));
+		pad._savedInputs.Add(Axis("MovementY", axisType._ControllerLeftJoystickY, 0.2f));
 		pad._savedInputs.Add(PadButton("Skill2", controllerKey.A));
 
 		input._presets.Add(pc);
@@ -27,46 +27,39 @@ public static partial class Scenes
 		return p;
 	}
 
-	static inputDefinition KeyAxis(string name, KeyCode plus, KeyCode minus)
-	{
-		inputDefinition i = new inputDefinition();
-		i._inputName = name;
-		i._inputType = inputType._Axis;
-		i._axisType = axisType._Key;
-		i.primaryKeyCode = plus;
-		i.secondaryKeyCode = minus;
-		i.deadZone = 0.05f;
-		return i;
-	}
-
-	static inputDefinition Key(string name, KeyCode key)
+	public static inputDefinition Key(string name, KeyCode key, buttonFrequency frequency)
 	{
 		inputDefinition i = new inputDefinition();
 		i._inputName = name;
 		i._inputType = inputType._Button;
 		i._buttonType = buttonType._Keyboard;
-		i._buttonFrequency = buttonFrequency._OnDown;
+		i._buttonFrequency = frequency;
 		i.primaryKeyCode = key;
 		return i;
 	}
 
-	static inputDefinition PadAxis(string name, axisType axis)
+	public static inputDefinition Axis(string name, axisType type, float deadZone)
 	{
 		inputDefinition i = new inputDefinition();
 		i._inputName = name;
 		i._inputType = inputType._Axis;
-		i._axisType = axis;
-		i.deadZone = 0.2f;
+		i._axisType = type;
+		i.deadZone = deadZone;
 		return i;
 	}
 
-	static inputDefinition PadButton(string name, controllerKey key)
+	static inputDefinition KeyAxis(string name, KeyCode plus, KeyCode minus)
 	{
-		inputDefinition i = new inputDefinition();
-		i._inputName = name;
-		i._inputType = inputType._Button;
+		inputDefinition i = Axis(name, axisType._Key, 0.05f);
+		i.primaryKeyCode = plus;
+		i.secondaryKeyCode = minus;
+		return i;
+	}
+
+	public static inputDefinition PadButton(string name, controllerKey key)
+	{
+		inputDefinition i = Key(name, KeyCode.None, buttonFrequency._OnDown);
 		i._buttonType = buttonType._Controller;
-		i._buttonFrequency = buttonFrequency._OnDown;
 		i._controllerKey = key;
 		return i;
 	}

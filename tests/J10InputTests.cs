@@ -36,40 +36,11 @@ public class J10InputTests
 		return manager;
 	}
 
-	static inputDefinition Key(string name, KeyCode key, buttonFrequency frequency)
-	{
-		inputDefinition i = new inputDefinition();
-		i._inputName = name;
-		i._inputType = inputType._Button;
-		i._buttonType = buttonType._Keyboard;
-		i._buttonFrequency = frequency;
-		i.primaryKeyCode = key;
-		return i;
-	}
-
 	static inputDefinition Mouse(string name, mouseButtons button, buttonFrequency frequency)
 	{
-		inputDefinition i = Key(name, KeyCode.None, frequency);
+		inputDefinition i = Scenes.Key(name, KeyCode.None, frequency);
 		i._buttonType = buttonType._Mouse;
 		i._mouseButton = button;
-		return i;
-	}
-
-	static inputDefinition Pad(string name, controllerKey key)
-	{
-		inputDefinition i = Key(name, KeyCode.None, buttonFrequency._OnDown);
-		i._buttonType = buttonType._Controller;
-		i._controllerKey = key;
-		return i;
-	}
-
-	static inputDefinition Axis(string name, axisType type, float deadZone)
-	{
-		inputDefinition i = new inputDefinition();
-		i._inputName = name;
-		i._inputType = inputType._Axis;
-		i._axisType = type;
-		i.deadZone = deadZone;
 		return i;
 	}
 
@@ -105,9 +76,9 @@ public class J10InputTests
 	[Fact]
 	public void KeysAndMouseReadOnDownOnUpAndHeld()
 	{
-		inputDefinition held = Key("KeyHeld", KeyCode.A, buttonFrequency._Frame);
+		inputDefinition held = Scenes.Key("KeyHeld", KeyCode.A, buttonFrequency._Frame);
 		held.secondaryKeyCode = KeyCode.B;
-		InputManager input = Boot(null, Key("KeyDown", KeyCode.A, buttonFrequency._OnDown), Key("KeyUp", KeyCode.A, buttonFrequency._OnUp), held,
+		InputManager input = Boot(null, Scenes.Key("KeyDown", KeyCode.A, buttonFrequency._OnDown), Scenes.Key("KeyUp", KeyCode.A, buttonFrequency._OnUp), held,
 			Mouse("LmbDown", mouseButtons.LMB, buttonFrequency._OnDown), Mouse("RmbUp", mouseButtons.RMB, buttonFrequency._OnUp), Mouse("MmbHeld", mouseButtons.MMB, buttonFrequency._Frame));
 		string[] names = { "KeyDown", "KeyUp", "KeyHeld", "LmbDown", "RmbUp", "MmbHeld" };
 		System.Func<string> read = () =>
@@ -140,7 +111,7 @@ public class J10InputTests
 	[Fact]
 	public void DeadZoneZeroesSmallValuesAndFlippedAxisNegatesTheRead()
 	{
-		inputDefinition stick = Axis("LX", axisType._ControllerLeftJoystickX, 0.2f);
+		inputDefinition stick = Scenes.Axis("LX", axisType._ControllerLeftJoystickX, 0.2f);
 		stick.flippedAxis = true;
 		InputManager input = Boot(null, stick);
 
@@ -173,7 +144,7 @@ public class J10InputTests
 	[Fact]
 	public void KeyAxisRampsToFullAndEasesBackToZero()
 	{
-		inputDefinition keys = Axis("Steer", axisType._Key, 0.05f);
+		inputDefinition keys = Scenes.Axis("Steer", axisType._Key, 0.05f);
 		keys.primaryKeyCode = KeyCode.RightArrow;
 		keys.secondaryKeyCode = KeyCode.LeftArrow;
 		InputManager input = Boot(null, keys);
@@ -256,8 +227,8 @@ public class J10InputTests
 		Texture2D knob = new Texture2D();
 		Texture2D knobActive = new Texture2D();
 		virtualJoystick stick = null;
-		inputDefinition x = Axis("JoyX", axisType._VirtualJoystickX, 0f);
-		inputDefinition y = Axis("JoyY", axisType._VirtualJoystickY, 0f);
+		inputDefinition x = Scenes.Axis("JoyX", axisType._VirtualJoystickX, 0f);
+		inputDefinition y = Scenes.Axis("JoyY", axisType._VirtualJoystickY, 0f);
 		foreach (inputDefinition i in new[] { x, y })
 		{
 			i._virtualJoystickType = virtualJoystickType._Joystick;
@@ -295,13 +266,13 @@ public class J10InputTests
 	[Fact]
 	public void DefaultPresetsSwitchTheSetAndAnUnknownNameKeepsIt()
 	{
-		InputManager input = Boot(null, Key("Fire", KeyCode.Return, buttonFrequency._Frame));
+		InputManager input = Boot(null, Scenes.Key("Fire", KeyCode.Return, buttonFrequency._Frame));
 		inputPreset pad = new inputPreset();
 		pad.presetName = "pad";
-		pad._savedInputs.Add(Pad("Fire", controllerKey.A));
+		pad._savedInputs.Add(Scenes.PadButton("Fire", controllerKey.A));
 		inputPreset touch = new inputPreset();
 		touch.presetName = "touch";
-		inputDefinition button = Key("TouchA", KeyCode.None, buttonFrequency._Frame);
+		inputDefinition button = Scenes.Key("TouchA", KeyCode.None, buttonFrequency._Frame);
 		button._buttonType = buttonType._Touch;
 		touch._savedInputs.Add(button);
 		input._presets.Add(touch);
@@ -326,12 +297,12 @@ public class J10InputTests
 	[Fact]
 	public void RuntimePresetIsSavedAndLoadedBack()
 	{
-		inputDefinition fire = Key("Fire", KeyCode.Space, buttonFrequency._OnDown);
+		inputDefinition fire = Scenes.Key("Fire", KeyCode.Space, buttonFrequency._OnDown);
 		fire.secondaryKeyCode = KeyCode.F;
-		InputManager input = Boot(null, fire, Axis("LX", axisType._ControllerLeftJoystickX, 0.3f));
+		InputManager input = Boot(null, fire, Scenes.Axis("LX", axisType._ControllerLeftJoystickX, 0.3f));
 		inputPreset other = new inputPreset();
 		other.presetName = "other";
-		other._savedInputs.Add(Key("Jump", KeyCode.J, buttonFrequency._Frame));
+		other._savedInputs.Add(Scenes.Key("Jump", KeyCode.J, buttonFrequency._Frame));
 		input._presets.Add(other);
 
 		input.SaveRuntimePreset("myInputs");
@@ -361,7 +332,7 @@ public class J10InputTests
 			button.target = go;
 			button.sprite = go.AddComponent<UISprite>();
 			button.rollSprite = new Vector2(120, 40);
-		}, Pad("PadA", controllerKey.A), Axis("LX", axisType._ControllerLeftJoystickX, 0f));
+		}, Scenes.PadButton("PadA", controllerKey.A), Scenes.Axis("LX", axisType._ControllerLeftJoystickX, 0f));
 		UICamera.selectedObject = button.gameObject;
 
 		Input.SetMouseButton(0, true);
