@@ -11,6 +11,8 @@ public class InputNotification : MonoBehaviour {
 	private bool saveUseMouse;
 
 	public void OnClick(){
+		saveUseController = UICamera.eventHandler.useController;
+		saveUseMouse = UICamera.eventHandler.useMouse;
 		uiInput.OnSelectEvent();
 		Debug.Log("--- OnClick: " + fieldName);
 		isInside = true;

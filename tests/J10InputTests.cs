@@ -70,6 +70,13 @@ public class J10InputTests
 		Assert.False(input.GetInput("Skill2"));
 		Assert.Equal(1f, input.GetInputValue("MovementX"));
 		Assert.Equal(0f, input.GetInputValue("MovementY"));
+
+		// Entering a name gives back the UI flags found when editing started.
+		InputNotification name = new GameObject("Name").AddComponent<InputNotification>();
+		name.uiInput = name.gameObject.AddComponent<UIInput>();
+		name.OnClick();
+		name.SendMessage("onStringEntered", "Nemo");
+		Assert.True(UICamera.eventHandler.useMouse);
 		TestHost.AssertClean();
 	}
 
@@ -299,7 +306,12 @@ public class J10InputTests
 	{
 		inputDefinition fire = Scenes.Key("Fire", KeyCode.Space, buttonFrequency._OnDown);
 		fire.secondaryKeyCode = KeyCode.F;
-		InputManager input = Boot(null, fire, Scenes.Axis("LX", axisType._ControllerLeftJoystickX, 0.3f));
+		inputDefinition joy = Scenes.Axis("JoyX", axisType._VirtualJoystickX, 0f);
+		joy._virtualJoystickType = virtualJoystickType._Joystick;
+		joy.touchRect = new Rect(0, 0, 200, 200);
+		joy.joystickKnobTexture_normal = new Texture2D();
+		InputManager input = Boot(game => joy.virtualJoystickScript = new GameObject("Joystick").AddComponent<virtualJoystick>(),
+			fire, Scenes.Axis("LX", axisType._ControllerLeftJoystickX, 0.3f), joy);
 		inputPreset other = new inputPreset();
 		other.presetName = "other";
 		other._savedInputs.Add(Scenes.Key("Jump", KeyCode.J, buttonFrequency._Frame));
@@ -315,9 +327,13 @@ public class J10InputTests
 		Assert.Null(input.GetInputObject("Jump"));
 		Assert.Equal(buttonFrequency._OnDown, input.GetInputObject("Fire")._buttonFrequency);
 		Assert.Equal(0.3f, input.GetInputObject("LX").deadZone);
+		Assert.Same(joy.joystickKnobTexture_normal, input.GetInputObject("JoyX").joystickKnobTexture_normal);
 		Input.SetKey(KeyCode.F, true);
+		Input.SetTouches(Finger(1, 150, 50, TouchPhase.Began));
 		Engine.Frame();
 		Assert.True(input.GetInput("Fire"));
+		Engine.Frame();
+		Assert.Equal(0.5f, input.GetInputValue("JoyX"), 4);
 		TestHost.AssertClean();
 	}
 

@@ -8,6 +8,8 @@ namespace UnityEngine
 	{
 		internal string objectName = "";
 		internal bool destroyed;
+		static int lastInstanceID;
+		internal readonly int instanceID = ++lastInstanceID;
 
 		public virtual string name
 		{

@@ -75,6 +75,9 @@ namespace UnityEngine
 	{
 		const int MaxDepth = 10;
 
+		// The objects written by their instance id, read back as the same object while it lives.
+		static readonly Dictionary<int, WeakReference<Object>> written = new Dictionary<int, WeakReference<Object>>();
+
 		public static string ToJson(object obj)
 		{
 			if (obj == null) return "";
@@ -196,8 +199,15 @@ namespace UnityEngine
 			}
 			else if (typeof(Object).IsAssignableFrom(type))
 			{
+				Object o = (Object)value;
+				int id = 0;
+				if (o != null)
+				{
+					id = o.instanceID;
+					written[id] = new WeakReference<Object>(o);
+				}
 				writer.WriteStartObject();
-				writer.WriteNumber("instanceID", 0);
+				writer.WriteNumber("instanceID", id);
 				writer.WriteEndObject();
 			}
 			else
@@ -266,7 +276,13 @@ namespace UnityEngine
 			}
 			if (typeof(Object).IsAssignableFrom(type))
 			{
-				value = null;
+				JsonElement id;
+				WeakReference<Object> reference;
+				Object o = null;
+				if (json.ValueKind == JsonValueKind.Object && json.TryGetProperty("instanceID", out id) && id.ValueKind == JsonValueKind.Number
+					&& written.TryGetValue(id.GetInt32(), out reference)) reference.TryGetTarget(out o);
+				// A destroyed object reads as null.
+				value = o == null ? null : o;
 				return true;
 			}
 			if (json.ValueKind != JsonValueKind.Object) return false;
