@@ -24,7 +24,10 @@ public static partial class Scenes
 	// The pause menu and the panels it opens, the HUD root and the pad navigation.
 	static partial void GameMenuPanels(GameObject menu)
 	{
+		// Its level-up button pauses, which fades it out, so its window stays on to keep that
+		// button's fades running.
 		UIPanel hud = Panel("Panel - GUI", menu);
+		hud.dontDisactiveOnFade = true;
 		hud.gameObject.AddComponent<AddUIPanel>();
 		Make("virtualControllsWindow", menu).AddComponent<BoxCollider>();
 		Make("BG - Hover", menu).AddComponent<UISprite>();
@@ -33,9 +36,11 @@ public static partial class Scenes
 		Make("BG - Plane", camera).AddComponent<planeSizeToCamera>().cam = camera.AddComponent<Camera>();
 
 		menuDITracker tracker = menu.AddComponent<menuDITracker>();
-		// Its entries fade it out, so its window stays on to keep their fades running.
+		// Its entries fade it out, so its window stays on to keep their fades running. Create and
+		// Load lead to it, so it shows when the menu opens.
 		UIPanel main = Panel("Panel - Main", menu);
 		main.dontDisactiveOnFade = true;
+		main.alpha = 1;
 		main.gameObject.AddComponent<AddUIPanel>();
 		UIPanel options = Panel("Panel - Options", menu);
 		options.gameObject.AddComponent<AddUIPanel>();
@@ -52,7 +57,8 @@ public static partial class Scenes
 		Button("Button - QuitGame_n", quit.transform.GetChild(0).gameObject, "quitGame");
 		Button("Button - QuitToMenu_n", quit.transform.GetChild(0).gameObject, "quitToSlotMenu");
 		Button("Button - DeleteYes_n", delete.transform.GetChild(0).gameObject, "deleteCurrentSlot");
-		MenuEntry(Make("Button - Back_n", back.transform.GetChild(0).gameObject), tracker, main, options, quit, delete);
+		GameObject backButton = Make("Button - Back_n", back.transform.GetChild(0).gameObject);
+		MenuEntry(backButton, tracker, main, options, quit, delete);
 
 		window = options.transform.GetChild(0).gameObject;
 		foreach (string name in new[] { "option_minimap", "option_questlog", "option_fullscreen", "option_bloom", "option_AAPE", "option_blur" })
@@ -64,6 +70,10 @@ public static partial class Scenes
 		OptionsButtons buttons = window.AddComponent<OptionsButtons>();
 		buttons.accept = Button("Button - Apply_n", window, "applySettings").gameObject;
 		buttons.cancel = Button("Button - Cancel_n", window, "DiscardSettings").gameObject;
+		// Both go back to the main menu through Back, whose window stays on for the fades.
+		Message(buttons.accept, backButton, "OnClick");
+		Message(buttons.cancel, backButton, "OnClick");
+		Hidden(options, quit, delete);
 
 		universalControllerInputs pad = menu.AddComponent<universalControllerInputs>();
 		pad.tracker = tracker;
@@ -76,13 +86,18 @@ public static partial class Scenes
 		}
 	}
 
-	// The resume button: hidden until a level is set up, whose showing unpauses the game. It is
-	// made last so that the dialogue panel unpauseGame reads is awake when its OnEnable unpauses.
+	// The resume button: hidden until a level is set up.
 	static void GameMenuResume(GameObject menu)
 	{
 		GameObject resume = Button("Button - Resume_n", menu, "togglePause").gameObject;
 		resume.AddComponent<resumeButtonHack>();
-		resume.AddComponent<unpauseOnEnable>();
+	}
+
+	// A hidden panel's window is off, as a fade out leaves it: opening the panel enables it.
+	static void Hidden(params UIPanel[] panels)
+	{
+		foreach (UIPanel p in panels)
+			p.transform.GetChild(0).gameObject.SetActive(false);
 	}
 
 	// A menu entry: a click fades its panel in over the others and is reported to the tracker.

@@ -1,22 +1,36 @@
 using UnityEngine;
 
 // 04_gameMenu, the genes part: the level-up HUD button, the gene lab (stats window and genotype
-// helix) and the gene mixer.
+// helix) with its entry in the main menu, and the gene mixer.
 public static partial class Scenes
 {
 	static readonly string[] statBars = { "StatLabel_attack", "StatLabel_defence", "StatLabel_speed", "StatLabel_throtle", "StatLabel_agility", "StatLabel_friction", "StatLabel_absorptionRange", "StatLabel_absorptionFrequency" };
 
 	static partial void GameMenuGenes(GameObject menu)
 	{
-		// The HUD button shows while earned levels wait to become genes; it opens the mixer.
-		GameObject hud = Make("HUD - LevelUp", menu.transform.Find("Panel - GUI").GetChild(0).gameObject);
+		// The lab's entry in the main menu. The lab's level-up button fades it out, so its window
+		// stays on to keep that button's fades running.
+		UIPanel genlab = Panel("Panel - Genlab", menu);
+		genlab.dontDisactiveOnFade = true;
+		genlab.gameObject.AddComponent<AddUIPanel>();
+		GameObject labWindow = genlab.transform.GetChild(0).gameObject;
+		UIPanel main = menu.transform.Find("Panel - Main").GetComponent<UIPanel>();
+		MenuEntry(Make("Button - Genlab_n", main.transform.GetChild(0).gameObject), menu.GetComponent<menuDITracker>(), genlab, main);
+		// Back and the pad's Menu leave it for the main menu.
+		menu.transform.Find("Panel - Back/Window/Button - Back_n").GetComponent<UI_setWindowPanel>().panelsToHide.Add(genlab);
+		universalControllerInputs pad = menu.GetComponent<universalControllerInputs>();
+		pad.panelsToHide.Add(genlab);
+		pad.useScale.Add(false);
+
+		// The HUD button shows while earned levels wait to become genes; from play it pauses and
+		// opens the mixer, then fills it and the lab.
+		GameObject hud = Button("HUD - LevelUp", menu.transform.Find("Panel - GUI").GetChild(0).gameObject, "togglePause").gameObject;
 		Label("HUD_leftGenesToAdd", hud, "0");
+		UI_setWindowPanel openFromHud = hud.AddComponent<UI_setWindowPanel>();
+		openFromHud.useScale = true;
 		hud.AddComponent<GeneMixerUpdate>();
 		Message(hud, hud, "InitGene");
 
-		UIPanel genlab = Panel("Panel - Genlab", menu);
-		genlab.gameObject.AddComponent<AddUIPanel>();
-		GameObject labWindow = genlab.transform.GetChild(0).gameObject;
 		printStats stats = Add<printStats>("Window_Stats", labWindow);
 		stats.aminoLeft = Label("Label_aminoLeft", stats.gameObject, "");
 		stats.level = Label("Label_level", stats.gameObject, "");
@@ -33,7 +47,11 @@ public static partial class Scenes
 			Add<UISprite>("bar_fill", root);
 			stats.statsBarsRoots.Add(root);
 		}
+		// The level-up button opens the mixer in the lab's place, then fills it.
 		stats.lvlUpButton = Make("Button - LevelUp", stats.gameObject);
+		UI_setWindowPanel open = stats.lvlUpButton.AddComponent<UI_setWindowPanel>();
+		open.useScale = true;
+		open.panelsToHide.Add(genlab);
 		stats.lvlUpButton.AddComponent<GeneMixerUpdate>();
 		Message(stats.lvlUpButton, stats.lvlUpButton, "InitGene");
 
@@ -44,7 +62,12 @@ public static partial class Scenes
 
 		UIPanel panel = Panel("Panel - GeneMixer", menu);
 		panel.gameObject.AddComponent<AddUIPanel>();
+		open.panel = panel;
+		openFromHud.panel = panel;
 		GameObject window = panel.transform.GetChild(0).gameObject;
+		UI_mixerBackButton back = Add<UI_mixerBackButton>("Button - MixerBack", window);
+		back.mixerPanel = panel;
+		back.labPanel = genlab;
 		geneMixer mixer = Add<geneMixer>("GeneMixer", window);
 		mixer.myPanel = panel;
 		mixer.genLabPanel = genlab;
@@ -82,6 +105,7 @@ public static partial class Scenes
 		confirm.printStat = stats;
 		confirm.genotype = genotype;
 		Message(mixer.createButton, mixer.createButton, "OnClickLevelUp");
+		Hidden(panel);
 	}
 
 	static void Message(GameObject button, GameObject target, string functionName)

@@ -6,12 +6,11 @@ public static partial class Scenes
 {
 	static partial void DataLevels(gameData d)
 	{
-		string[] scenes = { "lvl_01", "lvl_02", "lvl_03" };
-		string[] names = { "Shallows", "Reef", "Abyss" };
-		for (int i = 0; i < scenes.Length; i++)
+		string[] names = { "Shallows", "Reef", "Abyss", "Kelp Forest", "Caves", "Wreck", "Vents", "Ice Shelf", "Trench", "Last Light" };
+		for (int i = 0; i < names.Length; i++)
 		{
 			levelInfo l = new levelInfo();
-			l.sceneName = scenes[i];
+			l.sceneName = "lvl_" + (i + 1).ToString("00");
 			l.info.Name.value[0] = names[i];
 			l.lightColor = Color.white;
 			l.lightIntensity = 1;
@@ -31,5 +30,7 @@ public static partial class Scenes
 		GameObject scene = Make("SCENE");
 		Make("LIGHT", scene).AddComponent<Light>();
 		Make("BGPlane", scene).AddComponent<MeshRenderer>();
+		// Entering a level starts play.
+		Make("Play", scene).AddComponent<unpauseOnEnable>();
 	}
 }

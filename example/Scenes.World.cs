@@ -40,11 +40,12 @@ public static partial class Scenes
 		change.gameObject.AddComponent<AddUIPanel>();
 		window = change.transform.GetChild(0).gameObject;
 		Label("Label_confirmChangeLevel", window, "");
-		Button("Button - ChangeLevelYes_n", window, "confirmChangeLevel", 1);
-		Button("Button - ChangeLevelNo_n", window, "confirmChangeLevel", 0);
+		Button("Button - ConfirmYes_n", window, "confirmChangeLevel", 1);
+		Button("Button - ConfirmNo_n", window, "confirmChangeLevel", 0);
 
 		UIPanel passed = Panel("Panel - PassedLevel", menu);
 		passed.gameObject.AddComponent<AddUIPanel>();
 		Make("PassedLevelOKButton", passed.transform.GetChild(0).gameObject);
+		Hidden(world, confirm, change, passed);
 	}
 }

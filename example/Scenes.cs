@@ -13,9 +13,8 @@ public static partial class Scenes
 		Engine.RegisterScene("02_slotMenu", SlotMenu);
 		Engine.RegisterScene("03_playerInit", PlayerInit);
 		Engine.RegisterScene("04_gameMenu", GameMenu);
-		Engine.RegisterScene("lvl_01", Level);
-		Engine.RegisterScene("lvl_02", Level);
-		Engine.RegisterScene("lvl_03", Level);
+		for (int i = 1; i <= 10; i++)
+			Engine.RegisterScene("lvl_" + i.ToString("00"), Level);
 	}
 
 	public static GameObject Make(string name, GameObject parent = null)
@@ -87,6 +86,7 @@ public static partial class Scenes
 		settings.defaultSettings.resolution = new Vector2(1920, 1080);
 		settings.defaultSettings.volume = 1;
 		game.AddComponent<SparkleCommunityManager>();
+		AchievementNotification(game);
 		game.AddComponent<SparkleGameManager>();
 	}
 

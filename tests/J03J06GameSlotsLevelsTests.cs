@@ -48,6 +48,9 @@ public class J03J06GameSlotsLevelsTests
 		Assert.Equal("PLAYER", GameObject.Find("GAME").transform.Find("PLAYER").name);
 		Assert.Null(GameObject.Find("SlotMenu"));
 		Assert.NotNull(GameObject.Find("GameMenu"));
+		// The main menu shows, and the creature waits in it for a level.
+		Assert.Equal(1f, SparkleGameManager.PanelMain.alpha);
+		Assert.True(SparkleGameManager.instance.isInMenus && SparkleGameManager.instance.isPlayerPaused);
 		Assert.Equal(SparkleData.instance.data.achivements.Count, GameObject.Find("Achivements_scrollView").transform.childCount);
 		Assert.Equal(1280, Screen.width);
 		TestHost.AssertClean();
@@ -119,6 +122,8 @@ public class J03J06GameSlotsLevelsTests
 	{
 		TestHost.NewGame();
 		SparkleGameManager.instance.currentGameBlock.player.level = 4;
+		Scenes.Click(GameObject.Find("Button - Quit_n"));
+		Engine.RunSeconds(1);
 		Scenes.Click(GameObject.Find("Button - QuitGame_n"));
 		Assert.True(Engine.quitRequested);
 		Assert.Equal(4, Saved(0).player.level);
@@ -137,6 +142,8 @@ public class J03J06GameSlotsLevelsTests
 		Scenes.Click(GameObject.Find("Button - Slot1"));
 		Scenes.Click(GameObject.Find("Button - ConfirmYes_n"));
 		TestHost.WaitForGameMenu();
+		Scenes.Click(GameObject.Find("Button - Delete_n"));
+		Engine.RunSeconds(1);
 		Scenes.Click(GameObject.Find("Button - DeleteYes_n"));
 		Assert.Empty(saveGameManager.availableSaveStates());
 		Engine.RunSeconds(5);
@@ -197,12 +204,14 @@ public class J03J06GameSlotsLevelsTests
 		Assert.True(buttons[2].transform.Find("Icon - Unlocked").gameObject.activeSelf);
 		Assert.False(buttons[2].transform.Find("Icon - Locked").gameObject.activeSelf);
 
-		// Another level replaces the first: one SCENE remains.
+		// Another level replaces the first: one SCENE remains, and play goes on in it.
 		Scenes.Click(buttons[2]);
 		Scenes.Click(GameObject.Find("Button - LoadLevelYes_n"));
 		Engine.RunSeconds(6);
 		Assert.Equal(2, gm.currentLevelID);
 		Assert.Single(gm.GetComponentsInChildren<Transform>(true), t => t.name == "SCENE");
+		Assert.False(gm.isGamePaused || gm.isPlayerPaused || gm.isWorldPaused);
+		Assert.Equal(1f, SparkleGameManager.PanelGUI.alpha);
 		TestHost.AssertClean();
 	}
 
@@ -216,9 +225,11 @@ public class J03J06GameSlotsLevelsTests
 		// Level 0 is refused once switch 0 is 2 or more.
 		block.currentBlockSwitches[0].intValue = 2;
 		gm.levelToLoadIndex = 1;
-		Scenes.Click(GameObject.Find("WorldButtonsRoot").transform.GetChild(0).gameObject);
+		Scenes.Click(GameObject.Find("Button - World_n"));
 		Engine.RunSeconds(1);
+		Scenes.Click(GameObject.Find("Button - Level0"));
 		Assert.True(Playing(SparkleData.instance.data.errorSFX));
+		Engine.RunSeconds(1);
 		Assert.Equal(1, GameObject.Find("Panel - PassedLevel").GetComponent<UIPanel>().alpha);
 		Assert.Equal(1, gm.levelToLoadIndex);
 

@@ -35,6 +35,13 @@ public class J08SettingsTests
 		Scenes.Click(buttons.cancel);
 		Assert.False(s.currentSettings.minimap);
 
+		// Cancel went back to the main menu; Options opens again clean.
+		Engine.RunSeconds(1);
+		Assert.Equal(1f, SparkleGameManager.PanelMain.alpha);
+		Assert.False(SparkleGameManager.PanelOptions.IsVisible());
+		Scenes.Click(GameObject.Find("Button - Options_n"));
+		Engine.RunSeconds(1);
+		Assert.False(buttons.accept.activeSelf);
 		s.volumeChanged(0.5f);
 		s.resolutionChanged("1280x720");
 		Engine.Frame();

@@ -7,20 +7,21 @@ public class J14GeneMixerTests
 	static Player player;
 	static geneMixer mixer;
 
-	// A saved creature with earned levels opens the gene mixer from the lab in the pause menu.
+	// A creature in play with earned levels: the level-up HUD button, shown as a level-up shows
+	// it, pauses and opens the gene mixer.
 	static void OpenMixer(int level)
 	{
-		CreatureGame.Start();
+		TestHost.Reset();
+		TestHost.ToLevel();
 		player = SparkleGameManager.instance.currentGameBlock.player;
 		player.level = level;
 		player.redExperience = 5;
 		player.greenExperience = 5;
 		player.blueExperience = 5;
-		SparkleGameManager.instance.SetVisibleUnusedPanels(true);
-		CreatureGame.Pause(true);
+		SparkleGameManager.instance.checkLvlHUDButton();
+		Click("HUD - LevelUp");
+		Engine.RunSeconds(1);
 		mixer = SparkleGameManager.PanelGeneMixer.GetComponentInChildren<geneMixer>();
-		Click("Button - LevelUp");
-		Engine.Frame();
 	}
 
 	static void Click(string name, int times = 1)
@@ -38,6 +39,8 @@ public class J14GeneMixerTests
 	public void J14_PaidPointsMakeAGeneThatSetsStatsColourAndLabels()
 	{
 		OpenMixer(8);
+		Assert.True(SparkleGameManager.instance.isPlayerPaused);
+		Assert.True(SparkleGameManager.PanelGeneMixer.IsVisible());
 		Assert.Equal("4", Text("Label_neededPoints"));
 		Assert.False(mixer.createButton.activeSelf);
 
@@ -62,8 +65,8 @@ public class J14GeneMixerTests
 		Assert.Equal(2, player.redExperience);
 		Assert.Equal(1, player.usedLevels);
 		Assert.Equal(sparkleType.Red, player._type);
-		Assert.True(CreatureGame.sparkle.GetComponent<speedBurst>().enabled);
-		Assert.StartsWith("redTail", CreatureGame.controller.GetComponent<SparkleTail>().chains[0].name);
+		Assert.True(SparkleController.CurrentSparklePlayer.GetComponent<speedBurst>().enabled);
+		Assert.StartsWith("redTail", SparkleController.currentPlayer.GetComponent<SparkleTail>().chains[0].name);
 		Assert.Single(JsonUtility.FromJson<saveGameBlock>(PlayerPrefs.GetString("Slot_0")).player.genotype);
 
 		Assert.Equal("LEVEL: 8", Text("Label_level"));
@@ -98,9 +101,22 @@ public class J14GeneMixerTests
 		Gene g = Assert.Single(player.genotype);
 		Assert.Equal(new[] { 1, 1, 1 }, new[] { g.redAmount, g.greenAmount, g.blueAmount });
 		Assert.Equal(sparkleType.Blue, player._type);
-		Assert.True(CreatureGame.sparkle.GetComponent<elementSwallow>().enabled);
+		Assert.True(SparkleController.CurrentSparklePlayer.GetComponent<elementSwallow>().enabled);
 		Assert.True(SparkleGameManager.instance.currentGameBlock.currentBlockAchivements[17].unlocked);
 		Assert.False(SparkleGameManager.instance.currentGameBlock.currentBlockAchivements[14].unlocked);
+
+		// Back in the lab, its level-up button opens the mixer for the level left, whose back
+		// button returns to the lab.
+		Engine.RunSeconds(1);
+		Assert.Equal(1f, SparkleGameManager.PanelGenlab.alpha);
+		Click("Button - LevelUp");
+		Engine.RunSeconds(1);
+		Assert.Equal(0f, SparkleGameManager.PanelGenlab.alpha);
+		Assert.Equal("3", Text("Label_neededPoints"));
+		Click("Button - MixerBack");
+		Engine.RunSeconds(1);
+		Assert.Equal(1f, SparkleGameManager.PanelGenlab.alpha);
+		Assert.False(SparkleGameManager.PanelGeneMixer.IsVisible());
 		TestHost.AssertClean();
 	}
 }

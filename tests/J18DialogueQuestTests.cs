@@ -117,21 +117,28 @@ public class J18DialogueQuestTests
 		Assert.True(SparkleGameManager.PanelConfirmChangeLevel.IsVisible());
 		Assert.Equal("You've finished all quests in this area. \nGo to " + SparkleData.instance.data.levels[2].info.Name.value[0] + "?", SparkleActionManager.Label_confirmChangeLevel.text);
 
-		// The offered level needs only its one quest.
-		Scenes.Click(GameObject.Find("Button - ChangeLevelYes_n"));
-		TestHost.RunUntil(() => gm.currentLevelID == 2 && !gm.isLoading, 30);
-		Engine.RunSeconds(1.5f);
-		Talk("L3");
-		Talk("L3_end");
-		Assert.Equal(new List<int> { 0, 2, 1 }, gm.currentGameBlock.unlockedLevels);
-		Assert.Equal(1, gm.levelToLoadIndex);
+		// The offered level, with the pad on its Yes, starts with play going and needs only its
+		// one quest; so does the one after it.
+		Assert.Equal("Button - ConfirmYes_n", UICamera.selectedObject.name);
+		foreach (int level in new[] { 2, 1 })
+		{
+			Scenes.Click(UICamera.selectedObject);
+			TestHost.RunUntil(() => gm.currentLevelID == level && !gm.isLoading, 30);
+			Engine.RunSeconds(1.5f);
+			Assert.False(gm.isGamePaused || gm.isPlayerPaused || gm.isWorldPaused);
+			Talk("L" + (level + 1));
+			Talk("L" + (level + 1) + "_end");
+		}
+		Assert.Equal(new List<int> { 0, 2, 1, 3 }, gm.currentGameBlock.unlockedLevels);
+		Assert.Equal(3, gm.levelToLoadIndex);
+		Assert.EndsWith("Go to Kelp Forest?", SparkleActionManager.Label_confirmChangeLevel.text);
 
 		// From level 9 on nothing is unlocked or offered.
 		SparkleActionManager.Label_confirmChangeLevel.text = string.Empty;
 		gm.currentLevelID = 9;
 		Talk("L10");
 		Assert.Equal(DialogQuest.QuestState.finish, Active("The Last Light").state);
-		Assert.Equal(3, gm.currentGameBlock.unlockedLevels.Count);
+		Assert.Equal(4, gm.currentGameBlock.unlockedLevels.Count);
 		Assert.Equal(string.Empty, SparkleActionManager.Label_confirmChangeLevel.text);
 		TestHost.AssertClean();
 	}

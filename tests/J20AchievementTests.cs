@@ -12,6 +12,19 @@ public class J20AchievementTests
 		return SparkleGameManager.instance.currentGameBlock.currentBlockAchivements;
 	}
 
+	// A saved game with the given achievements, loaded from the slot menu.
+	static List<achivement> LoadGame(List<achivement> achievements)
+	{
+		saveGameBlock saved = new saveGameBlock(0.1f, 0, "Nemo", "Nemo", new Player(), "", new List<SparkleSavedObject>(), new List<int> { 0 });
+		saved.currentBlockAchivements = achievements;
+		saveGameManager.saveBlock(saved);
+		TestHost.OpenSlotMenu();
+		Scenes.Click(GameObject.Find("Button - Slot1"));
+		Scenes.Click(GameObject.Find("Button - ConfirmYes_n"));
+		TestHost.WaitForGameMenu();
+		return SparkleGameManager.instance.currentGameBlock.currentBlockAchivements;
+	}
+
 	static UIPanel Note()
 	{
 		return GameObject.Find("Achivement_Notification").GetComponent<UIPanel>();
@@ -28,12 +41,12 @@ public class J20AchievementTests
 	}
 
 	[Fact]
-	public void J20_PlatformSyncsAtStart_UnlockNotifiesAndFades_ProgressUnlocks_MenuListsAll()
+	public void J20_PlatformSyncsOnLoad_UnlockNotifiesAndFades_ProgressUnlocks_MenuListsAll()
 	{
 		TestHost.Reset();
 		Platform.Initialize();
 		Platform.Current.UnlockAchievement(AchievementID.Grown);
-		List<achivement> block = NewGame();
+		List<achivement> block = LoadGame(Scenes.Data().achivements);
 		Assert.True(block[3].unlocked);
 		Assert.Equal(1f, block[3].progress);
 		Assert.Equal("Achievement 3", NoteText());
@@ -50,7 +63,7 @@ public class J20AchievementTests
 		SparkleCommunityManager.instance.updateAchivementProgress(7, 1f);
 		Assert.True(block[7].unlocked);
 
-		// The menu, built as the game was made, lists all; those locked then are grey.
+		// The menu, built as the game was loaded, lists all; those locked then are grey.
 		Transform rows = GameObject.Find("Achivements_scrollView").transform;
 		Assert.Equal(32, rows.childCount);
 		for (int i = 0; i < 32; i++)
@@ -95,19 +108,14 @@ public class J20AchievementTests
 		// A saved game whose achievements 1 and 2 are unlocked, 2 and 4 with icons of their own, is
 		// loaded.
 		TestHost.Reset();
-		saveGameBlock saved = new saveGameBlock(0.1f, 0, "Nemo", "Nemo", new Player(), "", new List<SparkleSavedObject>(), new List<int> { 0 });
-		List<achivement> achievements = saved.currentBlockAchivements;
+		List<achivement> achievements = new List<achivement>();
 		for (int i = 0; i < 5; i++)
 			achievements.Add(new achivement());
 		achievements[1].unlocked = true;
 		achievements[2].unlocked = true;
 		achievements[2].icoResource = "ico2";
 		achievements[4].icoResource = "ico4";
-		saveGameManager.saveBlock(saved);
-		TestHost.OpenSlotMenu();
-		Scenes.Click(GameObject.Find("Button - Slot1"));
-		Scenes.Click(GameObject.Find("Button - ConfirmYes_n"));
-		TestHost.WaitForGameMenu();
+		LoadGame(achievements);
 
 		Transform rows = GameObject.Find("Achivements_scrollView").transform;
 		Assert.Equal(new Vector3(0, -450, 0), rows.GetChild(3).localPosition);

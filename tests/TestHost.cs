@@ -82,11 +82,12 @@ public static class TestHost
 		WaitForGameMenu();
 	}
 
-	// Then the first level, picked and confirmed on the world map; its setup shows the resume
-	// button, which unpauses.
+	// Then the first level, picked and confirmed on the world map; entering it starts play.
 	public static void ToLevel()
 	{
 		NewGame();
+		Scenes.Click(GameObject.Find("Button - World_n"));
+		Engine.RunSeconds(1);
 		Scenes.Click(GameObject.Find("Button - Level0"));
 		Engine.RunSeconds(1);
 		Scenes.Click(GameObject.Find("Button - LoadLevelYes_n"));
