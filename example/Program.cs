@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 // The start: what Unity would do for the game. It registers the scenes, creates the boot
@@ -11,8 +12,10 @@ public static class Program
 		new GameObject("intro").AddComponent<intro>();
 
 		RunUntil(() => SparkleGameManager.instance != null && SparkleGameManager.instance.isInMenus, 30);
-		Debug.Log("Slots: " + string.Join(", ", Scenes.SlotLabels()));
-		if (args.Length == 0)
+		List<string> slots = Scenes.SlotLabels();
+		Debug.Log("Slots: " + string.Join(", ", slots));
+		// A full slot menu has no Create entry.
+		if (args.Length == 0 || !slots.Contains("Create"))
 			return;
 
 		if (SparkleGame.saveGameManager.availableSaveStates().Count > 0)
@@ -23,8 +26,11 @@ public static class Program
 		GameObject.Find("TextInput_Name").GetComponentInChildren<UILabel>().text = args[0];
 		Engine.Frame();
 		Scenes.Click(SlotMenu.Instance.createSlotButton);
-		RunUntil(() => GameObject.Find("GameMenu") != null && !SparkleGameManager.instance.isLoading, 30);
-		Debug.Log("Game menu is up for " + SparkleGameManager.instance.currentGameBlock.slotName);
+		Func<bool> menuUp = () => GameObject.Find("GameMenu") != null && !SparkleGameManager.instance.isLoading;
+		RunUntil(menuUp, 30);
+		// A refused name leaves the game's own messages as the last word.
+		if (menuUp())
+			Debug.Log("Game menu is up for " + SparkleGameManager.instance.currentGameBlock.slotName);
 	}
 
 	static void RunUntil(Func<bool> done, float seconds)
