@@ -247,7 +247,7 @@ public class SparkleQuestManager : MonoBehaviour
 		if (!rootInitialize)
 			InitRootAndLAbels ();
         int freeElement = 0;
-        // Walks newest first; more visible quests than labels will throw.
+        // Walks newest first; quests beyond the number of labels are not shown.
         for (int i = SparkleGameManager.instance.currentGameBlock.activeQuest.Count - 1; i >= 0; i--)
         {
             Quest quest = SparkleGameManager.instance.currentGameBlock.activeQuest[i];
@@ -256,6 +256,10 @@ public class SparkleQuestManager : MonoBehaviour
 
             if (state == DialogQuest.QuestState.active || state == DialogQuest.QuestState.finish)
             {
+                if (freeElement >= questLabels.Count)
+                {
+                    break;
+                }
 
                 QuestLabel label = questLabels[freeElement];
 
@@ -292,6 +296,11 @@ public class SparkleQuestManager : MonoBehaviour
 
                 freeElement++;
             }
+        }
+
+        for (int i = freeElement; i < questLabels.Count; i++)
+        {
+            questLabels[i].Diseable();
         }
 
         if (freeElement >= 3)

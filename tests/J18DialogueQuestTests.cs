@@ -235,6 +235,29 @@ public class J18DialogueQuestTests
 	}
 
 	[Fact]
+	public void MenuLogShowsAsManyQuestsAsItHasLabels_AndOnlyTheCurrentOnes()
+	{
+		SparkleGameManager gm = Play();
+		List<Quest> quests = gm.currentGameBlock.activeQuest;
+		for (int i = 0; i < 7; i++)
+			quests.Add(new Quest("Q" + i, "d", "l", 0, 0, string.Empty, 0));
+		gm.togglePause();
+		Engine.RunSeconds(1);
+		GameObject open = GameObject.Find("Button - QuestLog_n");
+		Scenes.Click(open);
+		QuestLabel[] labels = GameObject.Find("QuestLog_scrollView").GetComponentsInChildren<QuestLabel>(true);
+		Assert.Equal("Q6", labels[0].questLabel.text);
+		Assert.Equal("Q1", labels[5].questLabel.text);
+
+		// Fewer quests, as the tutorial's reset leaves them: the labels of the others go.
+		quests.RemoveRange(1, 6);
+		Scenes.Click(open);
+		Assert.Equal("Q0", labels[0].questLabel.text);
+		Assert.False(labels[1].gameObject.activeSelf);
+		TestHost.AssertClean();
+	}
+
+	[Fact]
 	public void TerminalNeedsThePlayerLevel_AndTheConditionQuestState()
 	{
 		SparkleGameManager gm = Play();
