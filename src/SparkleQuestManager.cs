@@ -288,8 +288,8 @@ public class SparkleQuestManager : MonoBehaviour
 
                 label.Activate();
 
-                // Keys off the quest index, not the number of labels shown.
-                if (i >= 3)
+                // A fourth label shown turns scrolling on.
+                if (freeElement >= 3)
                 {
                     ScrollVewSlider.ForceActivateScroll();
                 }
