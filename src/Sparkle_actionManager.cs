@@ -49,7 +49,7 @@ public class sparkleAction
 {
 	/// <summary>
 	/// Set while run is working through this chain, so a second start is ignored until the last key
-	/// has run.
+	/// has run or the chain stops at a missing object.
 	/// </summary>
 	public bool 								isPlaying = false;
 	public string 								name = "Unnamed Action";
@@ -219,6 +219,7 @@ public class SparkleActionManager : MonoBehaviour
 				if(b.keys[currentKey].objectToOperate == null)
 				{
                     Debug.LogWarning("You are trying to run Action of type Object where object is Missing!");
+					actions[ID].isPlaying = false;
 					break;
 				}
 				

@@ -111,6 +111,18 @@ public class J19ActionChainTests
 	}
 
 	[Fact]
+	public void AChainWhoseObjectIsMissingStopsThere_AndStartsAgain()
+	{
+		J18DialogueQuestTests.Play();
+		SparkleActionManager m = Scenes.Add<SparkleActionManager>("Lost", GameObject.Find("SCENE"));
+		m.actions.Add(Chain("lost", actionTrigger.OnCall, Switch(switchKeyType.plus, 2, 1), new actionKey { _group = actionKeyGroup.gameObject }, Switch(switchKeyType.plus, 2, 10)));
+		m.call("lost");
+		Engine.RunSeconds(0.2f);
+		m.call("lost");
+		Assert.Equal(2, Switches()[2].intValue);
+	}
+
+	[Fact]
 	public void SwitchAndQuestConditions_FailureCallsItsChain()
 	{
 		J18DialogueQuestTests.Play();
