@@ -188,7 +188,7 @@ public class SparkleActionManager : MonoBehaviour
 	/// </summary>
 	private IEnumerator run (int ID) // id of the single action to run
 	{
-        if (actions[ID].isPlaying)
+        if (actions[ID].isPlaying || actions[ID].keys.Count == 0)
         {
             yield break;
         }
