@@ -582,7 +582,6 @@ public class SparkleGameManager : MonoBehaviour {
 				break;
 			}
 		}
-		isLocked = true;
 		if(isLocked)
 		{
 			

@@ -232,6 +232,9 @@ public class J03J06GameSlotsLevelsTests
 		Engine.RunSeconds(1);
 		Assert.Equal(1, GameObject.Find("Panel - PassedLevel").GetComponent<UIPanel>().alpha);
 		Assert.Equal(1, gm.levelToLoadIndex);
+		// A level not unlocked yet is refused too.
+		Send("loadLevel", 2);
+		Assert.Equal(1, gm.levelToLoadIndex);
 
 		// 0 -> 2 -> 1 -> 3 ... 9, then 10, which is never added; no level twice.
 		List<int> order = new List<int>();
