@@ -48,9 +48,9 @@ public class CheckForceUnlock : MonoBehaviour
         {
             if (questName == string.Empty)
             {
-                // An empty entry ends the scan. The trailing '|' always produces one, and so does
+                // An empty entry is skipped. The trailing '|' always produces one, and so does
                 // a level with no quests.
-                break;
+                continue;
             }
 
             var checkQuestState = QuestLog.GetQuestState(questName);

@@ -262,6 +262,12 @@ public class J03J06GameSlotsLevelsTests
 		block.currentBlockSwitches[16].intValue = 2;
 		check.CheckQuests();
 		Assert.Contains(9, block.unlockedLevels);
+		// A level with no quests before the one that holds it does not end the scan.
+		block.unlockedLevels.Remove(9);
+		SparkleData.instance.data.levels[0].associatedQuests = string.Empty;
+		SparkleData.instance.data.levels[1].associatedQuests = "River Tenants";
+		check.CheckQuests();
+		Assert.Contains(9, block.unlockedLevels);
 		TestHost.AssertClean();
 	}
 }
