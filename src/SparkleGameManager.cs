@@ -190,6 +190,7 @@ public class SparkleGameManager : MonoBehaviour {
 	{
 		if (isLoading)
 			yield break;
+		isLoading = true;
 		isInMenus = false;
 		hideMenuWithSelectivePause(false,true,true);
 		StartCoroutine(screenFader.instance.blinkScreen(Color.white,0.5f,0.5f));
@@ -201,10 +202,6 @@ public class SparkleGameManager : MonoBehaviour {
 		if(currentScene!=null)
 		  Destroy(currentScene);
 		Resources.UnloadUnusedAssets();
-
-		// This is set only after the first wait. Until then a second call to this overload, or to
-		// the single-argument one, is not blocked by the isLoading guard.
-		isLoading = true;
 
 
 		if(SparkleController.currentPlayer!=null)
