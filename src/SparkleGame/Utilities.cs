@@ -89,6 +89,8 @@ namespace SparkleGame
         {
             while (true)
             {
+                if (!panel)
+                    break;
                 if(panel)
                     panel.gameObject.transform.GetChild(0).gameObject.SetActive(true);
 
@@ -107,6 +109,8 @@ namespace SparkleGame
         {
             while(true)
             {
+                if (!panel)
+                    break;
                 if (panel)
                     panel.gameObject.transform.GetChild(0).gameObject.SetActive(true);
 
@@ -136,6 +140,8 @@ namespace SparkleGame
 		{
 			while (true)
 			{
+				if (!panel)
+					break;
 				panel.alpha -= Time.deltaTime * speed;
 				if(panel.transform.localScale.y> 0)
 				{
