@@ -877,8 +877,8 @@ public class SparkleGameManager : MonoBehaviour {
 		try{
 
 			SparkleGame.saveGameManager.saveCurrentGame();
-		}catch{
-			Debug.Log("Error");
+		}catch(System.Exception e){
+			Debug.LogError("Error: "+e);
 		}
 	}
 
