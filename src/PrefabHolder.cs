@@ -64,7 +64,7 @@ public class PrefabHolder : MonoBehaviour
 		{
 			Debug.Log("Add " + name);
 			value = Resources.Load(path + name) as GameObject;
-			prefabs.Add(name, value);
+			prefabs[name] = value;
 		}
 
 		return value;

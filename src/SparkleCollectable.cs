@@ -140,7 +140,7 @@ public class SparkleCollectable : MonoBehaviour
             // Loads by the current element's resource name, which matches the name argument at the
             // only call in Start.
             pawn = Resources.Load(SparkleData.instance.data.collectableElements[elementIndex].pawnResourceName, typeof(GameObject)) as GameObject;
-            _pawns.Add(name, pawn);
+            _pawns[name] = pawn;
             Debug.Log("Add " + name + " to dictionary");
         }
         return pawn;

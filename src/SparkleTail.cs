@@ -164,8 +164,9 @@ public class SparkleTail : MonoBehaviour {
             for (int i = 0; i < SparkleData.instance.data.segmentSets.Count; i++) {
                 SparkleGame.sparkleSegmentSet _set = SparkleData.instance.data.segmentSets[i];
                 // If nothing matches, set 0 is used.
-                if (_set.requiredLevel <= _player.player.level && _set.requiredLevel >= _determinedSetID && _player.player._type == _set._sparkeType) {
+                if (_set.requiredLevel <= _player.player.level && _set.requiredLevel >= _determinedSet.requiredLevel && _player.player._type == _set._sparkeType) {
                     _determinedSetID = SparkleData.instance.data.segmentSets.IndexOf(_set);
+                    _determinedSet = _set;
                 }
             }
         }

@@ -97,4 +97,32 @@ public class J12EatingTests
 		Assert.InRange(CreatureGame.sparkle.absorbCounter, 0.4f, p.stats.absorptionDelay);
 		TestHost.AssertClean();
 	}
+
+	[Fact]
+	public void TheTailTakesTheHighestSetTheLevelReaches()
+	{
+		CreatureGame.Start();
+		Player p = CreatureGame.sparkle.player;
+		// The green and the blue pieces become red sets from level 10 and from level 5.
+		SparkleData.instance.data.segmentSets[2]._sparkeType = sparkleType.Red;
+		SparkleData.instance.data.segmentSets[2].requiredLevel = 10;
+		SparkleData.instance.data.segmentSets[3]._sparkeType = sparkleType.Red;
+		SparkleData.instance.data.segmentSets[3].requiredLevel = 5;
+		p._type = sparkleType.Red;
+		p.level = 11;
+		p.lifeTimeRedAbsorption = 239;
+		Touch(Element(1));
+		Assert.Equal(12, p.level);
+		SparkleTail tail = CreatureGame.controller.GetComponent<SparkleTail>();
+		Assert.Equal("greenTail(Clone)", tail.chains[1].name);
+		TestHost.AssertClean();
+	}
+
+	[Fact]
+	public void AMissingPrefabAskedForTwiceIsNullBothTimes()
+	{
+		TestHost.Reset();
+		Assert.Null(PrefabHolder.GetPrefab("none", "ChainPawns/"));
+		Assert.Null(PrefabHolder.GetPrefab("none", "ChainPawns/"));
+	}
 }
