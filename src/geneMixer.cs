@@ -233,6 +233,8 @@ public class geneMixer : MonoBehaviour {
 		else
 			soundPlayer.instance.playSound(SparkleData.instance.data.createGeneSFX,soundPlayer.instance.defaultSettings,Vector3.zero); //play create gene sound
 
+		// The points are spent once, so a second press while the panel fades out is refused.
+		this.canFuse = false;
 
 		// Opens the gene lab again only when both player and world are paused; otherwise this
 		// panel just fades out.
@@ -256,16 +258,16 @@ public class geneMixer : MonoBehaviour {
 		myGene.greenAmount = this.greenElementsToAdd;
 		myGene.redAmount = this.redElementsToAdd;  
 
-		// updateLabels has already divided each bonus by neededPointsBase, so this divides a
-		// second time. A bonus of 6 with a base of 3 is stored as 6/3/3.
-		myGene.stats.attack = attackBonus/this.neededPointsBase;
-		myGene.stats.defence = defenceBonus/this.neededPointsBase;
-		myGene.stats.speed = speedBonus/this.neededPointsBase;
-		myGene.stats.throtle = throtleBonus/this.neededPointsBase;
-		myGene.stats.agility = agilityBonus/this.neededPointsBase;
-		myGene.stats.friction =  frictionBonus/this.neededPointsBase;
-		myGene.stats.absorptionDelay = eatFrequencyBonus/this.neededPointsBase;
-		myGene.stats.absorptionRange = eatRangeBonus/this.neededPointsBase;
+		// updateLabels has already divided each bonus by neededPointsBase. A bonus of 6 with a
+		// base of 3 is stored as 6/3.
+		myGene.stats.attack = attackBonus;
+		myGene.stats.defence = defenceBonus;
+		myGene.stats.speed = speedBonus;
+		myGene.stats.throtle = throtleBonus;
+		myGene.stats.agility = agilityBonus;
+		myGene.stats.friction =  frictionBonus;
+		myGene.stats.absorptionDelay = eatFrequencyBonus;
+		myGene.stats.absorptionRange = eatRangeBonus;
 
 		// add gene to the list 
 		SparkleGameManager.instance.currentGameBlock.player.genotype.Add(myGene);

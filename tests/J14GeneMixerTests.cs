@@ -56,8 +56,8 @@ public class J14GeneMixerTests
 		Gene g = Assert.Single(player.genotype);
 		Assert.Equal(new Color(0.75f, 0, 0.25f, 0.45f), g.color);
 		Assert.Equal(new[] { 3, 0, 1 }, new[] { g.redAmount, g.greenAmount, g.blueAmount });
-		// Each bonus is averaged over the cost once for the preview and once more when stored.
-		Assert.Equal(2 * 3 / 4f / 4f, g.stats.attack, 4);
+		// Each bonus is averaged over the cost.
+		Assert.Equal(2 * 3 / 4f, g.stats.attack, 4);
 		Assert.Equal(1 + g.stats.attack, player.stats.attack, 4);
 		sMath.calculateCurrentPlayerStats();
 		sMath.calculateCurrentPlayerStats();
@@ -97,7 +97,8 @@ public class J14GeneMixerTests
 		Click("Button - upBlue", 2);
 		Assert.Equal("1", Text("Label_blueSelected"));
 		Engine.Frame();
-		Click("Button - CreateGene");
+		// Clicked again while the panel fades out: still one gene.
+		Click("Button - CreateGene", 2);
 		Gene g = Assert.Single(player.genotype);
 		Assert.Equal(new[] { 1, 1, 1 }, new[] { g.redAmount, g.greenAmount, g.blueAmount });
 		Assert.Equal(sparkleType.Blue, player._type);
