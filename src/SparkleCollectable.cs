@@ -168,7 +168,9 @@ public class SparkleCollectable : MonoBehaviour
     }
 
     void OnEnable() {
-        SparkleRadar.instance.registerElement(gameObject, layer);
+        // Before Start has worked out the layer there is nothing to register; Start registers it.
+        if (_pawn)
+            SparkleRadar.instance.registerElement(gameObject, layer);
     }
 
     void OnDisable()

@@ -3,9 +3,10 @@ using Xunit;
 
 public class J15RadarTests
 {
-	static GameObject Element(int index, Vector3 at)
+	static GameObject Element(int index, Vector3 at, string tag = "Untagged")
 	{
 		GameObject e = new GameObject("Element");
+		e.tag = tag;
 		e.transform.position = at;
 		e.AddComponent<SphereCollider>();
 		e.AddComponent<SparkleCollectable>().elementIndex = index;
@@ -39,6 +40,21 @@ public class J15RadarTests
 		Engine.Frame();
 		Assert.Equal(Vector3.one, radar.greenRadar.localScale);
 		Assert.Equal(Vector3.zero, radar.redRadar.localScale);
+		TestHost.AssertClean();
+	}
+
+	[Fact]
+	public void AnElementEnabledInPlayOnALowerLayerIsGoneFromTheRadarOnceDisabled()
+	{
+		CreatureGame.Start();
+		SparkleRadar.instance.initRadar();
+		Engine.RunSeconds(1.2f);
+		// Tagged as a level holds it, it comes on in play on layer 1, and goes off again.
+		GameObject e = Element(1, new Vector3(0, -25, 10), "redElement");
+		Engine.Frame();
+		e.SetActive(false);
+		Engine.Frame();
+		Assert.Equal(Vector3.zero, SparkleRadar.instance.redRadar.localScale);
 		TestHost.AssertClean();
 	}
 }
