@@ -487,9 +487,10 @@ public class SparklePlayer : MonoBehaviour {
 		
 		if(isImmune)dmg = 0;
 		
-		// Defence is subtracted flat; if it exceeds the damage the result is negative and raises
-		// HP.
+		// Defence is subtracted flat; if it exceeds the damage nothing is taken.
 		float realDmg = dmg -  player.stats.defence;
+		if (realDmg < 0)
+			realDmg = 0;
 		player.currentHp -= Mathf.RoundToInt(realDmg);
 		
 		

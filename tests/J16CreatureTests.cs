@@ -85,10 +85,10 @@ public class J16CreatureTests
 		human.takeDamage(6);
 		Assert.Equal(5, human.player.currentHp);
 		human.inviolableAI = false;
-		// Immune: the damage counts as 0, so the defence is given back as HP.
+		// Immune: the damage counts as 0, and the defence above it gives no HP.
 		human.isImmune = true;
 		human.takeDamage(6);
-		Assert.Equal(6, human.player.currentHp);
+		Assert.Equal(5, human.player.currentHp);
 		enemy.takeDamage(20);
 		Assert.False(enemy.player.alive);
 		TestHost.AssertClean();
