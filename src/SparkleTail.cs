@@ -149,6 +149,9 @@ public class SparkleTail : MonoBehaviour {
             timer += Time.deltaTime;
             yield return null;
         }
+        if (segment) {
+            segment.localScale = desiredScale;
+        }
     }
 
     /// <summary>
@@ -207,7 +210,7 @@ public class SparkleTail : MonoBehaviour {
 
                 if (i < SparkleGameManager.instance.currentGameBlock.player.genotype.Count) {
                     Renderer renderer = go.GetComponentInChildren<Renderer>();
-                    Material[] mats = renderer.materials;
+                    Material[] mats = renderer.sharedMaterials;
                 }
             } else if ((i) < Mathf.RoundToInt(chains.Count * .3f) - 1) {
                 go = Instantiate(PrefabHolder.GetPrefab(_determinedSet._tailA, "ChainPawns/"));
@@ -215,14 +218,14 @@ public class SparkleTail : MonoBehaviour {
 
                 if (i < SparkleGameManager.instance.currentGameBlock.player.genotype.Count) {
                     Renderer renderer = go.GetComponentInChildren<Renderer>();
-                    Material[] mats = renderer.materials;
+                    Material[] mats = renderer.sharedMaterials;
                 }
             } else if ((i) < Mathf.RoundToInt(chains.Count * .6f) - 1) {
                 go = Instantiate(PrefabHolder.GetPrefab(_determinedSet._tailB, "ChainPawns/"));
                 go.transform.parent = playerRoot;
                 if (i < SparkleGameManager.instance.currentGameBlock.player.genotype.Count) {
                     Renderer renderer = go.GetComponentInChildren<Renderer>();
-                    Material[] mats = renderer.materials;
+                    Material[] mats = renderer.sharedMaterials;
                 }
             } else if ((i) < Mathf.RoundToInt(chains.Count * 1) - 1) {
                 go = Instantiate(PrefabHolder.GetPrefab(_determinedSet._tailC, "ChainPawns/"));
@@ -230,7 +233,7 @@ public class SparkleTail : MonoBehaviour {
 
                 if (i < SparkleGameManager.instance.currentGameBlock.player.genotype.Count) {
                     Renderer renderer = go.GetComponentInChildren<Renderer>();
-                    Material[] mats = renderer.materials;
+                    Material[] mats = renderer.sharedMaterials;
                 }
             } else {
                 go = Instantiate(PrefabHolder.GetPrefab(_determinedSet._tail, "ChainPawns/"));

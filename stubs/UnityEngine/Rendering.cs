@@ -195,6 +195,12 @@ namespace UnityEngine
 				instancedToken = selfToken;
 			}
 		}
+
+		// The materials as they are, copying none.
+		public Material[] sharedMaterials
+		{
+			get { return mats == null ? new Material[0] : (Material[])mats.Clone(); }
+		}
 	}
 
 	public class MeshRenderer : Renderer
