@@ -64,6 +64,7 @@ public class Freezer : MonoBehaviour
 		if (!this._owner)
 		{
 			this.gameObject.SetActive(false);
+			return;
 		}
 
 		SparklePlayer player = other.GetComponent<SparklePlayer>();

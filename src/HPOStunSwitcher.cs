@@ -41,6 +41,9 @@ public class HPOStunSwitcher : MonoBehaviour
 	{
 		for (int i = 0; i < collectables.Count; i++)
 		{
+			// Null entries are skipped, as toggleElements skips them.
+			if (collectables[i] == null)
+				continue;
 			collects.Add(collectables[i].GetComponent<SparkleCollectable>());
 		}
 	}

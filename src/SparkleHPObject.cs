@@ -9,6 +9,7 @@ public class SparkleHPObject : MonoBehaviour {
 		
 	SparklePlayer player;
 	Vector3 startLocal;
+	bool started;
 
 	SparkleCollectable collect;
 
@@ -22,7 +23,8 @@ public class SparkleHPObject : MonoBehaviour {
 	{
 		collect = GetComponent<SparkleCollectable>();
 		startLocal = transform.localPosition;
-		StartCoroutine(CheckHPO());
+		StartCoroutine("CheckHPO");
+		started = true;
 
 	}
 
@@ -64,16 +66,15 @@ public class SparkleHPObject : MonoBehaviour {
 	}
 
 	void OnEnable(){
-		// Start sets startLocal, so this skips the first enable, which Start already covers with
-		// its own coroutine.
-		if (startLocal != Vector3.zero) {
-			StartCoroutine(CheckHPO());
+		// This skips the first enable, which Start already covers with its own coroutine.
+		if (started) {
+			StartCoroutine("CheckHPO");
 		}
 	}
 	
 	public void OnDisable () {
 				
-		StopCoroutine (CheckHPO());
+		StopCoroutine ("CheckHPO");
 
 		// During level loading the removal is skipped so unloading objects do not kill their
 		// predators.
