@@ -149,7 +149,7 @@ public class SparkleSkill : MonoBehaviour
 
 		if (DialogQuest.Instance.TutorialUsedSkill() && !t)
 		{
-			gameObject.AddComponent<tutorialSkillUsedChecker>();
+			t = gameObject.AddComponent<tutorialSkillUsedChecker>();
 		}
 	}
 

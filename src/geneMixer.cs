@@ -134,8 +134,7 @@ public class geneMixer : MonoBehaviour {
 		
 		this.updateLabels();
 		
-		// Starts the preview as translucent white. Nothing is chosen yet, so updateLabels has just
-		// made a colour from 0/0.
+		// Starts the preview as translucent white, as updateLabels shows it while nothing is chosen.
 		this.newGeneColorSprite.color = new Color(1,1,1,0.3f);
 		var psMain = this.geneColorParticles.main;
 		psMain.startColor = new Color(1,1,1,0.3f);
@@ -384,8 +383,8 @@ public class geneMixer : MonoBehaviour {
 	/// </summary>
 	void updateLabels(){
 
-		// When no points are chosen this is 0, so the colour channels become NaN. Init paints over
-		// the preview right after to cover this.
+		// When no points are chosen this is 0, so the colour channels become NaN; the preview
+		// then shows translucent white instead.
 		float totalElementsToAdd = (this.greenElementsToAdd + this.redElementsToAdd + this.blueElementsToAdd);
 
 		// Each channel is that colour's share of the chosen points. 2 red and 1 blue gives (0.67,
@@ -394,6 +393,8 @@ public class geneMixer : MonoBehaviour {
 			(this.redElementsToAdd/totalElementsToAdd),    
 			(this.greenElementsToAdd/totalElementsToAdd), 
 			(this.blueElementsToAdd/totalElementsToAdd));
+		if(totalElementsToAdd == 0)
+			this.newGeneColor = new Color(1,1,1,0.3f);
 		
 		this.newGeneColorSprite.color  = this.newGeneColor;
 		this.geneColorParticles.startColor = this.newGeneColor;
