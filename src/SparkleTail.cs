@@ -149,6 +149,9 @@ public class SparkleTail : MonoBehaviour {
             timer += Time.deltaTime;
             yield return null;
         }
+        if (segment) {
+            segment.localScale = desiredScale;
+        }
     }
 
     /// <summary>
@@ -164,8 +167,9 @@ public class SparkleTail : MonoBehaviour {
             for (int i = 0; i < SparkleData.instance.data.segmentSets.Count; i++) {
                 SparkleGame.sparkleSegmentSet _set = SparkleData.instance.data.segmentSets[i];
                 // If nothing matches, set 0 is used.
-                if (_set.requiredLevel <= _player.player.level && _set.requiredLevel >= _determinedSetID && _player.player._type == _set._sparkeType) {
+                if (_set.requiredLevel <= _player.player.level && _set.requiredLevel >= _determinedSet.requiredLevel && _player.player._type == _set._sparkeType) {
                     _determinedSetID = SparkleData.instance.data.segmentSets.IndexOf(_set);
+                    _determinedSet = _set;
                 }
             }
         }
@@ -206,7 +210,7 @@ public class SparkleTail : MonoBehaviour {
 
                 if (i < SparkleGameManager.instance.currentGameBlock.player.genotype.Count) {
                     Renderer renderer = go.GetComponentInChildren<Renderer>();
-                    Material[] mats = renderer.materials;
+                    Material[] mats = renderer.sharedMaterials;
                 }
             } else if ((i) < Mathf.RoundToInt(chains.Count * .3f) - 1) {
                 go = Instantiate(PrefabHolder.GetPrefab(_determinedSet._tailA, "ChainPawns/"));
@@ -214,14 +218,14 @@ public class SparkleTail : MonoBehaviour {
 
                 if (i < SparkleGameManager.instance.currentGameBlock.player.genotype.Count) {
                     Renderer renderer = go.GetComponentInChildren<Renderer>();
-                    Material[] mats = renderer.materials;
+                    Material[] mats = renderer.sharedMaterials;
                 }
             } else if ((i) < Mathf.RoundToInt(chains.Count * .6f) - 1) {
                 go = Instantiate(PrefabHolder.GetPrefab(_determinedSet._tailB, "ChainPawns/"));
                 go.transform.parent = playerRoot;
                 if (i < SparkleGameManager.instance.currentGameBlock.player.genotype.Count) {
                     Renderer renderer = go.GetComponentInChildren<Renderer>();
-                    Material[] mats = renderer.materials;
+                    Material[] mats = renderer.sharedMaterials;
                 }
             } else if ((i) < Mathf.RoundToInt(chains.Count * 1) - 1) {
                 go = Instantiate(PrefabHolder.GetPrefab(_determinedSet._tailC, "ChainPawns/"));
@@ -229,7 +233,7 @@ public class SparkleTail : MonoBehaviour {
 
                 if (i < SparkleGameManager.instance.currentGameBlock.player.genotype.Count) {
                     Renderer renderer = go.GetComponentInChildren<Renderer>();
-                    Material[] mats = renderer.materials;
+                    Material[] mats = renderer.sharedMaterials;
                 }
             } else {
                 go = Instantiate(PrefabHolder.GetPrefab(_determinedSet._tail, "ChainPawns/"));

@@ -134,8 +134,7 @@ public class geneMixer : MonoBehaviour {
 		
 		this.updateLabels();
 		
-		// Starts the preview as translucent white. Nothing is chosen yet, so updateLabels has just
-		// made a colour from 0/0.
+		// Starts the preview as translucent white, as updateLabels shows it while nothing is chosen.
 		this.newGeneColorSprite.color = new Color(1,1,1,0.3f);
 		var psMain = this.geneColorParticles.main;
 		psMain.startColor = new Color(1,1,1,0.3f);
@@ -233,6 +232,8 @@ public class geneMixer : MonoBehaviour {
 		else
 			soundPlayer.instance.playSound(SparkleData.instance.data.createGeneSFX,soundPlayer.instance.defaultSettings,Vector3.zero); //play create gene sound
 
+		// The points are spent once, so a second press while the panel fades out is refused.
+		this.canFuse = false;
 
 		// Opens the gene lab again only when both player and world are paused; otherwise this
 		// panel just fades out.
@@ -256,16 +257,16 @@ public class geneMixer : MonoBehaviour {
 		myGene.greenAmount = this.greenElementsToAdd;
 		myGene.redAmount = this.redElementsToAdd;  
 
-		// updateLabels has already divided each bonus by neededPointsBase, so this divides a
-		// second time. A bonus of 6 with a base of 3 is stored as 6/3/3.
-		myGene.stats.attack = attackBonus/this.neededPointsBase;
-		myGene.stats.defence = defenceBonus/this.neededPointsBase;
-		myGene.stats.speed = speedBonus/this.neededPointsBase;
-		myGene.stats.throtle = throtleBonus/this.neededPointsBase;
-		myGene.stats.agility = agilityBonus/this.neededPointsBase;
-		myGene.stats.friction =  frictionBonus/this.neededPointsBase;
-		myGene.stats.absorptionDelay = eatFrequencyBonus/this.neededPointsBase;
-		myGene.stats.absorptionRange = eatRangeBonus/this.neededPointsBase;
+		// updateLabels has already divided each bonus by neededPointsBase. A bonus of 6 with a
+		// base of 3 is stored as 6/3.
+		myGene.stats.attack = attackBonus;
+		myGene.stats.defence = defenceBonus;
+		myGene.stats.speed = speedBonus;
+		myGene.stats.throtle = throtleBonus;
+		myGene.stats.agility = agilityBonus;
+		myGene.stats.friction =  frictionBonus;
+		myGene.stats.absorptionDelay = eatFrequencyBonus;
+		myGene.stats.absorptionRange = eatRangeBonus;
 
 		// add gene to the list 
 		SparkleGameManager.instance.currentGameBlock.player.genotype.Add(myGene);
@@ -382,8 +383,8 @@ public class geneMixer : MonoBehaviour {
 	/// </summary>
 	void updateLabels(){
 
-		// When no points are chosen this is 0, so the colour channels become NaN. Init paints over
-		// the preview right after to cover this.
+		// When no points are chosen this is 0, so the colour channels become NaN; the preview
+		// then shows translucent white instead.
 		float totalElementsToAdd = (this.greenElementsToAdd + this.redElementsToAdd + this.blueElementsToAdd);
 
 		// Each channel is that colour's share of the chosen points. 2 red and 1 blue gives (0.67,
@@ -392,6 +393,8 @@ public class geneMixer : MonoBehaviour {
 			(this.redElementsToAdd/totalElementsToAdd),    
 			(this.greenElementsToAdd/totalElementsToAdd), 
 			(this.blueElementsToAdd/totalElementsToAdd));
+		if(totalElementsToAdd == 0)
+			this.newGeneColor = new Color(1,1,1,0.3f);
 		
 		this.newGeneColorSprite.color  = this.newGeneColor;
 		this.geneColorParticles.startColor = this.newGeneColor;
