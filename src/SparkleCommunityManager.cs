@@ -85,8 +85,8 @@ public class SparkleCommunityManager : MonoBehaviour
             unlockAchivement(ID);
         }
 
-        // Sends p cast to uint, so fractions below 1 reach the platform as 0.
-        Platform.Current.ProgressAchievement((AchievementID)ID, (uint)p, 100);
+        // The platform takes the total progress in hundredths.
+        Platform.Current.ProgressAchievement((AchievementID)ID, (uint)Mathf.RoundToInt(SparkleGameManager.instance.currentGameBlock.currentBlockAchivements[ID].progress * 100), 100);
 
     }
 

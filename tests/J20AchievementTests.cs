@@ -103,6 +103,18 @@ public class J20AchievementTests
 	}
 
 	[Fact]
+	public void ProgressStepsReachThePlatformAsTheirTotal()
+	{
+		TestHost.Reset();
+		Platform.Initialize();
+		NewGame();
+		SparkleCommunityManager.instance.updateAchivementProgress(2, 0.1f);
+		SparkleCommunityManager.instance.updateAchivementProgress(2, 0.2f);
+		Assert.Equal(0.3f, Platform.Current.GetAchievements()[2].percent, 4);
+		TestHost.AssertClean();
+	}
+
+	[Fact]
 	public void MenuRowsStepDown_UnlockedOnesShowTheirIconOrThePlaceholder_LockedOnesGrey()
 	{
 		// A saved game whose achievements 1 and 2 are unlocked, 2 and 4 with icons of their own, is
