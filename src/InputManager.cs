@@ -579,8 +579,8 @@ public class InputManager:MonoBehaviour
 			{
 				if(Input.touchCount > 0)
 				{
-					// Each touch overwrites _value, so for OnDown and OnUp the result comes from
-					// the last touch in Input.touches.
+					// For OnDown and OnUp the first touch resets _value and any touch on the rect
+					// sets it.
 					for(int j = 0; j < Input.touches.Length; j++)
 					{
 						Touch currTouch = Input.touches[j];
@@ -595,7 +595,7 @@ public class InputManager:MonoBehaviour
 							{
 								inp._value = 1.0f;
 							}
-							else
+							else if(j == 0)
 							{
 								inp._value = 0.0f;
 							}
@@ -610,7 +610,7 @@ public class InputManager:MonoBehaviour
 							{
 								inp._value = 1.0f;
 							}
-							else
+							else if(j == 0)
 							{
 								inp._value = 0.0f;
 							}

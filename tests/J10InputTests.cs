@@ -228,6 +228,20 @@ public class J10InputTests
 	}
 
 	[Fact]
+	public void ATouchPressCountsWithAnotherFingerElsewhere()
+	{
+		inputDefinition button = Scenes.Key("TouchA", KeyCode.None, buttonFrequency._OnDown);
+		button._buttonType = buttonType._Touch;
+		button.touchRect = new Rect(100, 100, 200, 200);
+		InputManager input = Boot(null, button);
+
+		Input.SetTouches(Finger(1, 150, 930, TouchPhase.Began), Finger(2, 1000, 500, TouchPhase.Began));
+		Engine.Frame();
+		Assert.True(input.GetInput("TouchA"));
+		TestHost.AssertClean();
+	}
+
+	[Fact]
 	public void VirtualJoystickGivesTheTouchOffsetFromItsCentre()
 	{
 		Texture2D bg = new Texture2D();
