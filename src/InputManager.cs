@@ -895,10 +895,11 @@ public class InputManager:MonoBehaviour
 
 		if(_inputsDict.TryGetValue(key, out tmpInp))
 		{
-			// Only the dictionary entry is swapped. _inputs, which Update and RestartInputs
-			// iterate, still holds the previous object.
+			// The entry is swapped in the dictionary and in _inputs, which Update and
+			// RestartInputs iterate.
 			_inputsDict.Remove(key);
 			_inputsDict.Add(key, input);
+			_inputs[_inputs.IndexOf(tmpInp)] = input;
 		}
 		else
 		{

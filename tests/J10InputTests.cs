@@ -316,6 +316,17 @@ public class J10InputTests
 	}
 
 	[Fact]
+	public void AnInputReplacedAtRuntimeIsTheOneRead()
+	{
+		InputManager input = Boot(null, Scenes.Key("Fire", KeyCode.Space, buttonFrequency._Frame));
+		input.UpdateRuntimeInput("Fire", Scenes.Key("Fire", KeyCode.F, buttonFrequency._Frame));
+		Input.SetKey(KeyCode.F, true);
+		Engine.Frame();
+		Assert.True(input.GetInput("Fire"));
+		TestHost.AssertClean();
+	}
+
+	[Fact]
 	public void RuntimePresetIsSavedAndLoadedBack()
 	{
 		inputDefinition fire = Scenes.Key("Fire", KeyCode.Space, buttonFrequency._OnDown);
