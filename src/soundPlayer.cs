@@ -282,7 +282,7 @@ public class soundPlayer : MonoBehaviour {
 	/// </summary>
 	public void changeMusic(AudioClip music) {
 		if (musicChannelID >= 0)
-			stopSoundSmoothly(channels[musicChannelID].GetComponent<AudioSource>().clip);
+			StartCoroutine(stoppingSound(channels[musicChannelID].clip, channels[musicChannelID]));
 		playSound(music, defaultSettings, Vector3.zero, true);
 	}
 	/// <summary>
