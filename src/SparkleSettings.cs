@@ -404,15 +404,14 @@ public class SparkleSettingsManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Forces controller mode on regardless of the detection result; the next Update turns it off
-	/// again if no pad is found.
+	/// Sets controller mode from the detection result, as Update does when a pad comes or goes.
 	/// </summary>
 	private void  checkControllers(){
 
 		bool controllerMode = IsGamePadConnected();
 
-		currentSettings.useController = true;
-		tmpControllerSetting = true;
+		currentSettings.useController = controllerMode;
+		tmpControllerSetting = controllerMode;
 
 	}
 
