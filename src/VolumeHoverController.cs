@@ -59,7 +59,7 @@ public class VolumeHoverController : MonoBehaviour
 		
 	public void ClickUpdateValuePlus()
 	{	
-		UpdateHover(_slider.value + 5);
+		UpdateHover(_slider.value == 1 ? 1 : _slider.value + 5);
 	}
 	
 	
