@@ -737,10 +737,10 @@ public class InputManager:MonoBehaviour
 				{
 					if(Input.GetKey(inp.primaryKeyCode))
 					{
-						// The ramp is per Update call. With a fixedDeltaTime of 0.02 each frame
-						// adds 0.06, so full deflection takes about 17 frames. The primary key
-						// pushes toward +1 and wins when both keys are held.
-						inp._value += (Time.fixedDeltaTime * 3.0f);
+						// The ramp is 3 per second. With a frame time of 0.02 each frame adds
+						// 0.06, so full deflection takes about 17 frames. The primary key pushes
+						// toward +1 and wins when both keys are held.
+						inp._value += (Time.deltaTime * 3.0f);
 						
 						if(inp._value > 1.0f)
 						{
@@ -749,7 +749,7 @@ public class InputManager:MonoBehaviour
 					}
 					else if(Input.GetKey(inp.secondaryKeyCode))
 					{
-						inp._value -= (Time.fixedDeltaTime * 3.0f);
+						inp._value -= (Time.deltaTime * 3.0f);
 						
 						if(inp._value < -1.0f)
 						{
@@ -758,10 +758,10 @@ public class InputManager:MonoBehaviour
 					}
 					else
 					{
-						// With a fixedDeltaTime of 0.02 the lerp factor is 0.2, so 80% of the
-						// value remains each frame. The value drops to 0 once it falls inside the
-						// dead zone.
-						inp._value = Mathf.Lerp(inp._value, 0.0f, Time.fixedDeltaTime * 10.0f);
+						// With a frame time of 0.02 the lerp factor is 0.2, so 80% of the value
+						// remains each frame. The value drops to 0 once it falls inside the dead
+						// zone.
+						inp._value = Mathf.Lerp(inp._value, 0.0f, Time.deltaTime * 10.0f);
 					}
 				}
 				else if(inp._axisType == axisType._MouseWheel)
