@@ -228,6 +228,20 @@ public class J10InputTests
 	}
 
 	[Fact]
+	public void ATouchPressCountsWithAnotherFingerElsewhere()
+	{
+		inputDefinition button = Scenes.Key("TouchA", KeyCode.None, buttonFrequency._OnDown);
+		button._buttonType = buttonType._Touch;
+		button.touchRect = new Rect(100, 100, 200, 200);
+		InputManager input = Boot(null, button);
+
+		Input.SetTouches(Finger(1, 150, 930, TouchPhase.Began), Finger(2, 1000, 500, TouchPhase.Began));
+		Engine.Frame();
+		Assert.True(input.GetInput("TouchA"));
+		TestHost.AssertClean();
+	}
+
+	[Fact]
 	public void VirtualJoystickGivesTheTouchOffsetFromItsCentre()
 	{
 		Texture2D bg = new Texture2D();
@@ -298,6 +312,17 @@ public class J10InputTests
 		Engine.Frame();
 		Assert.True(input.GetInput("Fire"));
 		Assert.Same(pad._savedInputs[0], input.GetInputObject("Fire"));
+		TestHost.AssertClean();
+	}
+
+	[Fact]
+	public void AnInputReplacedAtRuntimeIsTheOneRead()
+	{
+		InputManager input = Boot(null, Scenes.Key("Fire", KeyCode.Space, buttonFrequency._Frame));
+		input.UpdateRuntimeInput("Fire", Scenes.Key("Fire", KeyCode.F, buttonFrequency._Frame));
+		Input.SetKey(KeyCode.F, true);
+		Engine.Frame();
+		Assert.True(input.GetInput("Fire"));
 		TestHost.AssertClean();
 	}
 
