@@ -69,7 +69,8 @@ public class CheckForceUnlock : MonoBehaviour
         SparkleGameManager.instance.currentGameBlock.currentBlockSwitches[5 + 10].intValue = 2;
         if (SparkleGameManager.instance.currentGameBlock.currentBlockSwitches[5 + 11].intValue == 2)
         {
-            SparkleGameManager.instance.currentGameBlock.unlockedLevels.Add(9);
+            if (!SparkleGameManager.instance.currentGameBlock.unlockedLevels.Contains(9))
+                SparkleGameManager.instance.currentGameBlock.unlockedLevels.Add(9);
             foreach (var worldLevelButtonIcon in SparkleGameManager.instance.uwlbi)
             {
                 worldLevelButtonIcon.updateWorldLevelIcon();

@@ -268,6 +268,9 @@ public class J03J06GameSlotsLevelsTests
 		SparkleData.instance.data.levels[1].associatedQuests = "River Tenants";
 		check.CheckQuests();
 		Assert.Contains(9, block.unlockedLevels);
+		// Checked again, as each game menu does: still once.
+		check.CheckQuests();
+		Assert.Single(block.unlockedLevels.FindAll(l => l == 9));
 		TestHost.AssertClean();
 	}
 }
