@@ -30,19 +30,19 @@ public class CheckForceUnlock : MonoBehaviour
     {
 
         string allQuestNames = string.Empty;
-        string allQuestStates = string.Empty;
+        string allQuestLevelNames = string.Empty;
         foreach (var level in SparkleData.instance.data.levels)
         {
             allQuestNames = allQuestNames + level.associatedQuests + '|';
             var quests = level.associatedQuests.Split('|');
             for (var i = 0; i < quests.Length; i++)
             {
-                allQuestStates = allQuestStates + level.info.Name.value[0] + '|';
+                allQuestLevelNames = allQuestLevelNames + level.info.Name.value[0] + '|';
             }
         }
 
         var names = allQuestNames.Split('|');
-        var state = allQuestStates.Split('|');
+        var levelNames = allQuestLevelNames.Split('|');
 
         foreach (var questName in names)
         {

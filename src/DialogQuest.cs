@@ -195,11 +195,11 @@ public class DialogQuest : MonoBehaviour
         SparkleGameManager.instance.isWorldPaused = true;
         SparkleGameManager.instance.isInMenus = true;
         SparkleGameManager.instance.levelToLoadIndex = SparkleGameManager.GetNextLevelID();
-        string nextLevelNameString = string.Empty;
+        string confirmText = string.Empty;
         int levelnumb = SparkleGameManager.instance.levelToLoadIndex;
-        nextLevelNameString = "You've finished all quests in this area. \nGo to " + SparkleData.instance.data.levels[levelnumb].info.Name.value[0] + "?";
+        confirmText = "You've finished all quests in this area. \nGo to " + SparkleData.instance.data.levels[levelnumb].info.Name.value[0] + "?";
         StartCoroutine(Utilities.fadeInWindow(SparkleGameManager.PanelConfirmChangeLevel, 5f));
-        SparkleActionManager.Label_confirmChangeLevel.text = nextLevelNameString;
+        SparkleActionManager.Label_confirmChangeLevel.text = confirmText;
         // Gives gamepad navigation its starting button. Find returns null if no object has this
         // name.
         UICamera.selectedObject = GameObject.Find("Button - ConfirmYes_n");

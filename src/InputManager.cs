@@ -638,9 +638,9 @@ public class InputManager:MonoBehaviour
 								
 								for(int k = 0; k < Input.touches.Length; k++)
 								{
-									Touch currTouchId = Input.touches[k];
+									Touch touch = Input.touches[k];
 									
-									if(currTouchId.fingerId == inp.touchID)
+									if(touch.fingerId == inp.touchID)
 									{
 										foundCurrTouch = true;
 									}

@@ -19,9 +19,9 @@ public class NGUIvirtualJoystick : MonoBehaviour {
     public Color hiddenColor = new Color(1, 1, 1, 0);
 
     /// <summary>
-    /// Hides the inherited Behaviour.enabled, so disableJoy does not stop Update.
+    /// Kept apart from Behaviour.enabled, so disableJoy does not stop Update.
     /// </summary>
-    private bool enabled = true;
+    private bool joystickEnabled = true;
     // Use this for initialization
     void Start() {
         if (mainJoystick) {
@@ -33,11 +33,11 @@ public class NGUIvirtualJoystick : MonoBehaviour {
     }
 
     public void enableJoy() {
-        enabled = true;
+        joystickEnabled = true;
     }
 
     public void disableJoy() {
-        enabled = false;
+        joystickEnabled = false;
         _sprite.color = hiddenColor;
     }
 
@@ -46,7 +46,7 @@ public class NGUIvirtualJoystick : MonoBehaviour {
     void Update() {
 
         // fingerMove is only true with exactly one touch, which makes touches[0] available.
-        if (SparkleMobileInput.instance.fingerMove && enabled && !UICamera.hoveredObject && !SparkleGameManager.instance.isGamePaused && !SparkleGameManager.instance.isInMenus) {
+        if (SparkleMobileInput.instance.fingerMove && joystickEnabled && !UICamera.hoveredObject && !SparkleGameManager.instance.isGamePaused && !SparkleGameManager.instance.isInMenus) {
             Touch[] touches = Input.touches;
 
             Touch firstTouch = touches[0];

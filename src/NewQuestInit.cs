@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class NewQuestInit : MonoBehaviour
 {
-    DS_startConversationOnDestroy _OnDestroy;
+    DS_startConversationOnDestroy conversationOnDestroy;
     public GameObject[] onStartActivate;
     public GameObject[] onEndActivate;
     public bool needRestore = false;
 
     private void Awake()
     {
-        _OnDestroy = GetComponent<DS_startConversationOnDestroy>();
+        conversationOnDestroy = GetComponent<DS_startConversationOnDestroy>();
     }
 
     /// <summary>
@@ -23,14 +23,14 @@ public class NewQuestInit : MonoBehaviour
     }
 
     /// <summary>
-    /// Turns on the start objects while the quest named by _OnDestroy.questNameToUpdate is active,
-    /// matching by name.
+    /// Turns on the start objects while the quest named by conversationOnDestroy.questNameToUpdate is
+    /// active, matching by name.
     /// </summary>
     public void Activate()
     {
         for (int i = 0; i < SparkleGameManager.instance.currentGameBlock.activeQuest.Count; i++)
         {
-            if (SparkleGameManager.instance.currentGameBlock.activeQuest[i].name == _OnDestroy.questNameToUpdate && SparkleGameManager.instance.currentGameBlock.activeQuest[i].state == DialogQuest.QuestState.active)
+            if (SparkleGameManager.instance.currentGameBlock.activeQuest[i].name == conversationOnDestroy.questNameToUpdate && SparkleGameManager.instance.currentGameBlock.activeQuest[i].state == DialogQuest.QuestState.active)
             {
                 for (int j = 0; j < onStartActivate.Length; j++)
                 {

@@ -14,7 +14,7 @@ public class ScrollVewSlider : MonoBehaviour
     /// <summary>
     /// Set by the last instance to wake. ForceActivateScroll depends on it.
     /// </summary>
-    private static ScrollVewSlider _scrollSlicer;
+    private static ScrollVewSlider _instance;
 
 
     private Rewired.Player rewplayer;
@@ -23,7 +23,7 @@ public class ScrollVewSlider : MonoBehaviour
     void Awake()
     {
         rewplayer = ReInput.players.GetPlayer(0);
-        _scrollSlicer = this;
+        _instance = this;
     }
 
     void Update()
@@ -105,8 +105,8 @@ public class ScrollVewSlider : MonoBehaviour
 
     public static void ForceActivateScroll()
     {
-        _scrollSlicer.upArrow.SetActive(true);
-        _scrollSlicer.downArrow.SetActive(true);
-        _scrollSlicer._hoverActive = true;
+        _instance.upArrow.SetActive(true);
+        _instance.downArrow.SetActive(true);
+        _instance._hoverActive = true;
     }
 }

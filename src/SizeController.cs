@@ -10,7 +10,7 @@ public class SizeController : MonoBehaviour
 	/// <summary>
 	/// Every instance registers in Awake. Destroyed ones are pruned lazily by SizeUp and SizeDown.
 	/// </summary>
-	static List<SizeController> _size = new List<SizeController>();
+	static List<SizeController> _instances = new List<SizeController>();
 	
 	private float _alpha = 1;
 	
@@ -21,7 +21,7 @@ public class SizeController : MonoBehaviour
 	// awake
 	private void Awake()
 	{
-		_size.Add(this);
+		_instances.Add(this);
 		_renderer = GetComponentInChildren<Renderer>();
 	}
 	
@@ -30,33 +30,33 @@ public class SizeController : MonoBehaviour
 
 	public static void SizeUp(float time)
 	{
-		for(int i = 0; i < _size.Count; i++)
+		for(int i = 0; i < _instances.Count; i++)
 		{
-			if (_size[i] == null)
+			if (_instances[i] == null)
 			{
 				// Stepping i back keeps the loop on the element that moved into this slot.
-				_size.RemoveAt(i--);
+				_instances.RemoveAt(i--);
 				continue;
 			}
 			
-			if (_size[i]._alpha >= 1)
+			if (_instances[i]._alpha >= 1)
 				continue;
 			
 			// Each call closes part of the gap to 1. For example, alpha 0.5 with time*deltaTime
 			// 0.2 becomes 0.6.
-			_size[i]._alpha = Mathf.Lerp(_size[i]._alpha, 1, time * Time.deltaTime);
+			_instances[i]._alpha = Mathf.Lerp(_instances[i]._alpha, 1, time * Time.deltaTime);
 					
 					
-			if (_size[i]._renderer)
-				for(int j = 0; j < _size[i]._renderer.materials.Length; j++)
+			if (_instances[i]._renderer)
+				for(int j = 0; j < _instances[i]._renderer.materials.Length; j++)
 				{
 					// Errors are swallowed per material so the remaining materials still update.
 					try
 					{
-						Color col = _size[i]._renderer.materials[j].color;
-						col.a = _size[i]._alpha;
+						Color col = _instances[i]._renderer.materials[j].color;
+						col.a = _instances[i]._alpha;
 						
-						_size[i]._renderer.materials[j].color = col;
+						_instances[i]._renderer.materials[j].color = col;
 					}
 					catch
 					{}
@@ -67,29 +67,29 @@ public class SizeController : MonoBehaviour
 
 	public static void SizeDown(float time)
 	{
-		for(int i = 0; i < _size.Count; i++)
+		for(int i = 0; i < _instances.Count; i++)
 		{
-			if (_size[i] == null)
+			if (_instances[i] == null)
 			{
-				_size.RemoveAt(i--);
+				_instances.RemoveAt(i--);
 				continue;
 			}
 			
 			
-			if (_size[i]._alpha <= 0)
+			if (_instances[i]._alpha <= 0)
 				continue;
 			
 			
-			_size[i]._alpha = Mathf.Lerp(_size[i]._alpha, 0, time * Time.deltaTime);
+			_instances[i]._alpha = Mathf.Lerp(_instances[i]._alpha, 0, time * Time.deltaTime);
 					
 					
-			if (_size[i]._renderer)
-			for(int j = 0; j < _size[i]._renderer.materials.Length; j++)
+			if (_instances[i]._renderer)
+			for(int j = 0; j < _instances[i]._renderer.materials.Length; j++)
 			{
-				Color col = _size[i]._renderer.materials[j].color;
-				col.a = _size[i]._alpha;
+				Color col = _instances[i]._renderer.materials[j].color;
+				col.a = _instances[i]._alpha;
 				
-				_size[i]._renderer.materials[j].color = col;
+				_instances[i]._renderer.materials[j].color = col;
 			}
 		}
 	}

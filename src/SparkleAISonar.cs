@@ -11,7 +11,7 @@ public class SparkleAISonar : MonoBehaviour
 	public bool					idleWhileCounting;
 		
 	private bool				_followPlayer;
-	Collider 					other;
+	Collider 					collectable;
 	
 	void Start ()
 	{
@@ -49,7 +49,7 @@ public class SparkleAISonar : MonoBehaviour
             {
                 if (other.tag == "redElement" || other.tag == "blueElement" || other.tag == "greenElement" || other.tag == "Egg" && player.isInterestInEggs)
                 {
-                    this.other = other;
+                    this.collectable = other;
                 }
             }
 	}
@@ -84,12 +84,12 @@ public class SparkleAISonar : MonoBehaviour
     /// </summary>
     void GoToEggs()
     {
-        if (!other)
+        if (!collectable)
         {
             return;
         }
 
-        player.passiveCollectableTarget = other.transform;
-        controller.lookTarget.position = other.transform.position;
+        player.passiveCollectableTarget = collectable.transform;
+        controller.lookTarget.position = collectable.transform.position;
     }	
 }

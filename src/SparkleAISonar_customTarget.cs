@@ -6,7 +6,7 @@ public class SparkleAISonar_customTarget: MonoBehaviour
 	public SparkleController controller;
 	public string targetTag = string.Empty;
 	
-	Collider other;
+	Collider target;
 	
 	void Start ()
 	{
@@ -21,11 +21,11 @@ public class SparkleAISonar_customTarget: MonoBehaviour
 	{
         transform.position = player.transform.position;
 
-        if(other)
+        if(target)
         {
-            player.passiveCollectableTarget = other.transform;
+            player.passiveCollectableTarget = target.transform;
 
-            controller.lookTarget.position = other.transform.position;
+            controller.lookTarget.position = target.transform.position;
         }		
 	}
 	
@@ -33,7 +33,7 @@ public class SparkleAISonar_customTarget: MonoBehaviour
 	{
 		if(other.tag == targetTag)
 		{
-            this.other = other;
+            this.target = other;
         }
 	}
 }

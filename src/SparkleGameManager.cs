@@ -231,8 +231,8 @@ public class SparkleGameManager : MonoBehaviour {
 		IsSceneLoading=false;
 		// The root is reparented under this manager. Throws if the loaded scene has no object with
 		// that name.
-		GameObject tmpOb = GameObject.Find (objectToRoot);
-		tmpOb.transform.parent = transform;
+		GameObject sceneRoot = GameObject.Find (objectToRoot);
+		sceneRoot.transform.parent = transform;
 		setupScene( sceneName);
 	}
 
@@ -263,9 +263,9 @@ public class SparkleGameManager : MonoBehaviour {
 					// slotInfo maps a button index to a real slot number. pickSlot uses it to map
 					// a click back to the save file.
 					slotInfo[i] = SparkleGame.saveGameManager.getSlotFromFile(savedSlots[i],0);
-					SparkleGame.saveGameBlock tmp = SparkleGame.saveGameManager.loadBlock(slotInfo[i]);
+					SparkleGame.saveGameBlock slotBlock = SparkleGame.saveGameManager.loadBlock(slotInfo[i]);
 
-					slotButtons[i].GetComponentInChildren<UILabel>().text = tmp.slotName;
+					slotButtons[i].GetComponentInChildren<UILabel>().text = slotBlock.slotName;
 
 					slotButtons[i].GetComponentInChildren<UIButton>().normalSprite="hex_button_large_2";
 				}
@@ -364,9 +364,9 @@ public class SparkleGameManager : MonoBehaviour {
 		// and resets the timer for the next use.
 		if (waitnow == true) {
 			if(waitasec<=0){
-				GameObject shower = GameObject.Find("Panel - ConfirmQuit"); 
-				shower = shower.transform.Find("Window").gameObject;
-				shower.SetActive(true);
+				GameObject confirmQuit = GameObject.Find("Panel - ConfirmQuit"); 
+				confirmQuit = confirmQuit.transform.Find("Window").gameObject;
+				confirmQuit.SetActive(true);
 				waitnow=false;
 				waitasec = 0.3f;
 				Debug.Log("timer off");
@@ -474,9 +474,9 @@ public class SparkleGameManager : MonoBehaviour {
 		while (!loading.isDone)
 			yield return null;
 		IsSceneLoading=false;
-		GameObject tmpOb = GameObject.Find ("PLAYER");
+		GameObject playerRoot = GameObject.Find ("PLAYER");
 		// The player is parented under this manager, not the additively loaded scene.
-		tmpOb.transform.parent = this.transform;
+		playerRoot.transform.parent = this.transform;
 		if (!isGameLoaded) {
 			SparkleGame.Player player = GameObject.Find("PLAYER").transform.Find("Head").GetComponent<SparklePlayer>().player;
 			
@@ -571,15 +571,15 @@ public class SparkleGameManager : MonoBehaviour {
 				}
 			}
 
-		bool isLocked = false;
+		bool isUnlocked = false;
 		foreach(int l in currentGameBlock.unlockedLevels)
 		{
 			if(l==i){
-				isLocked = true;
+				isUnlocked = true;
 				break;
 			}
 		}
-		if(isLocked)
+		if(isUnlocked)
 		{
 			
 			// Switch 0 at 2 or more blocks level index 0 and shows the passed-level panel instead.
@@ -845,10 +845,10 @@ public class SparkleGameManager : MonoBehaviour {
 		if (isDialogueInProgress)
 			return;
 
-		SparkleController[] sprkllCntrs = FindObjectsOfType<SparkleController>();
-		for(int i = 0;i<sprkllCntrs.Length;i++)
+		SparkleController[] controllers = FindObjectsOfType<SparkleController>();
+		for(int i = 0;i<controllers.Length;i++)
 		{
-			if(sprkllCntrs[i].ChangingLayer)
+			if(controllers[i].ChangingLayer)
 				return;
 		}
 

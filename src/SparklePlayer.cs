@@ -322,10 +322,10 @@ public class SparklePlayer : MonoBehaviour {
 			{
 			    soundPlayer.instance.playSound(SparkleData.instance.data.collectBlueSFX, soundPlayer.instance.defaultSettings, Vector3.zero);
 				ObjectPooler.Instance.Get (ObjectPooler.ObjectType.collect, collision.transform.position);
-			SparkleGame.Element nelem = SparkleData.instance.data.collectableElements[collision.gameObject.GetComponent<SparkleCollectable>().elementIndex];
+			SparkleGame.Element element = SparkleData.instance.data.collectableElements[collision.gameObject.GetComponent<SparkleCollectable>().elementIndex];
 				// Eggs give no experience; limitless eggs reset the player's delay to 0.06 s so
 				// the game keeps eating without a level check.
-				if(!nelem.eatenWithoutLimits || !playerInstance)
+				if(!element.eatenWithoutLimits || !playerInstance)
 					absorbCounter= player.stats.absorptionDelay;
 				else
 					absorbCounter = 0.06f;// save the current level from level up <<
@@ -345,16 +345,16 @@ public class SparklePlayer : MonoBehaviour {
 	
 	void EatObject(Collider collision){
 
-		SparkleGame.Element nelem = SparkleData.instance.data.collectableElements[collision.gameObject.GetComponent<SparkleCollectable>().elementIndex];
+		SparkleGame.Element element = SparkleData.instance.data.collectableElements[collision.gameObject.GetComponent<SparkleCollectable>().elementIndex];
 
-		player.blueExperience += nelem.blueExperience;
-		player.redExperience += nelem.redExperience;
-		player.greenExperience += nelem.greenExperience;
+		player.blueExperience += element.blueExperience;
+		player.redExperience += element.redExperience;
+		player.greenExperience += element.greenExperience;
 
 
-		player.lifeTimeBlueAbsorption 	+= nelem.blueExperience;
-		player.lifeTimeRedAbsorption 	+= nelem.redExperience;
-		player.lifeTimeGreenAbsorption 	+= nelem.greenExperience;
+		player.lifeTimeBlueAbsorption 	+= element.blueExperience;
+		player.lifeTimeRedAbsorption 	+= element.redExperience;
+		player.lifeTimeGreenAbsorption 	+= element.greenExperience;
 
 		// Total lifetime absorption drives levelling in checkExperience.
 		player.lifeTimeAbsorption = player.lifeTimeBlueAbsorption + player.lifeTimeRedAbsorption + player.lifeTimeGreenAbsorption;
@@ -365,7 +365,7 @@ public class SparklePlayer : MonoBehaviour {
 		
 		// Limitless elements set a short 0.06 s delay for the player only; AI always waits the
 		// full delay.
-		if(!nelem.eatenWithoutLimits || !playerInstance)
+		if(!element.eatenWithoutLimits || !playerInstance)
 			absorbCounter= player.stats.absorptionDelay;
 		else
 			absorbCounter = 0.06f;

@@ -34,18 +34,18 @@ public class SparkleQuestManager : MonoBehaviour
         questLogRoot = GameObject.Find ("QuestLog_scrollView");//stupid workaround - i call the main scroll viewgame object 'scroll view'
 
         questLabels = new List<QuestLabel>(questLogRoot.GetComponentsInChildren<QuestLabel>(true));
-		GameObject p = questLabels [0].gameObject;
+		GameObject firstLabel = questLabels [0].gameObject;
 
-		int yOy = 0;
+		int yOffset = 0;
 
 		for (int i = 0; i < questLabels.Count; i++) {
 			
 			QuestLabel ql = questLabels[i];
 			
 			// Labels are stacked 150 units apart below the first label.
-			ql.transform.localPosition = p.transform.localPosition + new Vector3(0,yOy,0);
+			ql.transform.localPosition = firstLabel.transform.localPosition + new Vector3(0,yOffset,0);
 			
-			yOy -= 150;
+			yOffset -= 150;
 			
 			ql.Diseable();
 		}

@@ -64,9 +64,9 @@ private void execute( bool test, string msg )
                 // check passes.
                 if (conditionQuestName != string.Empty)
 				{
-				   var quest = QuestLog.GetQuestState( conditionQuestName );
+				   var questState = QuestLog.GetQuestState( conditionQuestName );
 
-					if (_questMustBe == quest)
+					if (_questMustBe == questState)
 						{
 							execute( true , string.Empty );
 						}
@@ -74,7 +74,7 @@ private void execute( bool test, string msg )
 						{
 								// Only the Unassigned-wanted case gets a message; any other
 								// mismatch is silent.
-								if (_questMustBe == QuestState.Unassigned && quest == QuestState.Active)
+								if (_questMustBe == QuestState.Unassigned && questState == QuestState.Active)
 								{
 									execute( false , "Quest Already Active" );
 								}

@@ -155,16 +155,16 @@ public class SparkleSettingsManager : MonoBehaviour
 		}
 	}
 
-    private static UISlider _volumeToggle;
-	private static UISlider VolumeToggle
+    private static UISlider _volumeSlider;
+	private static UISlider VolumeSlider
 	{
 		get
 		{
-			if (!_volumeToggle)
+			if (!_volumeSlider)
 			{
-				_volumeToggle = GameObject.Find("option_volume").GetComponent<UISlider>();
+				_volumeSlider = GameObject.Find("option_volume").GetComponent<UISlider>();
 			}
-			return _volumeToggle;
+			return _volumeSlider;
 		}
 	}
 
@@ -220,16 +220,16 @@ public class SparkleSettingsManager : MonoBehaviour
 		}
 	}
 
-	private static UISlider _resolutionToggle;
-	private static UISlider ResolutionToggle
+	private static UISlider _resolutionSlider;
+	private static UISlider ResolutionSlider
 	{
 		get
 		{
-			if (!_resolutionToggle)
+			if (!_resolutionSlider)
 			{
-				_resolutionToggle = GameObject.Find("option_resolution").GetComponent<UISlider>();
+				_resolutionSlider = GameObject.Find("option_resolution").GetComponent<UISlider>();
 			}
-			return _resolutionToggle;
+			return _resolutionSlider;
 		}
 	}
 
@@ -249,7 +249,7 @@ public class SparkleSettingsManager : MonoBehaviour
 		// values.
 		MapToggle.Set(_map);
 		QuestToggle.Set(_log);
-		VolumeToggle.value = _volume;
+		VolumeSlider.value = _volume;
 		FullscreenToggle.Set(_full);
 	}
 

@@ -27,7 +27,7 @@ public class SparkleSkill : MonoBehaviour
 
 	public float skillPrepareTime = 1.0f;
 
-	private tutorialSkillUsedChecker t;
+	private tutorialSkillUsedChecker tutorialChecker;
 
 	protected virtual void OnGUI()
 	{
@@ -147,9 +147,9 @@ public class SparkleSkill : MonoBehaviour
 			soundPlayer.instance.playSound( startSFX, soundPlayer.instance.defaultSettings, Vector3.zero );
 		}
 
-		if (DialogQuest.Instance.TutorialUsedSkill() && !t)
+		if (DialogQuest.Instance.TutorialUsedSkill() && !tutorialChecker)
 		{
-			t = gameObject.AddComponent<tutorialSkillUsedChecker>();
+			tutorialChecker = gameObject.AddComponent<tutorialSkillUsedChecker>();
 		}
 	}
 

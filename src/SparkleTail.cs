@@ -58,13 +58,13 @@ public class SparkleTail : MonoBehaviour {
         // The phase advances by the previous step's sinSpeed, since sinSpeed is recomputed below.
         timer -= Time.fixedDeltaTime * sinSpeed;
 
-        float p = _rigidbody.velocity.magnitude;
+        float speed = _rigidbody.velocity.magnitude;
         // Example: base 0.1 at speed 20 gives 2.8; the result is clamped to 0..10, so a resting
         // tail still sways at 0.8.
-        sinSpeed = baseSinSpeed * p + .8f;
+        sinSpeed = baseSinSpeed * speed + .8f;
         sinSpeed = Mathf.Clamp(sinSpeed, 0, 10);
 
-        sinStrength = baseSinStrength * p + .005f;
+        sinStrength = baseSinStrength * speed + .005f;
         sinStrength = Mathf.Clamp(sinStrength, 0, 0.05f);
 
         // Peaks near 25 segments and turns negative above 50, which reverses the phase offset
@@ -191,7 +191,7 @@ public class SparkleTail : MonoBehaviour {
         if (range < .45f) {
             range = .45f;
         }
-        float speHolder = 0;
+        float tailPosition = 0;
 
         GameObject go = null;
         Transform segment = null;
@@ -252,16 +252,16 @@ public class SparkleTail : MonoBehaviour {
             segment = chains[i];
             // Position along the tail as 0..1; with 10 segments the first samples the shape curve
             // at 0.1 and the last at 1.0.
-            speHolder = speHolder + 1f / chains.Count;
+            tailPosition = tailPosition + 1f / chains.Count;
 
             if (_player.player._type == SparkleGame.sparkleType.Red) {
-                targetScale = Vector3.one * SparkleData.instance.data.redSparkleShape.Evaluate(speHolder) * range;
+                targetScale = Vector3.one * SparkleData.instance.data.redSparkleShape.Evaluate(tailPosition) * range;
             } else if (_player.player._type == SparkleGame.sparkleType.Green) {
-                targetScale = Vector3.one * SparkleData.instance.data.greenSparkleShape.Evaluate(speHolder) * range;
+                targetScale = Vector3.one * SparkleData.instance.data.greenSparkleShape.Evaluate(tailPosition) * range;
             } else if (_player.player._type == SparkleGame.sparkleType.Blue) {
-                targetScale = Vector3.one * SparkleData.instance.data.blueSparkleShape.Evaluate(speHolder) * range;
+                targetScale = Vector3.one * SparkleData.instance.data.blueSparkleShape.Evaluate(tailPosition) * range;
             } else {
-                targetScale = Vector3.one * SparkleData.instance.data.redSparkleShape.Evaluate(speHolder) * range;
+                targetScale = Vector3.one * SparkleData.instance.data.redSparkleShape.Evaluate(tailPosition) * range;
             }
 
             // Only the second-to-last segment grows from zero; the rest appear at full size at

@@ -110,13 +110,13 @@ public class SparkleActionManager : MonoBehaviour
         bool questConditionMet = false;
 		bool switchConditionMet = false;
         bool immuneSkillConditionMet = true;
-		sparkleAction kx = actions[ID];
+		sparkleAction action = actions[ID];
 		
-		if(kx.questCondition)
+		if(action.questCondition)
 		{
-			PixelCrushers.DialogueSystem.QuestState qx = PixelCrushers.DialogueSystem.QuestLog.GetQuestState(kx.questName);
+			PixelCrushers.DialogueSystem.QuestState currentQuestState = PixelCrushers.DialogueSystem.QuestLog.GetQuestState(action.questName);
 			
-			if(qx == kx.questState)
+			if(currentQuestState == action.questState)
 			{
 				questConditionMet = true;
 			}
@@ -128,24 +128,24 @@ public class SparkleActionManager : MonoBehaviour
 		
 		
 		
-		if(kx.switchCondition)
+		if(action.switchCondition)
 		{
-			int switchValue = SparkleGameManager.instance.currentGameBlock.currentBlockSwitches[kx.switchIDCondition].intValue;
+			int switchValue = SparkleGameManager.instance.currentGameBlock.currentBlockSwitches[action.switchIDCondition].intValue;
 			
-			if(kx._conditionType == switchTestType.Equal && kx.switchIDValue == switchValue)
+			if(action._conditionType == switchTestType.Equal && action.switchIDValue == switchValue)
 			{
 				switchConditionMet = true;
 			}
 			
 			// Less means the switch is below the set value, e.g. a value of 3 passes when the
 			// switch holds 2.
-			if(kx._conditionType == switchTestType.Less && kx.switchIDValue > switchValue)
+			if(action._conditionType == switchTestType.Less && action.switchIDValue > switchValue)
 			{
 				switchConditionMet = true;
 			}
 			
 			// Higher means the switch is above the set value.
-			if(kx._conditionType == switchTestType.Higher && kx.switchIDValue < switchValue)
+			if(action._conditionType == switchTestType.Higher && action.switchIDValue < switchValue)
 			{
 				switchConditionMet = true;
 			}
@@ -158,7 +158,7 @@ public class SparkleActionManager : MonoBehaviour
 
         // Chains marked as not affecting the immune skill do not start while the player is under
         // it.
-        if (!kx.affectsImmuneSkill && SparkleController.CurrentSparklePlayer.isUnderImmuneSkill)
+        if (!action.affectsImmuneSkill && SparkleController.CurrentSparklePlayer.isUnderImmuneSkill)
         {
             immuneSkillConditionMet = false;
 
@@ -172,9 +172,9 @@ public class SparkleActionManager : MonoBehaviour
 		}
 		else
 		{
-			if(kx.failureConditionCall != string.Empty)
+			if(action.failureConditionCall != string.Empty)
 			{
-				transform.SendMessage("call", kx.failureConditionCall);
+				transform.SendMessage("call", action.failureConditionCall);
                 
 			}
 
@@ -195,7 +195,7 @@ public class SparkleActionManager : MonoBehaviour
 
         actions[ID].isPlaying = true;
 
-        sparkleAction b = actions[ID];
+        sparkleAction action = actions[ID];
 		int currentKey = (int)(0);
 		while(true)
 		{
@@ -207,77 +207,77 @@ public class SparkleActionManager : MonoBehaviour
 				yield return null;	
 			}
 			
-			if(b.keys[currentKey]._group == actionKeyGroup.wait)
+			if(action.keys[currentKey]._group == actionKeyGroup.wait)
 			{
-				yield return new WaitForSeconds(b.keys[currentKey].floatVariable);
+				yield return new WaitForSeconds(action.keys[currentKey].floatVariable);
 			}
 			
 			
 			
-			if(b.keys[currentKey]._group == actionKeyGroup.gameObject)
+			if(action.keys[currentKey]._group == actionKeyGroup.gameObject)
 			{
-				if(b.keys[currentKey].objectToOperate == null)
+				if(action.keys[currentKey].objectToOperate == null)
 				{
                     Debug.LogWarning("You are trying to run Action of type Object where object is Missing!");
 					actions[ID].isPlaying = false;
 					break;
 				}
 				
-				if(b.keys[currentKey]._objectGroupType == gameObjectKeyType.destroy)
+				if(action.keys[currentKey]._objectGroupType == gameObjectKeyType.destroy)
 				{
-					Destroy (b.keys[currentKey].objectToOperate);
+					Destroy (action.keys[currentKey].objectToOperate);
 				}
 				
-				if(b.keys[currentKey]._objectGroupType == gameObjectKeyType.disable)
+				if(action.keys[currentKey]._objectGroupType == gameObjectKeyType.disable)
 				{
-					b.keys[currentKey].objectToOperate.SetActive(false);
+					action.keys[currentKey].objectToOperate.SetActive(false);
 				}
 				
-				if(b.keys[currentKey]._objectGroupType == gameObjectKeyType.enable)
+				if(action.keys[currentKey]._objectGroupType == gameObjectKeyType.enable)
 				{
-					b.keys[currentKey].objectToOperate.SetActive(true);
+					action.keys[currentKey].objectToOperate.SetActive(true);
 				}
 				
-				if(b.keys[currentKey]._objectGroupType == gameObjectKeyType.spawn)
+				if(action.keys[currentKey]._objectGroupType == gameObjectKeyType.spawn)
 				{
                      // Spawns a copy at this manager's position and rotation, not at the prefab's
                      // own.
-                     Instantiate(b.keys[currentKey].objectToOperate, transform.position, transform.rotation);
+                     Instantiate(action.keys[currentKey].objectToOperate, transform.position, transform.rotation);
                 }
 			}
 			
 			
-			if(b.keys[currentKey]._group == actionKeyGroup.mecanim)
+			if(action.keys[currentKey]._group == actionKeyGroup.mecanim)
 			{
-				Animator an = b.keys[currentKey].objectToOperate.GetComponent<Animator>();
+				Animator an = action.keys[currentKey].objectToOperate.GetComponent<Animator>();
 				
-				if(b.keys[currentKey]._mecanimGroupType == mecanimKeyType.changeState)
+				if(action.keys[currentKey]._mecanimGroupType == mecanimKeyType.changeState)
 				{
-					an.CrossFade(b.keys[currentKey].textVariable, b.keys[currentKey].floatVariable);
+					an.CrossFade(action.keys[currentKey].textVariable, action.keys[currentKey].floatVariable);
 				}
 			}
 			
 			
 			
 			
-			if(b.keys[currentKey]._group == actionKeyGroup.audio)
+			if(action.keys[currentKey]._group == actionKeyGroup.audio)
 			{
-				if(b.keys[currentKey]._audioGroupType == audioKeyType.stopSFX)
+				if(action.keys[currentKey]._audioGroupType == audioKeyType.stopSFX)
 				{
-					soundPlayer.instance.stopSound(b.keys[currentKey].audioClipToOperate);
+					soundPlayer.instance.stopSound(action.keys[currentKey].audioClipToOperate);
 				}
 				
-				if(b.keys[currentKey]._audioGroupType == audioKeyType.playSFX)
+				if(action.keys[currentKey]._audioGroupType == audioKeyType.playSFX)
 				{
-					soundPlayer.instance.playSound(b.keys[currentKey].audioClipToOperate, soundPlayer.instance.defaultSettings, Vector3.zero);
+					soundPlayer.instance.playSound(action.keys[currentKey].audioClipToOperate, soundPlayer.instance.defaultSettings, Vector3.zero);
 				}
 				
-				if(b.keys[currentKey]._audioGroupType == audioKeyType.changeBGM)
+				if(action.keys[currentKey]._audioGroupType == audioKeyType.changeBGM)
 				{
-					soundPlayer.instance.changeMusic(b.keys[currentKey].audioClipToOperate);
+					soundPlayer.instance.changeMusic(action.keys[currentKey].audioClipToOperate);
 				}
 				
-				if(b.keys[currentKey]._audioGroupType == audioKeyType.restoreLevelDefaultBGM)
+				if(action.keys[currentKey]._audioGroupType == audioKeyType.restoreLevelDefaultBGM)
 				{
                     Debug.LogError("Resources load: Music");
                     // The clip is loaded from Resources under Music/ by the current level's
@@ -288,84 +288,84 @@ public class SparkleActionManager : MonoBehaviour
 			
 			
 
-			if(b.keys[currentKey]._group == actionKeyGroup.dialogueSystem)
+			if(action.keys[currentKey]._group == actionKeyGroup.dialogueSystem)
 			{
-				if(b.keys[currentKey]._dialogueGroupType == dialogueSystemKeyType.startDialogue)
+				if(action.keys[currentKey]._dialogueGroupType == dialogueSystemKeyType.startDialogue)
 				{
-                    Utilities.startConversation(b.keys[currentKey].textVariable);
+                    Utilities.startConversation(action.keys[currentKey].textVariable);
                     
 				}
 				
-				if(b.keys[currentKey]._dialogueGroupType == dialogueSystemKeyType.setQuestState)
+				if(action.keys[currentKey]._dialogueGroupType == dialogueSystemKeyType.setQuestState)
 				{
-                    PixelCrushers.DialogueSystem.QuestLog.SetQuestState(b.keys[currentKey].textVariable, b.keys[currentKey].questStateToSet);
+                    PixelCrushers.DialogueSystem.QuestLog.SetQuestState(action.keys[currentKey].textVariable, action.keys[currentKey].questStateToSet);
 				}
 				
-				if(b.keys[currentKey]._dialogueGroupType == dialogueSystemKeyType.showTextAlert)
+				if(action.keys[currentKey]._dialogueGroupType == dialogueSystemKeyType.showTextAlert)
 				{
-					PixelCrushers.DialogueSystem.DialogueManager.ShowAlert(b.keys[currentKey].textVariable, b.keys[currentKey].floatVariable);
+					PixelCrushers.DialogueSystem.DialogueManager.ShowAlert(action.keys[currentKey].textVariable, action.keys[currentKey].floatVariable);
 				}
 
-				if (b.keys[currentKey]._dialogueGroupType == dialogueSystemKeyType.setQuestCurrentValue)
+				if (action.keys[currentKey]._dialogueGroupType == dialogueSystemKeyType.setQuestCurrentValue)
 				{
-					SparkleQuestManager.instance.updateQuest(b.keys[currentKey].textVariable, b.keys[currentKey].intVariable);
+					SparkleQuestManager.instance.updateQuest(action.keys[currentKey].textVariable, action.keys[currentKey].intVariable);
 				}
 			}
 			
 			
-			if(b.keys[currentKey]._group == actionKeyGroup.sparkleGame)
+			if(action.keys[currentKey]._group == actionKeyGroup.sparkleGame)
 			{
-                if (b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.quitGame)
+                if (action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.quitGame)
 				{
 					SparkleGameManager.instance.quitGame(0);
 				}
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.resetGame)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.resetGame)
 				{
 					SparkleGameManager.instance.quitToSlotMenu(0);
 				}
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.saveGame)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.saveGame)
 				{
 					saveGameManager.saveCurrentGame();
 				}
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.setAllowLayerChange)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.setAllowLayerChange)
 				{
-					SparkleController.currentPlayer.canChangeLayer = b.keys[currentKey].boolVariable;
+					SparkleController.currentPlayer.canChangeLayer = action.keys[currentKey].boolVariable;
 				}
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.setPauseGame)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.setPauseGame)
 				{
                     // Unpausing goes through unpauseGame. Pausing sets the game, player and world
                     // flags together.
-                    if (b.keys[currentKey].boolVariable == false)
+                    if (action.keys[currentKey].boolVariable == false)
                     {
                         SparkleGameManager.instance.unpauseGame();
                     }
                     else
                     {
-                        SparkleGameManager.instance.isGamePaused = b.keys[currentKey].boolVariable;
-                        SparkleGameManager.instance.isPlayerPaused = b.keys[currentKey].boolVariable;
-                        SparkleGameManager.instance.isWorldPaused = b.keys[currentKey].boolVariable;
+                        SparkleGameManager.instance.isGamePaused = action.keys[currentKey].boolVariable;
+                        SparkleGameManager.instance.isPlayerPaused = action.keys[currentKey].boolVariable;
+                        SparkleGameManager.instance.isWorldPaused = action.keys[currentKey].boolVariable;
                     }
                 }
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.setPausePlayerOnly)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.setPausePlayerOnly)
 				{
-					SparkleGameManager.instance.isPlayerPaused = b.keys[currentKey].boolVariable;
+					SparkleGameManager.instance.isPlayerPaused = action.keys[currentKey].boolVariable;
 				}
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.setPauseWorldOnly)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.setPauseWorldOnly)
 				{
-					SparkleGameManager.instance.isWorldPaused = b.keys[currentKey].boolVariable;
+					SparkleGameManager.instance.isWorldPaused = action.keys[currentKey].boolVariable;
 				}
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.unlockLevel)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.unlockLevel)
 				{
 					// Unlocked levels get saved straight away, after the world level icons
 					// refresh.
-					SparkleGameManager.instance.currentGameBlock.unlockedLevels.Add(b.keys[currentKey].intVariable);
+					SparkleGameManager.instance.currentGameBlock.unlockedLevels.Add(action.keys[currentKey].intVariable);
 					
 					for(int j = 0; j<SparkleGameManager.instance.uwlbi.Count; j++)
 					{
@@ -388,105 +388,105 @@ public class SparkleActionManager : MonoBehaviour
 					saveGameManager.saveCurrentGame();
 				}
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.playerUp)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.playerUp)
 				{
 					SparkleController.currentPlayer.goUp();
 					SparkleCommunityManager.instance.unlockAchivement(23);
 				}
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.playerDown)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.playerDown)
 				{
 					SparkleController.currentPlayer.goDown();
 					SparkleCommunityManager.instance.unlockAchivement(23);
 				}
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.playerDamage)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.playerDamage)
 				{
-					SparkleController.CurrentSparklePlayer.takeDamage(b.keys[currentKey].floatVariable);
+					SparkleController.CurrentSparklePlayer.takeDamage(action.keys[currentKey].floatVariable);
 				}
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.pushPlayer)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.pushPlayer)
 				{
-					SparkleController.CurrentPlayerRigidbody.AddForce(b.keys[currentKey].vector3Variable);
+					SparkleController.CurrentPlayerRigidbody.AddForce(action.keys[currentKey].vector3Variable);
 				}
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.changeLevel)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.changeLevel)
 				{
 				}
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.reinitializeRadar)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.reinitializeRadar)
 				{
                     Debug.Log("Legace action InitRadar Called! No need to reinitialize radar anymore!");
 				}
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.unlockAchivement)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.unlockAchivement)
 				{
-					SparkleCommunityManager.instance.unlockAchivement(b.keys[currentKey].intVariable);
+					SparkleCommunityManager.instance.unlockAchivement(action.keys[currentKey].intVariable);
 				}
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.setAchivementProgress)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.setAchivementProgress)
 				{
-					SparkleCommunityManager.instance.setAchivementProgress(b.keys[currentKey].intVariable, b.keys[currentKey].floatVariable);
+					SparkleCommunityManager.instance.setAchivementProgress(action.keys[currentKey].intVariable, action.keys[currentKey].floatVariable);
 				}
 				
-				if(b.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.updateAchivementProgress)
+				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.updateAchivementProgress)
 				{
-					SparkleCommunityManager.instance.updateAchivementProgress(b.keys[currentKey].intVariable, b.keys[currentKey].floatVariable);
+					SparkleCommunityManager.instance.updateAchivementProgress(action.keys[currentKey].intVariable, action.keys[currentKey].floatVariable);
 				}
 			}
 			
-			if(b.keys[currentKey]._group == actionKeyGroup.callActionChain)
+			if(action.keys[currentKey]._group == actionKeyGroup.callActionChain)
 			{
 				// Sends "call" to the object and all its children, so every action manager there
 				// runs its chains with this name.
-				b.keys[currentKey].objectToOperate.BroadcastMessage("call", b.keys[currentKey].textVariable);
+				action.keys[currentKey].objectToOperate.BroadcastMessage("call", action.keys[currentKey].textVariable);
 			}
 			
-			if(b.keys[currentKey]._group == actionKeyGroup.particles)
+			if(action.keys[currentKey]._group == actionKeyGroup.particles)
 			{
-				ParticleSystem ps = b.keys[currentKey].objectToOperate.GetComponent<ParticleSystem>();
+				ParticleSystem ps = action.keys[currentKey].objectToOperate.GetComponent<ParticleSystem>();
 				
-				if(b.keys[currentKey]._particleGroupType == particlesKeyType.setEmission)
+				if(action.keys[currentKey]._particleGroupType == particlesKeyType.setEmission)
 				{
-					ps.emissionRate = b.keys[currentKey].floatVariable;
-				}
-			}
-			
-			if(b.keys[currentKey]._group == actionKeyGroup.switchOperations)
-			{
-				if(b.keys[currentKey]._switchGroupType == switchKeyType.minus)
-				{
-					SparkleGameManager.instance.currentGameBlock.currentBlockSwitches[b.keys[currentKey].intVariable].intValue -= b.keys[currentKey].intVariable2;
-				}
-				
-				if(b.keys[currentKey]._switchGroupType == switchKeyType.plus)
-				{
-					SparkleGameManager.instance.currentGameBlock.currentBlockSwitches[b.keys[currentKey].intVariable].intValue += b.keys[currentKey].intVariable2;
-				}
-				
-				if(b.keys[currentKey]._switchGroupType == switchKeyType.set)
-				{
-					SparkleGameManager.instance.currentGameBlock.currentBlockSwitches[b.keys[currentKey].intVariable].intValue = b.keys[currentKey].intVariable2;
+					ps.emissionRate = action.keys[currentKey].floatVariable;
 				}
 			}
 			
-			if(b.keys[currentKey]._group == actionKeyGroup.ScreenFader)
+			if(action.keys[currentKey]._group == actionKeyGroup.switchOperations)
 			{
-				if(b.keys[currentKey]._screenFaderGroupType == screenFaderKeyType.BlinkScreen)
+				if(action.keys[currentKey]._switchGroupType == switchKeyType.minus)
+				{
+					SparkleGameManager.instance.currentGameBlock.currentBlockSwitches[action.keys[currentKey].intVariable].intValue -= action.keys[currentKey].intVariable2;
+				}
+				
+				if(action.keys[currentKey]._switchGroupType == switchKeyType.plus)
+				{
+					SparkleGameManager.instance.currentGameBlock.currentBlockSwitches[action.keys[currentKey].intVariable].intValue += action.keys[currentKey].intVariable2;
+				}
+				
+				if(action.keys[currentKey]._switchGroupType == switchKeyType.set)
+				{
+					SparkleGameManager.instance.currentGameBlock.currentBlockSwitches[action.keys[currentKey].intVariable].intValue = action.keys[currentKey].intVariable2;
+				}
+			}
+			
+			if(action.keys[currentKey]._group == actionKeyGroup.ScreenFader)
+			{
+				if(action.keys[currentKey]._screenFaderGroupType == screenFaderKeyType.BlinkScreen)
 				{	
 					// Started on this manager and not awaited, so the chain moves to its next key
 					// while the blink plays. The 0.2 argument is fixed here.
-					StartCoroutine(screenFader.instance.blinkScreen(b.keys[currentKey].colorVariable, 0.2f, b.keys[currentKey].floatVariable));
+					StartCoroutine(screenFader.instance.blinkScreen(action.keys[currentKey].colorVariable, 0.2f, action.keys[currentKey].floatVariable));
 				}
 			}
 			
-			if(b.keys[currentKey]._group == actionKeyGroup.transform)
+			if(action.keys[currentKey]._group == actionKeyGroup.transform)
 			{
-				if(b.keys[currentKey]._transformKeyType == transformKeyType.SetPosition)
+				if(action.keys[currentKey]._transformKeyType == transformKeyType.SetPosition)
 				{
-					if(b.keys[currentKey].objectToOperate != null)
+					if(action.keys[currentKey].objectToOperate != null)
 					{
-						b.keys[currentKey].objectToOperate.transform.position = b.keys[currentKey].vector3Variable;
+						action.keys[currentKey].objectToOperate.transform.position = action.keys[currentKey].vector3Variable;
 					}
 				}
 			}
@@ -495,7 +495,7 @@ public class SparkleActionManager : MonoBehaviour
 		
 			// The flag gets cleared on the last key's pass, and the chain ends without the extra
 			// frame.
-			if(currentKey > b.keys.Count-1)
+			if(currentKey > action.keys.Count-1)
 			{
                 actions[ID].isPlaying = false;
                 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class TMP_realitimeVolumeAdjust : MonoBehaviour
 {
-	private AudioSource _s;
+	private AudioSource audioSource;
 	public audioSourceType _type = audioSourceType.SFX;
 	private string volumeKey = string.Empty;
 	public float basicVolume = 1;
@@ -13,8 +13,8 @@ public class TMP_realitimeVolumeAdjust : MonoBehaviour
 
 	private void Start()
 	{
-		_s = gameObject.GetComponent<AudioSource>();
-		if (_s == null)
+		audioSource = gameObject.GetComponent<AudioSource>();
+		if (audioSource == null)
 		{
 			// Without an audio source there is nothing to adjust, so it removes itself.
 			Destroy(this);
@@ -31,7 +31,7 @@ public class TMP_realitimeVolumeAdjust : MonoBehaviour
 		}
 		
 		// The volume set by soundPlayer before this starts becomes the base volume.
-		basicVolume = _s.volume;
+		basicVolume = audioSource.volume;
 	}
 
 	void Update()

@@ -6,35 +6,35 @@ public static class achivementsTunnelsMeduses
 	{
 		// A quest missing from activeQuest keeps the default active state. Each achievement
 		// therefore needs both of its quests present and finished.
-		DialogQuest.QuestState m = DialogQuest.QuestState.active;
-		DialogQuest.QuestState n = DialogQuest.QuestState.active;
-		DialogQuest.QuestState s = DialogQuest.QuestState.active;
-		DialogQuest.QuestState r = DialogQuest.QuestState.active;
+		DialogQuest.QuestState meduseNests = DialogQuest.QuestState.active;
+		DialogQuest.QuestState rulesOfNature = DialogQuest.QuestState.active;
+		DialogQuest.QuestState spikeyRivers = DialogQuest.QuestState.active;
+		DialogQuest.QuestState riverTenants = DialogQuest.QuestState.active;
 		foreach (Quest q in SparkleGameManager.instance.currentGameBlock.activeQuest)
 		{
 			switch (q.name)
 			{
 			case "Meduse Nests":
-				m = q.state;
+				meduseNests = q.state;
 				break;
 			case "Rules of Nature":
-				n = q.state;
+				rulesOfNature = q.state;
 				break;
 			case "Spikey Rivers":
-				s = q.state;
+				spikeyRivers = q.state;
 				break;
 			case "River Tenants":
-				r = q.state;
+				riverTenants = q.state;
 				break;
 			}
 		}
 		
 		// Nests plus Rules of Nature give achievement 25. Spikey Rivers plus River Tenants give
 		// 24.
-		if (m == DialogQuest.QuestState.finish && n == DialogQuest.QuestState.finish)
+		if (meduseNests == DialogQuest.QuestState.finish && rulesOfNature == DialogQuest.QuestState.finish)
 			SparkleCommunityManager.instance.unlockAchivement(25);
 		
-		if (s == DialogQuest.QuestState.finish && r == DialogQuest.QuestState.finish)
+		if (spikeyRivers == DialogQuest.QuestState.finish && riverTenants == DialogQuest.QuestState.finish)
 			SparkleCommunityManager.instance.unlockAchivement(24);
 	}
 }

@@ -16,15 +16,15 @@ public class childrenAsQuestTarget : MonoBehaviour
 	{
 		if (questName != string.Empty && !used)
 		{
-			int x = transform.childCount;
+			int valueTarget = transform.childCount;
 			if (sum)
 			{
-				x += DialogueLua.GetItemField(questName, "ValueTarget").AsInt;
+				valueTarget += DialogueLua.GetItemField(questName, "ValueTarget").AsInt;
 			}
-			DialogueLua.SetItemField(questName, "ValueTarget", x);
+			DialogueLua.SetItemField(questName, "ValueTarget", valueTarget);
 			if (changeCurrentToo)
 			{
-				DialogueLua.SetItemField(questName, "ValueCurrent", x);
+				DialogueLua.SetItemField(questName, "ValueCurrent", valueTarget);
 			}
 			SparkleQuestManager.instance.initialize(-1);
 			used = true;

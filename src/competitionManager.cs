@@ -21,10 +21,10 @@ public class competitionManager : MonoBehaviour
 	void Start ()
 	{
 		instance = this;
-		SparkleCollectable[] a = transform.GetComponentsInChildren<SparkleCollectable>();
+		SparkleCollectable[] collectables = transform.GetComponentsInChildren<SparkleCollectable>();
 		// One point per SparkleCollectable child. adjustUI divides by this, so at least one
 		// collectable child is required.
-		pointsAvailable = a.Length;
+		pointsAvailable = collectables.Length;
 
 		bar_player = GameObject.Find("competitionBar_player").GetComponent<UISprite>();
 		bar_competitors = GameObject.Find("competitionBar_competitors").GetComponent<UISprite>();

@@ -17,9 +17,9 @@ public class finalBossGameplay : MonoBehaviour
 	/// <summary>
 	/// Stage commands arrive as strings. Only "1" to "4" and "END" act; anything else is ignored.
 	/// </summary>
-	public void call(string s)
+	public void call(string stage)
 	{
-		if (s == "1")
+		if (stage == "1")
 		{
 			Debug.Log("Boss fight: stage 1");
 			// Both stages set the new path, switch to Path control and clear currentPoint.
@@ -28,7 +28,7 @@ public class finalBossGameplay : MonoBehaviour
 			firstBossController.currentPoint = null;
 		}
 
-		if (s == "2")
+		if (stage == "2")
 		{
 			Debug.Log("Boss fight: stage 2");
 			bossFight1.SetActive(true);
@@ -39,7 +39,7 @@ public class finalBossGameplay : MonoBehaviour
 			firstBossPlayer.removeHPO(bossSwim1.transform);
 		}
 
-		if (s == "3")
+		if (stage == "3")
 		{
 			Debug.Log("Boss fight: stage 3");
 			secondBossController.controllType = sparkleControllerType.Path;
@@ -49,7 +49,7 @@ public class finalBossGameplay : MonoBehaviour
 			meduses.SetActive(true);
 		}
 
-		if (s == "4")
+		if (stage == "4")
 		{
 			Debug.Log("Boss fight: stage 4");
 			// Stage 4 returns the second boss to Demo control and turns its sonar back on.
@@ -57,7 +57,7 @@ public class finalBossGameplay : MonoBehaviour
 			secondBossSonarObject.SetActive(true);
 		}
 
-		if (s == "END")
+		if (stage == "END")
 		{
 			// Saves and unlocks achievement 13 before the fade, since the reset scene loads one
 			// second later.

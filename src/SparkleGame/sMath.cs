@@ -152,10 +152,10 @@ namespace SparkleGame
         {
             char[] tempSplit = new char[1];
             tempSplit[0] = ',';
-            string[] temp = rString.Split(tempSplit);
-            float x = float.Parse(temp[0], CultureInfo.InvariantCulture.NumberFormat);
-            float y = float.Parse(temp[1], CultureInfo.InvariantCulture.NumberFormat);
-            float z = float.Parse(temp[2], CultureInfo.InvariantCulture.NumberFormat);
+            string[] parts = rString.Split(tempSplit);
+            float x = float.Parse(parts[0], CultureInfo.InvariantCulture.NumberFormat);
+            float y = float.Parse(parts[1], CultureInfo.InvariantCulture.NumberFormat);
+            float z = float.Parse(parts[2], CultureInfo.InvariantCulture.NumberFormat);
             Vector3 rValue = new Vector3(x, y, z);
             return rValue;
         }

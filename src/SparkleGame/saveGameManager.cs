@@ -55,15 +55,15 @@ namespace SparkleGame
         /// </summary>
         public static int getSlotFromFile(string fname, int defaultSlot=0)
         {
-            string tt = fname;
-            tt = tt.Replace("Slot_", string.Empty);
-            int a = 0;
-            if(!int.TryParse(tt, out a))
+            string slotNumberText = fname;
+            slotNumberText = slotNumberText.Replace("Slot_", string.Empty);
+            int slot = 0;
+            if(!int.TryParse(slotNumberText, out slot))
             {
-                Debug.Log("ERROR " + fname + " :: " + a);
-                a = defaultSlot;
+                Debug.Log("ERROR " + fname + " :: " + slot);
+                slot = defaultSlot;
             }
-            return a;
+            return slot;
         }
 
 
@@ -72,20 +72,20 @@ namespace SparkleGame
             return getFreeSlotNow(availableSaveStates());
         }
 
-        public static int getFreeSlotNow(List<string> fis)
+        public static int getFreeSlotNow(List<string> saveNames)
         {
 
             // Only indices 0 to 19 can be marked, so the first unmarked index found is always
             // below 20 unless all twenty are used, and then 20 is returned by the search itself.
             bool[] usedSlots = new bool[100];
-            for (int i = 0; i < fis.Count; i++)
+            for (int i = 0; i < saveNames.Count; i++)
             {
-				string fi = fis[i];
-				int a = getSlotFromFile(fi, 0);
+				string saveName = saveNames[i];
+				int slot = getSlotFromFile(saveName, 0);
 
-                if (a < 20 && a >= 0)
+                if (slot < 20 && slot >= 0)
                 {
-                    usedSlots[a] = true;
+                    usedSlots[slot] = true;
                 }
             }
 
@@ -112,12 +112,12 @@ namespace SparkleGame
         public static void deleteCurrentSlot()
         {
             DirectoryInfo d = new DirectoryInfo(Application.dataPath + "/SaveStates/");
-            List<string> filesInDirectory = availableSaveStates();
+            List<string> savedSlots = availableSaveStates();
             string slotNR = SparkleGameManager.instance.currentGameBlock.slot.ToString();
             slotNR = "Slot_" + slotNR;
 
             // Deletes the key only when it is listed as an existing save.
-            foreach (string file in filesInDirectory)
+            foreach (string file in savedSlots)
             {
                 if (file == slotNR)
                 {
