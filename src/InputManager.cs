@@ -958,8 +958,6 @@ public class InputManager:MonoBehaviour
 	{
 		var success = false;
 
-		var inputsDictTMp = new Dictionary<string, inputDefinition>();
-
 		foreach(var prst in _presets)
 		{
 			// The first preset with a matching name is used. Clearing happens only on a match, so

@@ -28,8 +28,7 @@ public class Platform : MonoBehaviour
 		go.name = "Platform";
 		// The platform object is kept alive across scene loads.
 		DontDestroyOnLoad(go);
-		IPlatform p = null;
-		return p = go.AddComponent<PCPlatform>();
+		return go.AddComponent<PCPlatform>();
 	}
 
     private static bool _platformInitialized = false;

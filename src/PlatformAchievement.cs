@@ -39,7 +39,7 @@ public class PlatformAchievement : IPlatformAchievement
     {
         get
         {
-            return string.Format("{0} {1}, {2}]", (this.achieved ? "[YES]" : string.Empty), (object) this.id, (object) this.name);
+            return string.Format("{0} {1}, {2}]", (this.achieved ? "[YES]" : string.Empty), this.id, this.name);
         }
     }
 }

@@ -109,7 +109,7 @@ public class SparkleCollectable : MonoBehaviour
         }
 
         // The pawn is parented below, so it turns with this object's rotation.
-        GameObject pawn = Instantiate(GetPawn(SparkleData.instance.data.collectableElements[elementIndex].pawnResourceName), transform.position, transform.rotation) as GameObject;
+        GameObject pawn = Instantiate(GetPawn(SparkleData.instance.data.collectableElements[elementIndex].pawnResourceName), transform.position, transform.rotation);
 
         _pawn = pawn.AddComponent<SparkleCollectablePawn>();
         pawn.transform.parent = transform;

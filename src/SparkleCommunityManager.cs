@@ -191,7 +191,7 @@ public class SparkleCommunityManager : MonoBehaviour
         for (int c = 0; c < n - 1; c++)
         {
 
-            GameObject t = GameObject.Instantiate(firstAchivement.root, firstAchivement.root.transform.position, firstAchivement.root.transform.rotation) as GameObject;
+            GameObject t = GameObject.Instantiate(firstAchivement.root, firstAchivement.root.transform.position, firstAchivement.root.transform.rotation);
             uiAchivementObject ac = new uiAchivementObject();
 
             ac.root = t;

@@ -56,9 +56,7 @@ public class SparkleGameManager : MonoBehaviour {
 				return nameLabel;
 			}
 			Transform txtTr = GameObject.Find( "TextInput_Name").transform;
-			UILabel layerLabel = txtTr.GetComponentInChildren<UILabel> ();
-			
-			nameLabel = layerLabel;
+			nameLabel = txtTr.GetComponentInChildren<UILabel> ();
 			
 			return nameLabel;
 		}

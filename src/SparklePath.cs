@@ -46,8 +46,6 @@ public class SparklePath : MonoBehaviour {
 	//найти ближайшую точку к позиции
 	public sparklePathPoint closestPoint(Vector3 toPosition){
 		
-		sparklePathPoint makeAnswer = new sparklePathPoint();
-		
 		float lastMinDist = float.PositiveInfinity;
 		int lastMinIndex = -1;
 		
@@ -67,9 +65,7 @@ public class SparklePath : MonoBehaviour {
 		}
 		
 		// With no points, lastMinIndex stays -1 and indexing throws.
-		makeAnswer = pathPoints[lastMinIndex];
-		
-		return makeAnswer;
+		return pathPoints[lastMinIndex];
 	}
 	
 	public sparklePathPoint nextPoint(int currPointID){
@@ -85,9 +81,7 @@ public class SparklePath : MonoBehaviour {
 			newPointID = 0;
 		}
 		
-		sparklePathPoint nextPoint = pathPoints[newPointID];
-		
-		return nextPoint;
+		return pathPoints[newPointID];
 	}
 	
 	public sparklePathPoint nextPoint(sparklePathPoint currPoint){
@@ -101,8 +95,6 @@ public class SparklePath : MonoBehaviour {
 			newPointID = 0;
 		}
 		
-		sparklePathPoint nextPoint = pathPoints[newPointID];
-		
-		return nextPoint;
+		return pathPoints[newPointID];
 	}
 }

@@ -517,7 +517,7 @@ public class SparklePlayer : MonoBehaviour {
 		}else
 		if(!playerInstance && player.alive){
 
-			GameObject gFxKill = Instantiate(SparkleData.instance.data.FX_killingAI, transform.position, Quaternion.identity) as GameObject;
+			GameObject gFxKill = Instantiate(SparkleData.instance.data.FX_killingAI, transform.position, Quaternion.identity);
 
 			if(additionalDeathSpawn)
 				Instantiate(additionalDeathSpawn, transform.position, Quaternion.identity);
@@ -599,7 +599,7 @@ public class SparklePlayer : MonoBehaviour {
 		
 		// The curve is evaluated at the next level and truncated to int; one level at most is
 		// gained per call.
-		int nextLevelCap = (int)(SparkleData.instance.data.experienceCurve.Evaluate ((float)(player.level+1)));
+		int nextLevelCap = (int)(SparkleData.instance.data.experienceCurve.Evaluate (player.level+1));
 		
 		int currentExperience = player.lifeTimeAbsorption;
 		

@@ -147,9 +147,7 @@ public class SparkleQuestManager : MonoBehaviour
                 logQuests[freeElement].title.text = quest.name;
                 logQuests[freeElement].quest = quest;
 
-                int _max = quest.maxValue;
-
-                if (_max > 0)
+                if (quest.maxValue > 0)
                 {
                     logQuests[freeElement].text = quest.log;
 
@@ -228,9 +226,7 @@ public class SparkleQuestManager : MonoBehaviour
         }
         else
         {
-            int _max = currentQuest.quest.maxValue;
-
-            if (_max > 0)
+            if (currentQuest.quest.maxValue > 0)
             {
                 currentQuest.progress.text = currentQuest.text
                     + "  "

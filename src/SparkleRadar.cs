@@ -24,14 +24,9 @@ List<List<GameObject>> greenElements = new List<List<GameObject>>();
         // unregister and the loop.
         for( int i = 0 ; i <= 20 ; i ++ )
         {
-        	List<GameObject> tempList1 = new List<GameObject>();
-        	redElements.Add( tempList1 );
-
-        	List<GameObject> tempList2 = new List<GameObject>();
-        	greenElements.Add( tempList2 );
-
-        	List<GameObject> tempList3 = new List<GameObject>();
-        	blueElements.Add( tempList3 );
+        	redElements.Add( new List<GameObject>() );
+        	greenElements.Add( new List<GameObject>() );
+        	blueElements.Add( new List<GameObject>() );
 		}
 
 	}

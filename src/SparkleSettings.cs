@@ -474,13 +474,9 @@ public class SparkleSettingsManager : MonoBehaviour
 	public void loadSettings()
 	{
 
-		gameSettings playerData = new gameSettings();
-		
 		// Overwrites the whole object, so fields missing from the stored JSON get the class field
 		// defaults.
-		playerData = JsonUtility.FromJson<gameSettings> (PlayerPrefs.GetString("settings"));
-		
-		currentSettings = playerData;
+		currentSettings = JsonUtility.FromJson<gameSettings> (PlayerPrefs.GetString("settings"));
 		// Fullscreen comes from the actual screen, and the three effects are always off after
 		// loading.
 		currentSettings.fullscreen = Screen.fullScreen;

@@ -181,8 +181,7 @@ public class SparkleTail : MonoBehaviour {
             Destroy(pawnParent.transform.GetChild(0).gameObject);
         }
 
-        GameObject pawn = null;
-        pawn = Instantiate(PrefabHolder.GetPrefab(_determinedSet._head, "ChainPawns/"), pawnParent.transform.position, pawnParent.transform.rotation) as GameObject;
+        GameObject pawn = Instantiate(PrefabHolder.GetPrefab(_determinedSet._head, "ChainPawns/"), pawnParent.transform.position, pawnParent.transform.rotation);
         pawn.transform.localScale = Vector3.one;
         pawn.transform.parent = pawnParent.transform;
 
@@ -295,10 +294,9 @@ public class SparkleTail : MonoBehaviour {
                 if (mats[j].HasProperty(_tintColorPropertyID)) {
                     if (!this.tailMats.Contains(mats[j])) {
                         this.tailMats.Add(mats[j]);
-                        Color color = (Color)mats[j].GetColor(_tintColorPropertyID);
+                        Color color = mats[j].GetColor(_tintColorPropertyID);
                         this.endColors.Add(color);
 
-                        Color startColor = color;
                         // Near-grey colours get a tinted start colour; coloured ones start as
                         // their grey value; both lose 0.3 alpha.
                         if (Mathf.Abs(color.r - color.g) < 0.2f && Mathf.Abs(color.r - color.b) < 0.2f) {

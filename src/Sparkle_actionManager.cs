@@ -196,7 +196,7 @@ public class SparkleActionManager : MonoBehaviour
         actions[ID].isPlaying = true;
 
         sparkleAction action = actions[ID];
-		int currentKey = (int)(0);
+		int currentKey = 0;
 		while(true)
 		{
             // Checked before every key, so a paused game holds the chain between steps. After a

@@ -168,7 +168,6 @@ public class SwitchSave : MonoBehaviour
 			
 		nn.fs.EntryType entryType = nn.fs.EntryType.File;
 		
-		nn.Result result = nn.fs.FileSystem.GetEntryType(ref entryType, path);
-		return result;
+		return nn.fs.FileSystem.GetEntryType(ref entryType, path);
 	}
 }

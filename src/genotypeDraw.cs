@@ -32,7 +32,7 @@ public class genotypeDraw : MonoBehaviour
 			// one full turn.
 			pos.x += .1f;
 			rot.x += 15;
-			GameObject g = (GameObject)Instantiate(initialObject, Vector3.zero, Quaternion.identity);
+			GameObject g = Instantiate(initialObject, Vector3.zero, Quaternion.identity);
 			g.transform.parent = transform;
 			g.transform.localPosition = pos;
 			g.transform.localRotation = Quaternion.Euler(rot);

@@ -38,7 +38,7 @@ public class lineShield : MonoBehaviour
 			
 			// Effects are parented to the scene rather than to the shield, so the shield's scale
 			// does not stretch them.
-			var fx = (GameObject) Instantiate(lineConnectFX, transform.position, transform.rotation);
+			var fx = Instantiate(lineConnectFX, transform.position, transform.rotation);
 			lineConnectFXs.Add(fx.transform);
 			fx.transform.parent = SparkleGameManager.Scene.transform;
 		}
@@ -70,7 +70,7 @@ public class lineShield : MonoBehaviour
 				fx.transform.position = point;
 				fx.LookAt(guardian);
 			}
-			else if ((bool)lineConnectFXs[i])
+			else if (lineConnectFXs[i])
 			{
 				// A destroyed guardian takes its renderer with it, so its orphaned effect is
 				// removed here.

@@ -14,7 +14,7 @@ public class simpleScrollUV : MonoBehaviour {
 	public int matID;
 
 	void Start () {
-		lr = this.gameObject.GetComponent(typeof(Renderer)) as Renderer;
+		lr = this.gameObject.GetComponent<Renderer>();
 	}
 
 	void Update () {

@@ -114,7 +114,7 @@ namespace SparkleGame
         /// </summary>
         public static Stats copyStats(Stats statToCopy)
         {
-            Stats s = new Stats
+            return new Stats
             {
                 speed = statToCopy.speed,
                 attack = statToCopy.attack,
@@ -126,7 +126,6 @@ namespace SparkleGame
                 throtle = statToCopy.throtle,
                 maxHp = statToCopy.maxHp
             };
-            return s;
         }
 
         /// <summary>
@@ -150,14 +149,11 @@ namespace SparkleGame
         /// </summary>
         public Vector3 getVector3(string rString)
         {
-            char[] tempSplit = new char[1];
-            tempSplit[0] = ',';
-            string[] parts = rString.Split(tempSplit);
+            string[] parts = rString.Split(',');
             float x = float.Parse(parts[0], CultureInfo.InvariantCulture.NumberFormat);
             float y = float.Parse(parts[1], CultureInfo.InvariantCulture.NumberFormat);
             float z = float.Parse(parts[2], CultureInfo.InvariantCulture.NumberFormat);
-            Vector3 rValue = new Vector3(x, y, z);
-            return rValue;
+            return new Vector3(x, y, z);
         }
     }
 }

@@ -55,8 +55,7 @@ namespace SparkleGame
         /// </summary>
         public static int getSlotFromFile(string fname, int defaultSlot=0)
         {
-            string slotNumberText = fname;
-            slotNumberText = slotNumberText.Replace("Slot_", string.Empty);
+            string slotNumberText = fname.Replace("Slot_", string.Empty);
             int slot = 0;
             if(!int.TryParse(slotNumberText, out slot))
             {
@@ -104,14 +103,11 @@ namespace SparkleGame
         /// </summary>
         public static saveGameBlock loadBlock(int slot)
         {
-			saveGameBlock saveBlock = new saveGameBlock();
-			saveBlock = JsonUtility.FromJson<saveGameBlock>(PlayerPrefs.GetString("Slot_" + slot.ToString()));
-			return saveBlock;
+			return JsonUtility.FromJson<saveGameBlock>(PlayerPrefs.GetString("Slot_" + slot.ToString()));
         }
         
         public static void deleteCurrentSlot()
         {
-            DirectoryInfo d = new DirectoryInfo(Application.dataPath + "/SaveStates/");
             List<string> savedSlots = availableSaveStates();
             string slotNR = SparkleGameManager.instance.currentGameBlock.slot.ToString();
             slotNR = "Slot_" + slotNR;
