@@ -5,7 +5,7 @@ public class PlatformAchievement : IPlatformAchievement
         this.type = type;
         // The default id is the fixed prefix plus the enum's integer value, so AchievementID 3
         // gives NEW_ACHIEVEMENT_1_3.
-        id = string.Format("NEW_ACHIEVEMENT_1_{0}", (int)type);
+        id = string.Format(PlatformConstants.ACHIEVEMENT_TEMPLATE, (int)type);
         name = string.Empty;
         desc = string.Empty;
         time = 0;

@@ -5,7 +5,7 @@ public class PlatformLeaderboard : IPlatformLeaderboard
         this.leaderboardID = id;
         // Ids are one-based because the enum value is incremented before formatting, so value 0
         // gives LEADERBOARD_1.
-        this.id = string.Format("LEADERBOARD_{0}", (int)(id + 1));
+        this.id = string.Format(PlatformConstants.LEADERBOARD_TEMPLATE, (int)(id + 1));
         this.name = string.Empty;
         this.desc = string.Empty;
     }

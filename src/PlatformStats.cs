@@ -4,7 +4,7 @@ public class PlatformStats : IPlatformStats
     {
         this.statID = id;
         // The offset is added to the enum value, so value 2 with plus 10 gives STAT_12.
-        this.id = string.Format("STAT_{0}", (int)id + plus);
+        this.id = string.Format(PlatformConstants.STAT_TEMPLATE, (int)id + plus);
         this.intValue = 0;
         this.longValue = 0;
     }

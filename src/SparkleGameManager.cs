@@ -564,7 +564,7 @@ public class SparkleGameManager : MonoBehaviour {
 	{
 		//fill current quest value
 			for (int j = 0; j < instance.currentGameBlock.activeQuest.Count; j++) {
-				if ((int)instance.currentGameBlock.activeQuest [j].state == 0) {
+				if (instance.currentGameBlock.activeQuest [j].state == DialogQuest.QuestState.active) {
 					instance.currentGameBlock.activeQuest[j].currentValue = 0;
 				}
 			}
@@ -584,7 +584,7 @@ public class SparkleGameManager : MonoBehaviour {
 			if(i==0 && instance.currentGameBlock.currentBlockSwitches[0].intValue>=2)
 			{
 				soundPlayer.instance.playSound(SparkleData.instance.data.errorSFX,soundPlayer.instance.defaultSettings,Vector3.zero);
-				StartCoroutine(SparkleGame.Utilities.fadeInWindow(PanelPassedLevel,3));
+				StartCoroutine(SparkleGame.Utilities.fadeInWindow(PanelPassedLevel,menusFadeSpeed));
 
 				if(SparkleSettingsManager.instance.currentSettings.useController)
 				{

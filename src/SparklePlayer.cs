@@ -529,7 +529,7 @@ public class SparklePlayer : MonoBehaviour {
 				
 			player.alive = false;
 			if(!SparkleGameManager.instance.currentGameBlock.currentBlockAchivements[22].unlocked)
-				SparkleCommunityManager.instance.unlockAchivement(22);
+				SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.Predator);
 
 		}
 
@@ -613,17 +613,17 @@ ObjectPooler.Instance.Get (ObjectPooler.ObjectType.levelUp, transform.position);
 			tail.adjustSegments(segmentsID);
 
 			if (player.level == 1)
-				SparkleCommunityManager.instance.unlockAchivement (0);
+				SparkleCommunityManager.instance.unlockAchivement ((int)AchievementID.Newborn);
 
 			if (player.level == 5)
-				SparkleCommunityManager.instance.unlockAchivement (1);
+				SparkleCommunityManager.instance.unlockAchivement ((int)AchievementID.Adolescent);
 			
 			if (player.level == 20)
-				SparkleCommunityManager.instance.unlockAchivement (2);
+				SparkleCommunityManager.instance.unlockAchivement ((int)AchievementID.Mature);
 
 
 			if (player.level == 50)
-				SparkleCommunityManager.instance.unlockAchivement (3);
+				SparkleCommunityManager.instance.unlockAchivement ((int)AchievementID.Grown);
 
 
 			saveGameManager.saveCurrentGame();//апгрейды карты тоже сохраняем        

@@ -374,16 +374,16 @@ public class SparkleActionManager : MonoBehaviour
 					
 					
 					// The achievement id is the unlocked count plus two, for counts 2 through 10.
-					// A count of 5 unlocks achievement 7. The count is taken after the add.
-					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 2) { SparkleCommunityManager.instance.unlockAchivement(4); }
-					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 3) { SparkleCommunityManager.instance.unlockAchivement(5); }
-					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 4) { SparkleCommunityManager.instance.unlockAchivement(6); }
-					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 5) { SparkleCommunityManager.instance.unlockAchivement(7); }
-					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 6) { SparkleCommunityManager.instance.unlockAchivement(8); }
-					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 7) { SparkleCommunityManager.instance.unlockAchivement(9); }
-					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 8) { SparkleCommunityManager.instance.unlockAchivement(10); }
-					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 9) { SparkleCommunityManager.instance.unlockAchivement(11); }
-					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 10) { SparkleCommunityManager.instance.unlockAchivement(12); }
+					// A count of 5 unlocks GreenBadge. The count is taken after the add.
+					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 2) { SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.Apprentice); }
+					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 3) { SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.SunnyBadge); }
+					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 4) { SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.AlgaeBadge); }
+					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 5) { SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.GreenBadge); }
+					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 6) { SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.BlueBadge); }
+					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 7) { SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.BarbedBadge); }
+					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 8) { SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.DeepBadge); }
+					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 9) { SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.RosetteBadge); }
+					if(SparkleGameManager.instance.currentGameBlock.unlockedLevels.Count == 10) { SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.RedBadge); }
 					
 					saveGameManager.saveCurrentGame();
 				}
@@ -391,13 +391,13 @@ public class SparkleActionManager : MonoBehaviour
 				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.playerUp)
 				{
 					SparkleController.currentPlayer.goUp();
-					SparkleCommunityManager.instance.unlockAchivement(23);
+					SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.MissedPath);
 				}
 				
 				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.playerDown)
 				{
 					SparkleController.currentPlayer.goDown();
-					SparkleCommunityManager.instance.unlockAchivement(23);
+					SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.MissedPath);
 				}
 				
 				if(action.keys[currentKey]._sparkleGroupType == sparkleGameKeyType.playerDamage)

@@ -29,12 +29,12 @@ public static class achivementsTunnelsMeduses
 			}
 		}
 		
-		// Nests plus Rules of Nature give achievement 25. Spikey Rivers plus River Tenants give
-		// 24.
+		// Nests plus Rules of Nature give NestTraitor. Spikey Rivers plus River Tenants give
+		// PerfectControl.
 		if (meduseNests == DialogQuest.QuestState.finish && rulesOfNature == DialogQuest.QuestState.finish)
-			SparkleCommunityManager.instance.unlockAchivement(25);
+			SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.NestTraitor);
 		
 		if (spikeyRivers == DialogQuest.QuestState.finish && riverTenants == DialogQuest.QuestState.finish)
-			SparkleCommunityManager.instance.unlockAchivement(24);
+			SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.PerfectControl);
 	}
 }

@@ -86,17 +86,17 @@ public class competitionManager : MonoBehaviour
 				managerToCall.call(successCall);
 			}
 
-			SparkleCommunityManager.instance.unlockAchivement(28);
+			SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.Competitor);
 
 			// Thresholds stack. For example, 9 of 10 points unlocks 28, 29, 30 and 31.
 			if ((float)playerPoints/(float)pointsAvailable >= 0.6f)
-				SparkleCommunityManager.instance.unlockAchivement(29);
+				SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.ToughGuy);
 
 			if ((float)playerPoints/(float)pointsAvailable >= 0.7f)
-				SparkleCommunityManager.instance.unlockAchivement(30);
+				SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.Duramen);
 
 			if ((float)playerPoints/(float)pointsAvailable >= 0.8f)
-				SparkleCommunityManager.instance.unlockAchivement(31);
+				SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.LikeABoss);
 		}
 		else
 		{

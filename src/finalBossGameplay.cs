@@ -59,10 +59,10 @@ public class finalBossGameplay : MonoBehaviour
 
 		if (stage == "END")
 		{
-			// Saves and unlocks achievement 13 before the fade, since the reset scene loads one
+			// Saves and unlocks LeviathansBadge before the fade, since the reset scene loads one
 			// second later.
 			SparkleGame.saveGameManager.saveCurrentGame();
-			SparkleCommunityManager.instance.unlockAchivement(13);
+			SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.LeviathansBadge);
 			StartCoroutine(endGame());
 		}
 	}

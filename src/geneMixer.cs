@@ -306,26 +306,26 @@ public class geneMixer : MonoBehaviour {
 		// only, 16 blue only.
 		if(myGene.blueAmount == 0 && myGene.greenAmount == 0)
 		{
-			SparkleCommunityManager.instance.unlockAchivement(14);
+			SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.RedFactor);
 		}
 		if(myGene.blueAmount == 0 && myGene.redAmount == 0)
 		{
-			SparkleCommunityManager.instance.unlockAchivement(15);
+			SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.GreenFactor);
 		}
 		if(myGene.redAmount == 0 && myGene.greenAmount == 0)
 		{
-			SparkleCommunityManager.instance.unlockAchivement(16);
+			SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.BlueFactor);
 		}
 
 		if(myGene.redAmount != 0 && myGene.greenAmount != 0 && myGene.blueAmount != 0)
 		{
-			SparkleCommunityManager.instance.unlockAchivement(17);
+			SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.Dappled);
 		}
 
 		// Uses == so this unlocks only on the exact step that brings the genotype to 50 genes.
 		if(SparkleGameManager.instance.currentGameBlock.player.genotype.Count == 50)
 		{
-			SparkleCommunityManager.instance.unlockAchivement(18);
+			SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.Genecitist);
 		}
 		  
 		// check for the balance trait
@@ -352,17 +352,17 @@ public class geneMixer : MonoBehaviour {
 			if(redPercentage == 100)
 			{
 				// unlock magenet red achievment
-				SparkleCommunityManager.instance.unlockAchivement(19);
+				SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.RedMadness);
 			}
 			if(greenPercentage == 100)
 			{
 				//unlock magnet green achievment
-				SparkleCommunityManager.instance.unlockAchivement(20);
+				SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.GreenMadness);
 			}
 			if(bluePercentage == 100)
 			{
 				// unlock magnet blue achievment
-				SparkleCommunityManager.instance.unlockAchivement(21);
+				SparkleCommunityManager.instance.unlockAchivement((int)AchievementID.BlueMadness);
 			}
 		}
 		 
