@@ -50,7 +50,7 @@ public class ImageSequenceTextureArray : MonoBehaviour
 	{
 		yield return new WaitForSeconds(delay);
 		// Wraps around. With 10 textures, frame 9 goes to 0.
-		frameCounter = (++frameCounter) % textures.Length;
+		frameCounter = (frameCounter + 1) % textures.Length;
 		StopCoroutine("PlayLoop");
 	}
 

@@ -153,7 +153,7 @@ public class InputManager:MonoBehaviour
 				// touchRect keeps a top-left origin to match the flipped touch positions tested in
 				// Update, while the GUI inset needs a bottom-left origin. On a 1080 px screen, a y
 				// of 100 and a height of 200 give an inset y of 1080 - 100 - 200 = 780.
-				normRect.y = Screen.height - normRect.y - normRect.height * 1;
+				normRect.y = Screen.height - normRect.y - normRect.height;
 	
 				gTexture.texture = i.touchTexture;
 				gTexture.pixelInset = normRect;
@@ -1039,7 +1039,7 @@ public class InputManager:MonoBehaviour
 				}
 				
 				normRect = i.touchRect;
-				normRect.y = Screen.height - normRect.y - normRect.height * 1;
+				normRect.y = Screen.height - normRect.y - normRect.height;
 				
 				gTexture.texture = i.touchTexture;
 				gTexture.pixelInset = normRect;

@@ -12,11 +12,8 @@ public class Platform : MonoBehaviour
 	{
 		get{
 			if (_platform == null)
-			{	
-				if (_platform == null)
-				{
-					_platform = createPlatform();
-				}
+			{
+				_platform = createPlatform();
 			}
 			return _platform;
 		}

@@ -121,10 +121,10 @@ public class SparkleCommunityManager : MonoBehaviour
         if (!achivementNotificationPanel)
         {
             achivementNotificationPanel = GameObject.Find("Achivement_Notification").GetComponent<UIPanel>();
-            achivementIcon = achivementNotificationPanel.transform.Find("Anchor/" + ("achivementIco"))
+            achivementIcon = achivementNotificationPanel.transform.Find("Anchor/achivementIco")
 											.GetComponent<UISprite>();
 
-			achivementName = achivementNotificationPanel.transform.Find("Anchor/" + ("achivementName"))
+			achivementName = achivementNotificationPanel.transform.Find("Anchor/achivementName")
 											.GetComponent<UILabel>();
         }
 

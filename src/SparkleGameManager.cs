@@ -97,7 +97,7 @@ public class SparkleGameManager : MonoBehaviour {
 		CreateSlotButtonControl();
 
 		if(togglePauseCooldown>0){
-			togglePauseCooldown-=1*Time.deltaTime;
+			togglePauseCooldown-=Time.deltaTime;
 		}
 
 		UpdateCollectable();

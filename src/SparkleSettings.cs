@@ -100,7 +100,7 @@ public class SparkleSettingsManager : MonoBehaviour
 			setupControllerInput();
 		}
 
-		// The cursor only hides once isCursorHidden is also true, which is not set anywhere shown.
+		// The cursor only hides once isCursorHidden is also true, as sparkleCrosshair sets it.
 		if (autoHideMouse && isCursorHidden)
 		{
 			if (autoHideMouseCounter > 0)
@@ -361,7 +361,7 @@ public class SparkleSettingsManager : MonoBehaviour
 		Debug.Log("Changing resolution to " + s);
 		// Expects "WIDTHxHEIGHT", for example "1920x1080" gives x 1920 and y 1080; other input
 		// throws.
-		string[] resolution = s.Split(new [] {"x"[0]});
+		string[] resolution = s.Split(new [] {'x'});
 		currentSettings.resolution.x = int.Parse(resolution[0]);
 		currentSettings.resolution.y = int.Parse(resolution[1]);
 		dirty = true;

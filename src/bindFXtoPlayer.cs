@@ -6,6 +6,6 @@ public class bindFXtoPlayer : MonoBehaviour
 	{
 		transform.parent = SparkleController.currentPlayer.transform;
 		// One unit along the player's own forward axis, in front of the player's pivot.
-		transform.localPosition = Vector3.zero + new Vector3(0, 0, 1);
+		transform.localPosition = new Vector3(0, 0, 1);
 	}
 }
