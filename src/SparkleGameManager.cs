@@ -1046,9 +1046,9 @@ public class SparkleGameManager : MonoBehaviour {
 			if(instance._panelOptions)
 				return instance._panelOptions;
 			
-			var pPE = GameObject.Find("Panel - Options");
-			if(pPE)
-				instance._panelOptions = pPE.GetComponent<UIPanel>();
+			var pOptions = GameObject.Find("Panel - Options");
+			if(pOptions)
+				instance._panelOptions = pOptions.GetComponent<UIPanel>();
 
 			return instance._panelOptions;
 		}
