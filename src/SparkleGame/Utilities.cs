@@ -91,8 +91,7 @@ namespace SparkleGame
             {
                 if (!panel)
                     break;
-                if(panel)
-                    panel.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+                panel.gameObject.transform.GetChild(0).gameObject.SetActive(true);
 
                 panel.alpha += Time.deltaTime * speed;
                 if (panel.alpha >= 1)
@@ -111,8 +110,7 @@ namespace SparkleGame
             {
                 if (!panel)
                     break;
-                if (panel)
-                    panel.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+                panel.gameObject.transform.GetChild(0).gameObject.SetActive(true);
 
                 panel.alpha += Time.deltaTime * speed;
 				if(panel.transform.localScale.y<1)
